@@ -4,15 +4,13 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl;
-using DorlaZa.Server.Partner.Isa.Admin.Wsdl.Monitoring;
-using DorlaZa.Server.Partner.Isa.Admin.Wsdl.SystemManagement;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 
 using System.ServiceProcess;
 using System.Diagnostics;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
-using DorlaZa.Server.Partner.Isa.Admin.Util.Constant;
+using Message = DorlaZa.Server.Partner.Isa.Admin.Util.Constant.Message;
 using DorlaZa.Server.Partner.Isa.Admin.Monitoring;
 
 namespace DorlaZa.Server.Partner.Isa.Admin

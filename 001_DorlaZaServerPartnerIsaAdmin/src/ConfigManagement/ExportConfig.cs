@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
@@ -319,7 +318,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 				IFPCPolicyRules rules = Utility.FpcArray.ArrayPolicy.PolicyRules;
 
 				foreach (IsaWsdlPolicyItem item in policies) {
-					IsaWsdlPolicyItem policyItem = config.getWsdlPolicy(item.ID);
+					IsaWsdlPolicy policyItem = config.getWsdlPolicy(item.ID);
 					string[] fpcPolicyItems = Utility.GetFirewallPolicyGuidArray(item.ID);
 					foreach(string guid in fpcPolicyItems) {
 						string policyname = Utility.GetFirewallPolicyName(guid);

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using DorlaZa.Server.Partner.Isa.Admin.Platform;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 
 namespace DorlaZa.Server.Partner.Isa.Admin.Monitoring

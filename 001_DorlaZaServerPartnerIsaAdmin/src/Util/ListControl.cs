@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 using DorlaZa.Server.Partner.Isa.Admin.General;
-using DorlaZa.Server.Partner.Isa.Admin.Udp;
 
 namespace DorlaZa.Server.Partner.Isa.Admin.Util
 {

@@ -8,7 +8,6 @@ using Microsoft.Uddi;
 using Microsoft.Uddi.Businesses;
 using Microsoft.Uddi.Services;
 using Microsoft.Uddi.TModels;
-using Microsoft.Uddi.Api;
 
 namespace DorlaZa.Server.Partner.Isa.Admin.Util
 {

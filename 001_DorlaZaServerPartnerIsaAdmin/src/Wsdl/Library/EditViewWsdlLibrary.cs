@@ -5,9 +5,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using DorlaZa.Server.Partner.Isa.Admin.Util;
-	using DorlaZa.Server.Partner.Isa.Admin.Util.Constant;
 	using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
-	using DorlaZa.Server.Partner.Isa.Admin.Wizards;
 	using System.Resources;
 	/// <summary>
 	/// Summary description for EditView.

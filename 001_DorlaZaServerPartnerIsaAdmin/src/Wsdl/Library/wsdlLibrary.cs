@@ -2,19 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using UtilityLibrary.TreeCtrl;
 using System.ServiceProcess;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
-using DorlaZa.Server.Partner.Isa.Admin.Setting;
-using DorlaZa.Server.Partner.Isa.Admin.Util.Constant;
 using System.Resources;
-using UtilityLibrary;
-using DorlaZa.Server.Partner.Isa.Admin.Setting.Dialog;
-using DorlaZa.Server.Partner.Isa.Admin.GlobalOptions;
-using DorlaZa.Server.Partner.Isa.Admin.XwallMain;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
-using DorlaZa.Server.Partner.Isa.Admin.Plugin;
-using DorlaZa.Server.Partner.Isa.Admin.Xss;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement;
 
 namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library

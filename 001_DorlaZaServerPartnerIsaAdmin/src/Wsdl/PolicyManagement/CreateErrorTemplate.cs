@@ -6,7 +6,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 	using System.Windows.Forms;
 	using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 	using DorlaZa.Server.Partner.Isa.Admin.Util;
-	using DorlaZa.Server.Partner.Isa.Admin.Util.Constant;
+	using Message = DorlaZa.Server.Partner.Isa.Admin.Util.Constant.Message;
 	using UtilityLibrary.Wizards;
 
 	/// <summary>

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DorlaZa.Server.Partner.Isa.Admin.Util.Constant;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 

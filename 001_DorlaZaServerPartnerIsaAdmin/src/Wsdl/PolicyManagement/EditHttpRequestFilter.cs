@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 using Microsoft.Win32;
-using DorlaZa.Server.Partner.Isa.Admin.Util.Constant;
+using Message = DorlaZa.Server.Partner.Isa.Admin.Util.Constant.Message;
 
 namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 {

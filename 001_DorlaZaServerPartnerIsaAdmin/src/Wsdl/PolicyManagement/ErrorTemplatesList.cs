@@ -4,9 +4,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using DorlaZa.Server.Partner.Isa.Admin.Resources;
 	using DorlaZa.Server.Partner.Isa.Admin.Util;
-	using DorlaZa.Server.Partner.Isa.Admin.Util.Constant;
+	using Message = DorlaZa.Server.Partner.Isa.Admin.Util.Constant.Message;
 	using System.Resources;
 	using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
-using DorlaZa.Server.Partner.Isa.Admin.Util.Constant;
 using GlacialComponents.Controls;
 using UtilityLibrary.Wizards;
 namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement

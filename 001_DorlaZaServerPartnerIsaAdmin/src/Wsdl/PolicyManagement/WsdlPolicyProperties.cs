@@ -6,12 +6,8 @@ using System.Windows.Forms;
 using System.Text;
 
 using GlacialComponents.Controls;
-using DorlaZa.Server.Partner.Isa.Admin.Util.Constant;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
-using DorlaZa.Server.Partner.Isa.Admin.IsaXWallAdmin.Xml;
-using DorlaZa.Server.Partner.Isa.Admin.Components.Array;
-using DorlaZa.Server.Partner.Isa.Admin.IsaXWallAdmin.ContextMenu;
 
 namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 {

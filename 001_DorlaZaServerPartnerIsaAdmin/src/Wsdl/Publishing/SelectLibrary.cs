@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
-using DorlaZa.Server.Partner.Isa.Admin.Platform;
 
 namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
 {
