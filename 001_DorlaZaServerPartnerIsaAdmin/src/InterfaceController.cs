@@ -259,15 +259,15 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             
             // config is still null here if no attempt ever constructed it.
             config.Timeout = timeout_old;
-            // The flag is true both after a successful reply and after the timer fires, so both
-            // paths map to STOPPED here.
+            // The loop only ends after the service answered, which set the flag, so the flag
+            // means STARTED here.
             if (serviceStartTimeout)
             {
-                service_status = "STOPPED";
+                service_status = "STARTED";
             }
             else
             {
-                service_status = "STARTED";
+                service_status = "STOPPED";
             }
             System.Windows.Forms.Cursor.Current = Cursors.Default;
             return service_status;
