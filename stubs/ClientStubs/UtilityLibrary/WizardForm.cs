@@ -61,10 +61,11 @@ namespace UtilityLibrary.Wizards
 		public WizardForm()
 		{
 			pages = new WizardPageBaseCollection(this);
-			backButton = AddButton("< &Back", new EventHandler(backButton_Click));
-			nextButton = AddButton("&Next >", new EventHandler(nextButton_Click));
-			finishButton = AddButton("&Finish", new EventHandler(finishButton_Click));
-			cancelButton = AddButton("Cancel", new EventHandler(cancelButton_Click));
+			backButton = NewButton("< &Back", new EventHandler(backButton_Click));
+			nextButton = NewButton("&Next >", new EventHandler(nextButton_Click));
+			finishButton = NewButton("&Finish", new EventHandler(finishButton_Click));
+			cancelButton = NewButton("Cancel", new EventHandler(cancelButton_Click));
+			Controls.AddRange(new Control[] { backButton, nextButton, finishButton, cancelButton });
 			SetStyle(ControlStyles.ResizeRedraw, true);
 		}
 
@@ -112,13 +113,12 @@ namespace UtilityLibrary.Wizards
 			Controls.Add(page);
 		}
 
-		private Button AddButton(string text, EventHandler click)
+		private Button NewButton(string text, EventHandler click)
 		{
 			Button button = new Button();
 			button.Text = text;
 			button.Size = new Size(75, 23);
 			button.Click += click;
-			Controls.Add(button);
 			return button;
 		}
 
@@ -134,11 +134,12 @@ namespace UtilityLibrary.Wizards
 		protected override void OnLayout(LayoutEventArgs e)
 		{
 			base.OnLayout(e);
-			int y = Height - 35;
-			backButton.Location = new Point(Width - 330, y);
-			nextButton.Location = new Point(Width - 255, y);
-			finishButton.Location = new Point(Width - 170, y);
-			cancelButton.Location = new Point(Width - 85, y);
+			int width = cancelButton.Width;
+			int y = Height - (ButtonBarHeight + cancelButton.Height) / 2;
+			cancelButton.Location = new Point(Width - 10 - width, y);
+			finishButton.Location = new Point(cancelButton.Left - 10 - width, y);
+			nextButton.Location = new Point(finishButton.Left - 10 - width, y);
+			backButton.Location = new Point(nextButton.Left - width, y);
 		}
 
 		private void ShowPage(int index)
