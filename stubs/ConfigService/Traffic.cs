@@ -27,7 +27,7 @@ namespace ConfigService
             Stopwatch watch = Stopwatch.StartNew();
             MemoryStream body = new MemoryStream();
             ctx.Request.InputStream.CopyTo(body);
-            string path = ctx.Request.Url.AbsolutePath;
+            string path = ctx.Request.Url.AbsolutePath, client = ctx.Request.RemoteEndPoint.Address.ToString();
             Policy policy = null;
             IsaWsdlPort port = null;
             int serviceIndex = -1;
@@ -68,7 +68,7 @@ namespace ConfigService
             lock (Store.Lock)
                 Store.S.Hits.Add(new Hit
                 {
-                    Time = DateTime.Now, ClientIP = ctx.Request.RemoteEndPoint.Address.ToString(), PolicyID = policy.Model.ID, ServiceIndex = serviceIndex,
+                    Time = DateTime.Now, ClientIP = client, PolicyID = policy.Model.ID, ServiceIndex = serviceIndex,
                     PortID = port.ID, OperationID = op == null ? -1 : op.ID, Success = success, Status = success ? 200 : 500,
                     RequestSize = (int)body.Length, ResponseSize = data.Length, Delay = (int)watch.ElapsedMilliseconds
                 });
