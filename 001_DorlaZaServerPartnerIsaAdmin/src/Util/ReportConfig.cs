@@ -2,6 +2,17 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 {
 	public class ReportConfig
 	{
+		/// <summary>
+		/// The WSDL level a report is filtered on, stored in filterOption (0 = none).
+		/// </summary>
+		public enum WsdlFilterType
+		{
+			FT_POLICY_ID = Constant.SelectedFilterOption.Policy,
+			FT_SERVICE_ID = Constant.SelectedFilterOption.Service,
+			FT_PORT_ID = Constant.SelectedFilterOption.Port,
+			FT_OPERATION_ID = Constant.SelectedFilterOption.Operation
+		}
+
 		public ReportInterval interval = null;
 
 		/// <summary>

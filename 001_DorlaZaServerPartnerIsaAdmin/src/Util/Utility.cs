@@ -156,7 +156,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     // Appends a separator only when the install directory does not already end
                     // with one, so the subfolder is joined exactly once.
                     isaPath = isaPath + ((isaPath[isaPath.Length -1] != Path.DirectorySeparatorChar) ? "" + Path.DirectorySeparatorChar + "" : String.Empty); 
-                    isaPath += "UI_HTMLs\\_image\\xwall";
+                    isaPath += Path.Combine("UI_HTMLs", "_image", "xwall");
                     // The result always ends with a separator, so callers can append a file name
                     // directly.
                     isaPath += (isaPath[isaPath.Length -1] != Path.DirectorySeparatorChar) ? "" + Path.DirectorySeparatorChar + "" : String.Empty;
@@ -1336,6 +1336,100 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 Utility.Error(null, ex.Message);
             }
             return retVal;
+        }
+
+        /// <summary>
+        /// Reads back what SaveReportSettings wrote; null when no report settings were saved.
+        /// </summary>
+        public static ReportConfig GetReportSettings()
+        {
+            ReportConfig retVal = null;
+            try
+            {
+                RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Forum Systems\\XWall Config\\Report");
+                if ( key == null )
+                    return null;
+                retVal = new ReportConfig();
+                retVal.reportType = (int) key.GetValue("Report Type", retVal.reportType);
+                retVal.viewType = (int) key.GetValue("View", retVal.viewType);
+                retVal.timePeriod = (int) key.GetValue("Time Period", retVal.timePeriod);
+                // The ticks were written as long, which the registry keeps as a string.
+                if ( retVal.timePeriod == 1024 )
+                {
+                    retVal.interval = new ReportInterval();
+                    retVal.interval.start = new DateTime(Convert.ToInt64(key.GetValue("Start Time")));
+                    retVal.interval.end = new DateTime(Convert.ToInt64(key.GetValue("End Time")));
+                }
+                retVal.policyId = (int) key.GetValue("Policy ID", retVal.policyId);
+                retVal.serviceId = (int) key.GetValue("Service ID", retVal.serviceId);
+                retVal.service = (string) key.GetValue("Service Name", retVal.service);
+                retVal.portId = (int) key.GetValue("Port ID", retVal.portId);
+                retVal.operationId = (int) key.GetValue("Operation", retVal.operationId);
+                retVal.filterOption = (int) key.GetValue("Config Option", retVal.filterOption);
+                retVal.sourceIp = (string) key.GetValue("Source IP", retVal.sourceIp);
+                retVal.dataSeries = (int) key.GetValue("Data Series", retVal.dataSeries);
+                key.Close();
+            }
+            catch ( Exception ex )
+            {
+                Utility.Error(null, ex.Message);
+            }
+            return retVal;
+        }
+
+        /// <summary>
+        /// Start and end of a report period (a Constant.TimePeriod value other than CUSTOM), up
+        /// to now; weeks start on Monday. Null for any other value.
+        /// </summary>
+        public static ReportInterval GetReportInterval(int timePeriod)
+        {
+            DateTime now = DateTime.Now;
+            DateTime today = now.Date;
+            DateTime weekStart = GetStartOfWeek(now);
+            DateTime monthStart = new DateTime(now.Year, now.Month, 1);
+            DateTime yearStart = new DateTime(now.Year, 1, 1);
+            ReportInterval interval = new ReportInterval();
+            interval.end = now;
+            switch ( timePeriod )
+            {
+                case Constant.TimePeriod.TODAY:
+                    interval.start = today;
+                    break;
+                case Constant.TimePeriod.YESTERDAY:
+                    interval.start = today.AddDays(-1);
+                    interval.end = today.AddSeconds(-1);
+                    break;
+                case Constant.TimePeriod.LAST_24_HRS:
+                    interval.start = now.AddHours(-24);
+                    break;
+                case Constant.TimePeriod.WEEK_TODATE:
+                    interval.start = weekStart;
+                    break;
+                case Constant.TimePeriod.LAST_WEEK:
+                    interval.start = weekStart.AddDays(-7);
+                    interval.end = weekStart.AddSeconds(-1);
+                    break;
+                case Constant.TimePeriod.LAST_7_DAYS:
+                    interval.start = now.AddDays(-7);
+                    break;
+                case Constant.TimePeriod.MONTH_TODATE:
+                    interval.start = monthStart;
+                    break;
+                case Constant.TimePeriod.LAST_MONTH:
+                    interval.start = monthStart.AddMonths(-1);
+                    interval.end = monthStart.AddSeconds(-1);
+                    break;
+                case Constant.TimePeriod.YEAR_TODATE:
+                    interval.start = yearStart;
+                    break;
+                case Constant.TimePeriod.LAST_YEAR:
+                    interval.start = yearStart.AddYears(-1);
+                    interval.end = yearStart.AddSeconds(-1);
+                    break;
+                default:
+                    return null;
+            }
+            return interval;
         }
 
         public static void SaveReportSettings(ReportConfig wsdlReport)
