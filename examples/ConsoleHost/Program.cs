@@ -5,7 +5,9 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using DorlaZa.Server.Partner.Isa.Admin;
 using DorlaZa.Server.Partner.Isa.Admin.Monitoring;
+using DorlaZa.Server.Partner.Isa.Admin.General;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
+using ListControl = DorlaZa.Server.Partner.Isa.Admin.Util.ListControl;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 
 namespace ConsoleHost

@@ -21,6 +21,9 @@ namespace ConfigService
             int port = args.Length > 0 ? int.Parse(args[0]) : RegistryPort("Config Port", 5080);
             int listenerPort = args.Length > 1 ? int.Parse(args[1]) : RegistryPort("Listener Port", 5090);
             string dir = AppDomain.CurrentDomain.BaseDirectory;
+            // ASP.NET loads the service class from the application's bin/ folder, wherever the exe was copied.
+            Directory.CreateDirectory(Path.Combine(dir, "bin"));
+            File.Copy(typeof(Program).Assembly.Location, Path.Combine(Path.Combine(dir, "bin"), "ConfigService.exe"), true);
             Runner runner = (Runner)ApplicationHost.CreateApplicationHost(typeof(Runner), "/", dir);
             runner.Start(port, listenerPort);
             string pidFile = Path.Combine(dir, "ConfigService.pid");
