@@ -111,7 +111,7 @@ namespace ConsoleHost
 		/// </summary>
 		public static void Register(int configPort, int listenerPort, string logFolder)
 		{
-			string here = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+			string here = AppDomain.CurrentDomain.BaseDirectory;
 			RegistryKey key = Registry.LocalMachine.CreateSubKey(Constant.REG_CONFIG_PATH);
 			key.SetValue("Config Port", configPort);
 			key.SetValue("Listener Port", listenerPort);

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceProcess;
+using System.Threading;
+using DorlaZa.Server.Partner.Isa.Admin.Util;
+using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DorlaZa.Tests
+{
+	/// <summary>
+	/// What every test stands on, as an installation would have it: the settings written by the example's
+	/// register step (free loopback ports, a log folder), the firewall stand-in's store and TEMP in a fresh
+	/// folder, and the configuration service stand-in started as the service.
+	/// </summary>
+	public class ServiceFixture : IDisposable
+	{
+		public string Folder;
+		public string LogFolder;
+		public int ConfigPort;
+		public int ListenerPort;
+
+		public ServiceFixture()
+		{
+			Folder = Path.Combine(Path.GetTempPath(), "dorlazatests" + System.Diagnostics.Process.GetCurrentProcess().Id);
+			LogFolder = Path.Combine(Folder, "logs");
+			Directory.CreateDirectory(Folder);
+			Environment.SetEnvironmentVariable("TEMP", Folder);
+			Environment.SetEnvironmentVariable("FPC_STORE", Path.Combine(Folder, "fpc.xml"));
+			ConfigPort = FreePort();
+			ListenerPort = FreePort();
+			ConsoleHost.Program.Register(ConfigPort, ListenerPort, LogFolder);
+			Service.Start();
+			WaitForAnswer();
+		}
+
+		public ServiceController Service
+		{
+			get { return new ServiceController(Constant.SERVICE_NAME); }
+		}
+
+		public XWallConfig Config
+		{
+			get { return new XWallConfig(ConfigPort); }
+		}
+
+		public void WaitForAnswer()
+		{
+			for (DateTime end = DateTime.Now.AddSeconds(60); ; Thread.Sleep(100))
+			{
+				try
+				{
+					Config.licensed();
+					return;
+				}
+				catch (Exception)
+				{
+					if (DateTime.Now > end)
+						throw;
+				}
+			}
+		}
+
+		static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		public void Dispose()
+		{
+			if (Service.Status == ServiceControllerStatus.Running)
+				Service.Stop();
+			try
+			{
+				Directory.Delete(Folder, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+	}
+
+	[CollectionDefinition("Service")]
+	public class ServiceCollection : ICollectionFixture<ServiceFixture>
+	{
+	}
+}
