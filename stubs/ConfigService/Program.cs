@@ -23,6 +23,12 @@ namespace ConfigService
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             Runner runner = (Runner)ApplicationHost.CreateApplicationHost(typeof(Runner), "/", dir);
             runner.Start(port, listenerPort);
+            using (WebClient warmUp = new WebClient())   // the first call builds the serializers: answer it before saying "running"
+            {
+                warmUp.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                warmUp.Headers["SOAPAction"] = "\"\"";
+                warmUp.UploadString("http://localhost:" + port + "/isaconfig", "<Envelope xmlns='http://schemas.xmlsoap.org/soap/envelope/'><Body><licensed xmlns='" + IsaConfigService.NS + "'/></Body></Envelope>");
+            }
             string pidFile = Path.Combine(dir, "ConfigService.pid");
             File.WriteAllText(pidFile, System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
             AppDomain.CurrentDomain.ProcessExit += delegate { File.Delete(pidFile); };

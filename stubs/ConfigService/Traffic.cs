@@ -74,7 +74,7 @@ namespace ConfigService
                 });
         }
 
-        /// <summary>getWsdlReport's CSV: a header "x title,series...", then "EEE MMM d HH:mm:ss ZZZ yyyy,value..." rows.</summary>
+        /// <summary>getWsdlReport's CSV: a header "x title,series...", then "EEE MMM d HH:mm:ss GMT+hh:mm yyyy,value..." rows.</summary>
         public static string Report(IsaWsdlReport report)
         {
             int id = report.filterItemID;
@@ -113,7 +113,7 @@ namespace ConfigService
             }
             foreach (var row in buckets.Select((time, index) => new { time, hits = hits.Where(h => bucketOf(h) == index).ToList() }))
             {
-                csv.Append(row.time.ToString("ddd MMM d HH:mm:ss", CultureInfo.InvariantCulture)).Append(" GMT ").Append(row.time.ToString("yyyy", CultureInfo.InvariantCulture));
+                csv.Append(row.time.ToString("ddd MMM d HH:mm:ss 'GMT'zzz yyyy", CultureInfo.InvariantCulture));
                 foreach (string column in columns)
                 {
                     List<Hit> cell = row.hits.Where(h => series(h) == column).ToList();
