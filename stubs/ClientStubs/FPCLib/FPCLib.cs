@@ -239,7 +239,9 @@ namespace FPCLib
         {
             FPCPolicyRule rule = new FPCPolicyRule();
             rule.Name = name;
-            rule.PersistentName = Guid.NewGuid().ToString("B").ToUpper();
+            // In lower case: the plug-in names Maps registry keys by it and compares the names read back
+            // exactly, and Mono's registry keeps key names in lower case.
+            rule.PersistentName = Guid.NewGuid().ToString("B");
             return Add(rule);
         }
 

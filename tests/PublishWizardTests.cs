@@ -1,0 +1,561 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using FPCLib;
+using GlacialComponents.Controls;
+using UtilityLibrary.Wizards;
+using DorlaZa.Server.Partner.Isa.Admin.Util;
+using DorlaZa.Server.Partner.Isa.Admin.Wsdl;
+using DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing;
+using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
+using Xunit;
+
+namespace DorlaZa.Tests
+{
+	/// <summary>
+	/// Part B: the publishing wizard (new, secure, repair and upgrade runs) and the dialogs it opens, driven
+	/// page by page through the wizard's own buttons.
+	/// </summary>
+	[Collection("Service")]
+	public class PublishWizardTests
+	{
+		const string MapsKey = @"SOFTWARE\Forum Systems\XWall Config\Maps\";
+		ServiceFixture fixture;
+
+		public PublishWizardTests(ServiceFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		[Fact]
+		public void PublishingAWsdlCreatesThePolicyOneFirewallRulePerPortAndItsMapsEntry()
+		{
+			string rule = NewName("Calc");
+			using (new Ui())
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				int id = -1;
+				try
+				{
+					Welcome(form, rule);
+					AssertPage(form, "ruleActionPage");
+					Assert.True(Get<RadioButton>(form, "allowAction").Checked);
+					Press(form, "next");
+					AssertPage(form, "wsdlPage");
+					Upload(form, "Calculator.wsdl");
+					AssertPage(form, "aclPage");
+					id = PolicyId(rule);
+					GLItem add = Row(form, "listOperationsGlacial", "Add"), subtract = Row(form, "listOperationsGlacial", "Subtract");
+					((ComboBox) add.SubItems[1].Control).SelectedItem = "Partners";
+					((CheckBox) subtract.SubItems[2].Control).Checked = false;
+					Press(form, "next");
+					PublicNames(form, "calc.example.com", "calc/svc");
+					Listeners(form, "HTTP Listener");
+					AssertPage(form, "advancedSettingsPage");
+					Get<CheckBox>(form, "forwardBasicAuthCredentials").Checked = true;
+					Press(form, "next");
+					AssertPage(form, "finishPage");
+					Press(form, "finish");
+					Assert.Equal(DialogResult.OK, form.DialogResult);
+
+					var port = fixture.Config.getWsdlPolicy(id).services[0].ports.Single();
+					Assert.Equal(new object[] { "Partners", true, "", false },
+						port.operations.OrderBy(o => o.name).SelectMany(o => new object[] { o.settings.acl, o.settings.enabled }).ToArray());
+					Assert.Equal(new object[] { "calc.example.com", "/calc/svc", 80 },
+						new object[] { port.settings.publishLocation, port.settings.virtualPath, port.settings.port });
+
+					FPCPolicyRule fpcRule = Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule + "-CalculatorSoap");
+					FPCWebPublishingProperties web = fpcRule.WebPublishingProperties;
+					Assert.Equal(rule + "-CalculatorSoap - XWall Protected (localhost)", fpcRule.Description);
+					Assert.Equal(new object[] { FpcPolicyRuleActions.FpcActionAllow, true, "HTTP Listener", "localhost", 8081, true, FpcPublishedServerType.FpcPublishedServerTypeWebServer },
+						new object[] { fpcRule.Action, fpcRule.Enabled, web.WebListenerUsed.Name, web.WebSite, web.HTTPRedirectPort, web.DelegateBasicCredentials, web.PublishedServerType });
+					Assert.Equal(new[] { "calc.example.com" }, web.PublicNames.Items);
+					Assert.Equal("/calculator/*", web.PathMappings.Items.Single().InternalPath);
+					Assert.Equal("/calc/*", web.PathMappings.Items.Single().ExternalPath);
+
+					string guid = Utility.GetFirewallPolicyGuid(id, port.ID);
+					Assert.Equal(fpcRule.PersistentName, guid);
+					Assert.Equal("HTTP Listener", Utility.GetWebListenerName(id, port.ID));
+					Assert.True(Utility.GetAllowDenyStatus(id, port.ID));
+					Assert.False(Utility.IsWsdlPolicySecure(id));
+					using (RegistryKey map = Registry.LocalMachine.OpenSubKey(MapsKey + guid))
+					{
+						Assert.Equal(new object[] { rule, rule + "-CalculatorSoap", "calc.example.com", 8081, "localhost", "CalculatorSoap" },
+							new[] { "Wsdl Policy Name", "Firewall Policy Name", "Firewall Policy Public Name", "Firewall Policy Port", "Firewall Policy Site", "Wsdl Port Name" }.Select(n => map.GetValue(n)).ToArray());
+					}
+				}
+				finally
+				{
+					Delete(id);
+				}
+			}
+		}
+
+		[Fact]
+		public void SecurePublishingSetsTheRuleForTheChosenSecureOption()
+		{
+			string rule = NewName("Secure");
+			using (new Ui())
+			using (PublishWebServiceForm form = Open(true, false, false, -1))
+			{
+				int id = -1;
+				try
+				{
+					Welcome(form, rule);
+					Press(form, "next");
+					AssertPage(form, "secureOptionPage");
+					Assert.True(Get<RadioButton>(form, "secureClientsAndWebServer").Checked);
+					Get<RadioButton>(form, "secureWebServer").Checked = true;
+					Assert.NotNull(Get<PictureBox>(form, "secureOptionPicture").Image);
+					Press(form, "next");
+					Upload(form, "Calculator.wsdl");
+					id = PolicyId(rule);
+					Press(form, "next");
+					PublicNames(form, "calc.example.com", "");
+					ComboBox listener = (ComboBox) Get<GlacialList>(form, "portListForWebListener").Items[0].SubItems[1].Control;
+					listener.SelectedIndex = 0;
+					Assert.True(Get<Label>(form, "secureListenerWarning").Visible);
+					Listeners(form, "SSL Listener");
+					Assert.False(Get<Label>(form, "secureListenerWarning").Visible);
+					Press(form, "next");
+					Press(form, "finish");
+					Assert.Equal(DialogResult.OK, form.DialogResult);
+
+					var port = fixture.Config.getWsdlPolicy(id).services[0].ports.Single();
+					Assert.Equal(443, port.settings.port);
+					FPCWebPublishingProperties web = Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule + "-CalculatorSoap").WebPublishingProperties;
+					Assert.Equal(new object[] { "SSL Listener", FpcPublishedServerType.FpcPublishedServerTypeSecureWebServer, FpcSSLRequireSecureChannelMode.FpcSSLRequireSecureChannelModeOn, 8081, 0 },
+						new object[] { web.WebListenerUsed.Name, web.PublishedServerType, web.SSLRequireSecureChannel, web.SSLRedirectPort, web.HTTPRedirectPort });
+					Assert.True(Utility.IsWsdlPolicySecure(id));
+					Assert.Equal(2, Utility.GetWsdlPolicySecureOption(id));
+				}
+				finally
+				{
+					Delete(id);
+				}
+			}
+		}
+
+		[Fact]
+		public void UddiSearchPutsTheWsdlUrlFromTheRegistryIntoTheWizardWhichUploadsIt()
+		{
+			string rule = NewName("Uddi"), found = null;
+			string[] history = UrlHistory(null);
+			using (new Ui(dialog =>
+			{
+				SearchUddi search = dialog as SearchUddi;
+				if (search == null)
+					return false;
+				Get<ComboBox>(search, "uddiServerURL").Text = Sample("registry.xml");
+				Get<ComboBox>(search, "searchType").SelectedItem = "Search WSDL (tModel)";
+				Get<TextBox>(search, "name").Text = "Northwind Calculator";
+				Ui.Click(search, "searchBtn_Click");
+				TreeView results = Get<TreeView>(search, "searchResults");
+				found = results.Nodes[0].Text;
+				results.SelectedNode = results.Nodes[0];
+				Ui.Click(search, "use_Click");
+				return true;
+			}))
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				int id = -1;
+				try
+				{
+					Welcome(form, rule);
+					Press(form, "next");
+					Get<RadioButton>(form, "urlLocation").Checked = true;
+					Ui.Click(form, "uddiBrowse_Click");
+					Assert.Equal(new Uri(Sample("Calculator.wsdl")).AbsoluteUri, found);
+					Assert.Equal(found, Get<TextBox>(form, "wsdlUrlLocation").Text);
+					Press(form, "next");
+					AssertPage(form, "aclPage");
+					id = PolicyId(rule);
+					Assert.NotNull(Row(form, "listOperationsGlacial", "Subtract"));
+				}
+				finally
+				{
+					Delete(id);
+					UrlHistory(history);
+				}
+			}
+		}
+
+		[Fact]
+		public void AnUploadThatNeedsAnImportedSchemaAsksForItAndGoesOn()
+		{
+			string rule = NewName("Quote"), asked = null;
+			using (new Ui(dialog =>
+			{
+				AdditionalWsdlFile additional = dialog as AdditionalWsdlFile;
+				if (additional == null)
+					return false;
+				asked = additional.wsdlName.Text;
+				Get<TextBox>(additional, "wsdlLocalLocation").Text = Sample("StockQuoteTypes.xsd");
+				Ui.Click(additional, "okBtn_Click");
+				return true;
+			}))
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				int id = -1;
+				try
+				{
+					Welcome(form, rule);
+					Press(form, "next");
+					Upload(form, "StockQuote.wsdl");
+					Assert.Equal("StockQuoteTypes.xsd", asked);
+					AssertPage(form, "aclPage");
+					id = PolicyId(rule);
+					Assert.NotNull(Row(form, "listOperationsGlacial", "GetLastTradePrice"));
+					Assert.Equal(new[] { "StockQuote.wsdl", "StockQuoteTypes.xsd" },
+						fixture.Config.getWsdlPolicy(id).docs.Select(d => d.name).OrderBy(n => n).ToArray());
+				}
+				finally
+				{
+					Delete(id);
+				}
+			}
+		}
+
+		[Fact]
+		public void RepairRebuildsTheMissingFirewallRulesFromTheStoredSettings()
+		{
+			string rule = NewName("Repair");
+			using (new Ui())
+			{
+				int id = Publish(rule, "SSL Listener");
+				try
+				{
+					string oldGuid = Utility.GetFirewallPolicyGuidArray(id).Single();
+					Utility.FpcArray.ArrayPolicy.PolicyRules.Remove(rule + "-CalculatorSoap");
+					using (PublishWebServiceForm form = Open(Utility.IsWsdlPolicySecure(id), false, true, id))
+					{
+						Assert.Equal(rule, Get<TextBox>(form, "ruleName").Text);
+						Press(form, "next");
+						Press(form, "next");
+						AssertPage(form, "publicNamePage");
+						Press(form, "next");
+						AssertPage(form, "webListenerPage");
+						Press(form, "next");
+						Press(form, "next");
+						Press(form, "finish");
+						Assert.Equal(DialogResult.OK, form.DialogResult);
+					}
+					FPCPolicyRule fpcRule = Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule + "-CalculatorSoap");
+					Assert.Equal("SSL Listener", fpcRule.WebPublishingProperties.WebListenerUsed.Name);
+					Assert.Equal(new[] { "calc.example.com" }, fpcRule.WebPublishingProperties.PublicNames.Items);
+					Assert.Equal(new[] { fpcRule.PersistentName }, Utility.GetFirewallPolicyGuidArray(id));
+					Assert.NotEqual(oldGuid, fpcRule.PersistentName);
+				}
+				finally
+				{
+					Delete(id);
+				}
+			}
+		}
+
+		[Fact]
+		public void UpgradeReplacesThePolicyWsdlAndRebuildsItsRules()
+		{
+			string rule = NewName("Upgrade");
+			string upgraded = Path.Combine(fixture.Folder, rule + ".wsdl");
+			File.WriteAllText(upgraded, File.ReadAllText(Sample("Calculator.wsdl")).Replace("localhost:8081", "backend.example.com:8090"));
+			using (new Ui())
+			{
+				int id = Publish(rule, "HTTP Listener");
+				try
+				{
+					using (PublishWebServiceForm form = Open(false, true, false, id))
+					{
+						Assert.Equal(rule, Get<TextBox>(form, "ruleName").Text);
+						Press(form, "next");
+						Press(form, "next");
+						Get<TextBox>(form, "wsdlLocalLocation").Text = upgraded;
+						Press(form, "next");
+						AssertPage(form, "aclPage");
+						Assert.Empty(Utility.GetFirewallPolicyGuidArray(id));
+						for (int page = 0; page < 4; page++)
+							Press(form, "next");
+						AssertPage(form, "finishPage");
+						Press(form, "finish");
+						Assert.Equal(DialogResult.OK, form.DialogResult);
+					}
+					var port = fixture.Config.getWsdlPolicy(id).services[0].ports.Single();
+					Assert.Equal("http://backend.example.com:8090/calculator/Calculator.asmx", port.physicalUri);
+					FPCPolicyRule fpcRule = Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule + "-CalculatorSoap");
+					Assert.Equal(new object[] { "backend.example.com", 8090, "HTTP Listener" },
+						new object[] { fpcRule.WebPublishingProperties.WebSite, fpcRule.WebPublishingProperties.HTTPRedirectPort, fpcRule.WebPublishingProperties.WebListenerUsed.Name });
+					Assert.Equal(new[] { fpcRule.PersistentName }, Utility.GetFirewallPolicyGuidArray(id));
+				}
+				finally
+				{
+					Delete(id);
+				}
+			}
+		}
+
+		[Fact]
+		public void CancelRemovesThePolicyUploadedByTheWizard()
+		{
+			string rule = NewName("Cancel");
+			using (new Ui())
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				Welcome(form, rule);
+				Press(form, "next");
+				Upload(form, "Calculator.wsdl");
+				int id = PolicyId(rule);
+				Press(form, "cancel");
+				Assert.Equal(DialogResult.Cancel, form.DialogResult);
+				Assert.DoesNotContain(fixture.Config.getWsdlPolicies(), p => p.ID == id);
+			}
+		}
+
+		[Fact]
+		public void WelcomePageTakesOnlyRuleNamesOfFiveToThirtyTwoCharactersWithoutSpaces()
+		{
+			using (Ui ui = new Ui())
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				foreach (string name in new[] { "", "two words", "abcd", new string('x', 33) })
+				{
+					Welcome(form, name);
+					AssertPage(form, "welcomePage");
+				}
+				Assert.Equal(new[] { "The rule name is empty or invalid. Please provide a valid rule name.",
+					"The rule name is empty or invalid. Please provide a valid rule name.",
+					"The rule name should be at least 5 characters in length.",
+					"The rule name should be less than 33 characters in length." }, ui.Messages.Cast<string>().ToArray());
+				Welcome(form, "  abcde  ");
+				AssertPage(form, "ruleActionPage");
+				Assert.Equal("abcde", Get<TextBox>(form, "ruleName").Text);
+			}
+		}
+
+		[Fact]
+		public void ATakenRuleNameGetsTheFirstFreeNumberAndTheTakenRuleStays()
+		{
+			string rule = NewName("Taken");
+			FPCPolicyRules rules = Utility.FpcArray.ArrayPolicy.PolicyRules;
+			FPCPolicyRule taken = rules.AddWebPublishingRule(rule + "-CalculatorSoap");
+			taken.Description = "made by the firewall's console";
+			using (new Ui())
+			{
+				int id = Publish(rule, "HTTP Listener");
+				try
+				{
+					Assert.Equal("made by the firewall's console", rules.Item(rule + "-CalculatorSoap").Description);
+					FPCPolicyRule added = rules.Item(rule + "-CalculatorSoap 1");
+					Assert.Equal(new[] { added.PersistentName }, Utility.GetFirewallPolicyGuidArray(id));
+				}
+				finally
+				{
+					Delete(id);
+					rules.Remove(rule + "-CalculatorSoap");
+				}
+			}
+		}
+
+		[Fact]
+		public void BackFromTheAclPageDeletesTheUploadedPolicySoNextUploadsItAgain()
+		{
+			string rule = NewName("Back");
+			using (Ui ui = new Ui())
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				Welcome(form, rule);
+				Press(form, "next");
+				Upload(form, "Calculator.wsdl");
+				int first = PolicyId(rule);
+				Press(form, "back");
+				AssertPage(form, "wsdlPage");
+				Assert.DoesNotContain(fixture.Config.getWsdlPolicies(), p => p.ID == first);
+				Press(form, "back");
+				AssertPage(form, "ruleActionPage");
+				Press(form, "next");
+				Press(form, "next");
+				AssertPage(form, "aclPage");
+				Assert.Empty(ui.Messages);
+				Delete(PolicyId(rule));
+			}
+		}
+
+		[Fact]
+		public void PagesKeepTheWizardUntilTheirInputIsGiven()
+		{
+			string rule = NewName("Needs");
+			using (Ui ui = new Ui(dialog =>
+			{
+				if (!(dialog is AdditionalWsdlFile))
+					return false;
+				dialog.DialogResult = DialogResult.Cancel;
+				return true;
+			}))
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				int id = -1;
+				try
+				{
+					Welcome(form, rule);
+					Press(form, "next");
+					Upload(form, "");
+					Upload(form, "NoSuch.wsdl");
+					Upload(form, "StockQuote.wsdl");
+					AssertPage(form, "wsdlPage");
+					Upload(form, "Calculator.wsdl");
+					id = PolicyId(rule);
+					Press(form, "next");
+					Press(form, "next");
+					AssertPage(form, "publicNamePage");
+					PublicNames(form, "calc.example.com", "");
+					Press(form, "next");
+					AssertPage(form, "webListenerPage");
+					Assert.Equal(new[] { "The local file location is empty or invalid. Please provide a valid local file location.",
+						"Specified file does not exist.", "You have not provided the required information. The wizard cannot continue.",
+						"Set valid public domain or IP for port 'CalculatorSoap'", "Select a web listener to associate with port 'CalculatorSoap'." },
+						ui.Messages.Cast<string>().Select(m => m.Split('\n')[0]).ToArray());
+				}
+				finally
+				{
+					Delete(id);
+				}
+			}
+		}
+
+		static PublishWebServiceForm Open(bool secure, bool upgrade, bool repair, int ruleId)
+		{
+			PublishWebServiceForm form = new PublishWebServiceForm();
+			form.SecurePublish = secure;
+			form.UpgradeMode = upgrade;
+			form.RepairMode = repair;
+			form.RuleId = ruleId;
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>Walks a new publish of Calculator.wsdl through every page with the given listener.</summary>
+		int Publish(string rule, string listener)
+		{
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				Welcome(form, rule);
+				Press(form, "next");
+				Upload(form, "Calculator.wsdl");
+				Press(form, "next");
+				PublicNames(form, "calc.example.com", "");
+				Listeners(form, listener);
+				Press(form, "next");
+				Press(form, "finish");
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+			}
+			return PolicyId(rule);
+		}
+
+		static void Welcome(Form form, string rule)
+		{
+			Get<TextBox>(form, "ruleName").Text = rule;
+			Get<TextBox>(form, "description").Text = "published by " + rule;
+			Press(form, "next");
+		}
+
+		static void Upload(Form form, string sample)
+		{
+			Get<TextBox>(form, "wsdlLocalLocation").Text = sample.Length > 0 ? Sample(sample) : "";
+			Press(form, "next");
+		}
+
+		/// <summary>Sets each port's public name and folder in the port settings popup, then presses Next.</summary>
+		static void PublicNames(Form form, string publicName, string folder)
+		{
+			AssertPage(form, "publicNamePage");
+			ListView ports = Get<ListView>(form, "portList");
+			foreach (ListViewItem item in ports.Items)
+			{
+				ports.SelectedItems.Clear();
+				item.Selected = true;
+				Ui.Click(form, "portList_Click");
+				PortSettingsForm popup = Get<PortSettingsForm>(form, "portSettingsForm");
+				popup.portSettingsControl.publicNameOrIp.Text = publicName;
+				popup.portSettingsControl.folder.Text = folder;
+				Ui.Click(popup, "btnOk_Click");
+			}
+			Press(form, "next");
+		}
+
+		static void Listeners(Form form, string listener)
+		{
+			AssertPage(form, "webListenerPage");
+			foreach (GLItem item in Get<GlacialList>(form, "portListForWebListener").Items)
+			{
+				ComboBox combo = (ComboBox) item.SubItems[1].Control;
+				combo.SelectedItem = combo.Items.Cast<object>().First(i => i.ToString() == listener);
+			}
+			Press(form, "next");
+		}
+
+		static void Press(Form form, string button)
+		{
+			Ui.Click(Get<WizardForm>(form, "mainWizardForm"), button + "Button_Click");
+		}
+
+		static void AssertPage(Form form, string page)
+		{
+			WizardForm wizard = Get<WizardForm>(form, "mainWizardForm");
+			Assert.Equal(page, wizard.Pages[wizard.PageIndex].Name);
+		}
+
+		static GLItem Row(Form form, string list, string name)
+		{
+			return Get<GlacialList>(form, list).Items.Cast<GLItem>().SingleOrDefault(i => i.SubItems[0].Text == name);
+		}
+
+		static T Get<T>(object target, string field)
+		{
+			return Ui.Get<T>(target, field);
+		}
+
+		int PolicyId(string rule)
+		{
+			return fixture.Config.getWsdlPolicies().Single(p => p.name == rule).ID;
+		}
+
+		/// <summary>Removes a policy made by a test, with its rules and Maps entries, as the policy list's Delete does.</summary>
+		static void Delete(int id)
+		{
+			if (id >= 0)
+				Utility.DeleteWsdlPolicy(id);
+		}
+
+		static string NewName(string stem)
+		{
+			return stem + Guid.NewGuid().ToString("N").Substring(0, 8);
+		}
+
+		static string Sample(string file)
+		{
+			for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); ; dir = dir.Parent)
+			{
+				string samples = Path.Combine(dir.FullName, "stubs", "uddi-sample");
+				if (Directory.Exists(samples))
+					return Path.Combine(samples, file);
+			}
+		}
+
+		/// <summary>Reads the UDDI URL history; given an earlier reading, puts it back.</summary>
+		static string[] UrlHistory(string[] restore)
+		{
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Forum Systems\XWall Config\UDDI"))
+			{
+				if (restore == null)
+					return key.GetValueNames().SelectMany(n => new[] { n, (string) key.GetValue(n) }).ToArray();
+				foreach (string name in key.GetValueNames())
+					key.DeleteValue(name);
+				for (int i = 0; i < restore.Length; i += 2)
+					key.SetValue(restore[i], restore[i + 1]);
+				return restore;
+			}
+		}
+	}
+}
