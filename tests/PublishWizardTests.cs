@@ -57,6 +57,8 @@ namespace DorlaZa.Tests
 					Get<CheckBox>(form, "forwardBasicAuthCredentials").Checked = true;
 					Press(form, "next");
 					AssertPage(form, "finishPage");
+					Assert.Equal(new[] { "\t" + rule, "\tAllow", "\tHTTP Listener", "\tNo" },
+						Get<TextBox>(form, "configSummary").Lines.Where((line, i) => i % 3 == 1 && i != 7).ToArray());
 					Press(form, "finish");
 					Assert.Equal(DialogResult.OK, form.DialogResult);
 
@@ -183,6 +185,46 @@ namespace DorlaZa.Tests
 		}
 
 		[Fact]
+		public void PublishingFromALibraryTakesOnlyTheOperationsChosenInIt()
+		{
+			string rule = NewName("Lib"), libraryName = NewName("Library");
+			int library = (int) Ui.Get(Service("createWsdlLibrary", "name", libraryName), "ID");
+			Service("uploadWsdl", "ID", -1, "ongoingImportID", -1, "targetLibraryID", library, "name", "Calculator",
+				"source", File.ReadAllBytes(Sample("Calculator.wsdl")), "sourceName", "Calculator.wsdl");
+			using (new Ui(dialog =>
+			{
+				SelectLibrary select = dialog as SelectLibrary;
+				if (select == null)
+					return false;
+				Get<ComboBox>(select, "library").SelectedItem = libraryName;
+				Find(Get<TreeView>(select, "operations").Nodes, "Add").Checked = true;
+				Ui.Click(select, "okBtn_Click");
+				return true;
+			}))
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				int id = -1;
+				try
+				{
+					Welcome(form, rule);
+					Press(form, "next");
+					Get<RadioButton>(form, "library").Checked = true;
+					Ui.Click(form, "librarySelect_Click");
+					Assert.Equal(libraryName, Get<TextBox>(form, "wsdlLibrary").Text);
+					Press(form, "next");
+					AssertPage(form, "aclPage");
+					id = PolicyId(rule);
+					Assert.Equal(new[] { "Add" }, Get<GlacialList>(form, "listOperationsGlacial").Items.Cast<GLItem>().Select(i => i.SubItems[0].Text).ToArray());
+				}
+				finally
+				{
+					Delete(id);
+					fixture.Config.deleteWsdlLibrary(library);
+				}
+			}
+		}
+
+		[Fact]
 		public void AnUploadThatNeedsAnImportedSchemaAsksForItAndGoesOn()
 		{
 			string rule = NewName("Quote"), asked = null;
@@ -224,7 +266,7 @@ namespace DorlaZa.Tests
 			string rule = NewName("Repair");
 			using (new Ui())
 			{
-				int id = Publish(rule, "SSL Listener");
+				int id = Publish(rule, "SSL Listener", "denyAction", "secureClients");
 				try
 				{
 					string oldGuid = Utility.GetFirewallPolicyGuidArray(id).Single();
@@ -233,8 +275,14 @@ namespace DorlaZa.Tests
 					{
 						Assert.Equal(rule, Get<TextBox>(form, "ruleName").Text);
 						Press(form, "next");
+						Assert.True(Get<RadioButton>(form, "denyAction").Checked);
+						Press(form, "next");
+						Assert.True(Get<RadioButton>(form, "secureClients").Checked);
 						Press(form, "next");
 						AssertPage(form, "publicNamePage");
+						Press(form, "back");
+						AssertPage(form, "secureOptionPage");
+						Press(form, "next");
 						Press(form, "next");
 						AssertPage(form, "webListenerPage");
 						Press(form, "next");
@@ -243,10 +291,13 @@ namespace DorlaZa.Tests
 						Assert.Equal(DialogResult.OK, form.DialogResult);
 					}
 					FPCPolicyRule fpcRule = Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule + "-CalculatorSoap");
-					Assert.Equal("SSL Listener", fpcRule.WebPublishingProperties.WebListenerUsed.Name);
-					Assert.Equal(new[] { "calc.example.com" }, fpcRule.WebPublishingProperties.PublicNames.Items);
+					FPCWebPublishingProperties web = fpcRule.WebPublishingProperties;
+					Assert.Equal(new object[] { FpcPolicyRuleActions.FpcActionDeny, "SSL Listener", 8081, FpcSSLRequireSecureChannelMode.FpcSSLRequireSecureChannelModeOff },
+						new object[] { fpcRule.Action, web.WebListenerUsed.Name, web.HTTPRedirectPort, web.SSLRequireSecureChannel });
+					Assert.Equal(new[] { "calc.example.com" }, web.PublicNames.Items);
 					Assert.Equal(new[] { fpcRule.PersistentName }, Utility.GetFirewallPolicyGuidArray(id));
 					Assert.NotEqual(oldGuid, fpcRule.PersistentName);
+					Assert.Equal(1, Utility.GetWsdlPolicySecureOption(id));
 				}
 				finally
 				{
@@ -263,13 +314,14 @@ namespace DorlaZa.Tests
 			File.WriteAllText(upgraded, File.ReadAllText(Sample("Calculator.wsdl")).Replace("localhost:8081", "backend.example.com:8090"));
 			using (new Ui())
 			{
-				int id = Publish(rule, "HTTP Listener");
+				int id = Publish(rule, "HTTP Listener", "denyAction", null);
 				try
 				{
 					using (PublishWebServiceForm form = Open(false, true, false, id))
 					{
 						Assert.Equal(rule, Get<TextBox>(form, "ruleName").Text);
 						Press(form, "next");
+						Assert.True(Get<RadioButton>(form, "denyAction").Checked);
 						Press(form, "next");
 						Get<TextBox>(form, "wsdlLocalLocation").Text = upgraded;
 						Press(form, "next");
@@ -284,8 +336,8 @@ namespace DorlaZa.Tests
 					var port = fixture.Config.getWsdlPolicy(id).services[0].ports.Single();
 					Assert.Equal("http://backend.example.com:8090/calculator/Calculator.asmx", port.physicalUri);
 					FPCPolicyRule fpcRule = Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule + "-CalculatorSoap");
-					Assert.Equal(new object[] { "backend.example.com", 8090, "HTTP Listener" },
-						new object[] { fpcRule.WebPublishingProperties.WebSite, fpcRule.WebPublishingProperties.HTTPRedirectPort, fpcRule.WebPublishingProperties.WebListenerUsed.Name });
+					Assert.Equal(new object[] { FpcPolicyRuleActions.FpcActionDeny, "backend.example.com", 8090, "HTTP Listener" },
+						new object[] { fpcRule.Action, fpcRule.WebPublishingProperties.WebSite, fpcRule.WebPublishingProperties.HTTPRedirectPort, fpcRule.WebPublishingProperties.WebListenerUsed.Name });
 					Assert.Equal(new[] { fpcRule.PersistentName }, Utility.GetFirewallPolicyGuidArray(id));
 				}
 				finally
@@ -342,7 +394,7 @@ namespace DorlaZa.Tests
 			taken.Description = "made by the firewall's console";
 			using (new Ui())
 			{
-				int id = Publish(rule, "HTTP Listener");
+				int id = Publish(rule, "HTTP Listener", "allowAction", null);
 				try
 				{
 					Assert.Equal("made by the firewall's console", rules.Item(rule + "-CalculatorSoap").Description);
@@ -402,7 +454,11 @@ namespace DorlaZa.Tests
 					Upload(form, "");
 					Upload(form, "NoSuch.wsdl");
 					Upload(form, "StockQuote.wsdl");
+					int taken = (int) Ui.Get(Service("uploadWsdl", "ID", -1, "ongoingImportID", -1, "targetLibraryID", -1, "name", rule,
+						"source", File.ReadAllBytes(Sample("Calculator.wsdl")), "sourceName", "Calculator.wsdl"), "ID");
+					Upload(form, "Calculator.wsdl");
 					AssertPage(form, "wsdlPage");
+					fixture.Config.deleteWsdlPolicy(taken);
 					Upload(form, "Calculator.wsdl");
 					id = PolicyId(rule);
 					Press(form, "next");
@@ -413,6 +469,7 @@ namespace DorlaZa.Tests
 					AssertPage(form, "webListenerPage");
 					Assert.Equal(new[] { "The local file location is empty or invalid. Please provide a valid local file location.",
 						"Specified file does not exist.", "You have not provided the required information. The wizard cannot continue.",
+						"Name already exists",
 						"Set valid public domain or IP for port 'CalculatorSoap'", "Select a web listener to associate with port 'CalculatorSoap'." },
 						ui.Messages.Cast<string>().Select(m => m.Split('\n')[0]).ToArray());
 				}
@@ -435,13 +492,19 @@ namespace DorlaZa.Tests
 			return form;
 		}
 
-		/// <summary>Walks a new publish of Calculator.wsdl through every page with the given listener.</summary>
-		int Publish(string rule, string listener)
+		/// <summary>Walks a new publish of Calculator.wsdl through every page: action, secure option (none for a plain publish), listener.</summary>
+		int Publish(string rule, string listener, string action, string secureOption)
 		{
-			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			using (PublishWebServiceForm form = Open(secureOption != null, false, false, -1))
 			{
 				Welcome(form, rule);
+				Get<RadioButton>(form, action).Checked = true;
 				Press(form, "next");
+				if (secureOption != null)
+				{
+					Get<RadioButton>(form, secureOption).Checked = true;
+					Press(form, "next");
+				}
 				Upload(form, "Calculator.wsdl");
 				Press(form, "next");
 				PublicNames(form, "calc.example.com", "");
@@ -511,6 +574,11 @@ namespace DorlaZa.Tests
 			return Get<GlacialList>(form, list).Items.Cast<GLItem>().SingleOrDefault(i => i.SubItems[0].Text == name);
 		}
 
+		static TreeNode Find(TreeNodeCollection nodes, string text)
+		{
+			return nodes.Cast<TreeNode>().Select(n => n.Text == text ? n : Find(n.Nodes, text)).FirstOrDefault(n => n != null);
+		}
+
 		static T Get<T>(object target, string field)
 		{
 			return Ui.Get<T>(target, field);
@@ -519,6 +587,15 @@ namespace DorlaZa.Tests
 		int PolicyId(string rule)
 		{
 			return fixture.Config.getWsdlPolicies().Single(p => p.name == rule).ID;
+		}
+
+		/// <summary>Calls the service with an argument of the type it takes, whose fields are set from name, value pairs.</summary>
+		object Service(string method, params object[] fields)
+		{
+			object argument = Activator.CreateInstance(typeof(XWallConfig).GetMethod(method).GetParameters()[0].ParameterType);
+			for (int i = 0; i < fields.Length; i += 2)
+				Ui.Set(argument, (string) fields[i], fields[i + 1]);
+			return Ui.Call(fixture.Config, method, argument);
 		}
 
 		/// <summary>Removes a policy made by a test, with its rules and Maps entries, as the policy list's Delete does.</summary>
