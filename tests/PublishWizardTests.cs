@@ -8,6 +8,7 @@ using GlacialComponents.Controls;
 using UtilityLibrary.Wizards;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl;
+using DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 using Xunit;
@@ -252,6 +253,57 @@ namespace DorlaZa.Tests
 					Assert.NotNull(Row(form, "listOperationsGlacial", "GetLastTradePrice"));
 					Assert.Equal(new[] { "StockQuote.wsdl", "StockQuoteTypes.xsd" },
 						fixture.Config.getWsdlPolicy(id).docs.Select(d => d.name).OrderBy(n => n).ToArray());
+				}
+				finally
+				{
+					Delete(id);
+				}
+			}
+		}
+
+		[Fact]
+		public void AdvancedSettingsChangedInThePolicyPropertiesReachTheRules()
+		{
+			string rule = NewName("Advanced");
+			bool edited = false;
+			using (new Ui(dialog =>
+			{
+				if (dialog is EditPortSettings)
+				{
+					Get<ComboBox>(dialog, "WebListenersComboBox").SelectedItem = "SSL Listener";
+					Ui.Click(dialog, "PortSettingsOKButton_Click");
+				}
+				else if (dialog is WsdlPolicyProperties && !edited)
+				{
+					// Posted, so that the port settings dialog opens outside this answer and is answered in turn.
+					edited = true;
+					dialog.BeginInvoke((MethodInvoker) delegate
+					{
+						Ui.Click(dialog, "EditPortSettingsMenuItem_Click");
+						Ui.Click(dialog, "btnOk_Click");
+					});
+				}
+				return dialog is EditPortSettings || dialog is WsdlPolicyProperties;
+			}))
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				int id = -1;
+				try
+				{
+					Welcome(form, rule);
+					Press(form, "next");
+					Upload(form, "Calculator.wsdl");
+					id = PolicyId(rule);
+					Press(form, "next");
+					PublicNames(form, "calc.example.com", "");
+					Listeners(form, "HTTP Listener");
+					Ui.Click(form, "changeAdvanceSettings_Click");
+					Assert.True(edited);
+					Press(form, "next");
+					Press(form, "finish");
+					Assert.Equal(DialogResult.OK, form.DialogResult);
+					Assert.Equal("SSL Listener", Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule + "-CalculatorSoap").WebPublishingProperties.WebListenerUsed.Name);
+					Assert.Equal("SSL Listener", Utility.GetWebListenerName(id, fixture.Config.getWsdlPolicy(id).services[0].ports[0].ID));
 				}
 				finally
 				{

@@ -27,7 +27,10 @@ namespace DorlaZa.Tests
 
 		void Tick(object sender, EventArgs e)
 		{
-			foreach (Form form in new ArrayList(Application.OpenForms))
+			ArrayList forms = new ArrayList(Application.OpenForms);
+			forms.Reverse();
+			// The last form opened is on top: a dialog opened from another dialog is answered first.
+			foreach (Form form in forms)
 			{
 				if (!form.Visible || !form.Modal)
 					continue;
