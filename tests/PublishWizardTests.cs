@@ -375,8 +375,7 @@ namespace DorlaZa.Tests
 						Press(form, "next");
 						Assert.True(Get<RadioButton>(form, "denyAction").Checked);
 						Press(form, "next");
-						Get<TextBox>(form, "wsdlLocalLocation").Text = upgraded;
-						Press(form, "next");
+						Upload(form, upgraded);
 						AssertPage(form, "aclPage");
 						Assert.Empty(Utility.GetFirewallPolicyGuidArray(id));
 						for (int page = 0; page < 4; page++)
@@ -413,6 +412,32 @@ namespace DorlaZa.Tests
 				Press(form, "cancel");
 				Assert.Equal(DialogResult.Cancel, form.DialogResult);
 				Assert.DoesNotContain(fixture.Config.getWsdlPolicies(), p => p.ID == id);
+			}
+		}
+
+		[Fact]
+		public void AFinishThatCannotReadTheBackEndPortStaysOpenAndRemovesTheUploadedPolicy()
+		{
+			string rule = NewName("BadPort");
+			string wsdl = Path.Combine(fixture.Folder, rule + ".wsdl");
+			File.WriteAllText(wsdl, File.ReadAllText(Sample("Calculator.wsdl")).Replace("localhost:8081", "localhost:port"));
+			using (Ui ui = new Ui())
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				Welcome(form, rule);
+				Press(form, "next");
+				Upload(form, wsdl);
+				int id = PolicyId(rule);
+				Press(form, "next");
+				PublicNames(form, "calc.example.com", "");
+				Listeners(form, "HTTP Listener");
+				Press(form, "next");
+				Press(form, "finish");
+				AssertPage(form, "finishPage");
+				Assert.NotEqual(DialogResult.OK, form.DialogResult);
+				Assert.StartsWith("Could not get the host and port components from physical URI.", ui.AllMessages);
+				Assert.DoesNotContain(fixture.Config.getWsdlPolicies(), p => p.ID == id);
+				Assert.Empty(Utility.FpcArray.ArrayPolicy.PolicyRules.Items.Where(r => r.Name.StartsWith(rule)));
 			}
 		}
 
@@ -577,7 +602,7 @@ namespace DorlaZa.Tests
 
 		static void Upload(Form form, string sample)
 		{
-			Get<TextBox>(form, "wsdlLocalLocation").Text = sample.Length > 0 ? Sample(sample) : "";
+			Get<TextBox>(form, "wsdlLocalLocation").Text = sample.Length == 0 || Path.IsPathRooted(sample) ? sample : Sample(sample);
 			Press(form, "next");
 		}
 
