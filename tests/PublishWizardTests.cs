@@ -266,6 +266,7 @@ namespace DorlaZa.Tests
 		{
 			string rule = NewName("Advanced");
 			bool edited = false;
+			Exception failure = null;
 			using (new Ui(dialog =>
 			{
 				if (dialog is EditPortSettings)
@@ -275,12 +276,21 @@ namespace DorlaZa.Tests
 				}
 				else if (dialog is WsdlPolicyProperties && !edited)
 				{
-					// Posted, so that the port settings dialog opens outside this answer and is answered in turn.
+					// Posted, so that the port settings dialog opens outside this answer and is answered in turn; a
+					// failure closes the dialog, to be reported once it has returned.
 					edited = true;
 					dialog.BeginInvoke((MethodInvoker) delegate
 					{
-						Ui.Click(dialog, "EditPortSettingsMenuItem_Click");
-						Ui.Click(dialog, "btnOk_Click");
+						try
+						{
+							Ui.Click(dialog, "EditPortSettingsMenuItem_Click");
+							Ui.Click(dialog, "btnOk_Click");
+						}
+						catch (Exception e)
+						{
+							failure = e;
+							dialog.Close();
+						}
 					});
 				}
 				return dialog is EditPortSettings || dialog is WsdlPolicyProperties;
@@ -299,6 +309,7 @@ namespace DorlaZa.Tests
 					Listeners(form, "HTTP Listener");
 					Ui.Click(form, "changeAdvanceSettings_Click");
 					Assert.True(edited);
+					Assert.Null(failure);
 					Press(form, "next");
 					Press(form, "finish");
 					Assert.Equal(DialogResult.OK, form.DialogResult);
