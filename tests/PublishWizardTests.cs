@@ -6,6 +6,7 @@ using Microsoft.Win32;
 using FPCLib;
 using GlacialComponents.Controls;
 using UtilityLibrary.Wizards;
+using DorlaZa.Server.Partner.Isa.Admin;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement;
@@ -34,35 +35,38 @@ namespace DorlaZa.Tests
 		public void PublishingAWsdlCreatesThePolicyOneFirewallRulePerPortAndItsMapsEntry()
 		{
 			string rule = NewName("Calc");
-			using (new Ui())
-			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			InterfaceController controller = new InterfaceController();
+			Exception failure = null;
+			using (new Ui(dialog =>
 			{
-				int id = -1;
+				PublishWebServiceForm form = dialog as PublishWebServiceForm;
+				if (form != null && form.Tag == null)
+				{
+					// Walked from a posted call, outside this answer, so that the wizard's own dialogs are answered
+					// meanwhile; a failure closes the wizard, to be reported once it has returned.
+					form.Tag = rule;
+					form.BeginInvoke((MethodInvoker) delegate
+					{
+						try
+						{
+							Walk(form, rule);
+						}
+						catch (Exception e)
+						{
+							failure = e;
+							form.Close();
+						}
+					});
+				}
+				return form != null;
+			}))
+			{
 				try
 				{
-					Welcome(form, rule);
-					AssertPage(form, "ruleActionPage");
-					Assert.True(Get<RadioButton>(form, "allowAction").Checked);
-					Press(form, "next");
-					AssertPage(form, "wsdlPage");
-					Upload(form, "Calculator.wsdl");
-					AssertPage(form, "aclPage");
-					id = PolicyId(rule);
-					GLItem add = Row(form, "listOperationsGlacial", "Add"), subtract = Row(form, "listOperationsGlacial", "Subtract");
-					((ComboBox) add.SubItems[1].Control).SelectedItem = "Partners";
-					((CheckBox) subtract.SubItems[2].Control).Checked = false;
-					Press(form, "next");
-					PublicNames(form, "calc.example.com", "calc/svc");
-					Listeners(form, "HTTP Listener");
-					AssertPage(form, "advancedSettingsPage");
-					Get<CheckBox>(form, "forwardBasicAuthCredentials").Checked = true;
-					Press(form, "next");
-					AssertPage(form, "finishPage");
-					Assert.Equal(new[] { "\t" + rule, "\tAllow", "\tHTTP Listener", "\tNo" },
-						Get<TextBox>(form, "configSummary").Lines.Where((line, i) => i % 3 == 1 && i != 7).ToArray());
-					Press(form, "finish");
-					Assert.Equal(DialogResult.OK, form.DialogResult);
-
+					Assert.Equal("", Ui.Call(controller, "StartPublishWizard"));
+					Assert.Null(failure);
+					Assert.True(controller.PublishWebServiceWizardResult);
+					int id = PolicyId(rule);
 					var port = fixture.Config.getWsdlPolicy(id).services[0].ports.Single();
 					Assert.Equal(new object[] { "Partners", true, "", false },
 						port.operations.OrderBy(o => o.name).SelectMany(o => new object[] { o.settings.acl, o.settings.enabled }).ToArray());
@@ -91,9 +95,34 @@ namespace DorlaZa.Tests
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 				}
 			}
+		}
+
+		/// <summary>The job-6 walk: the user's choices on each page, up to Finish.</summary>
+		static void Walk(PublishWebServiceForm form, string rule)
+		{
+			Welcome(form, rule);
+			AssertPage(form, "ruleActionPage");
+			Assert.True(Get<RadioButton>(form, "allowAction").Checked);
+			Press(form, "next");
+			AssertPage(form, "wsdlPage");
+			Upload(form, "Calculator.wsdl");
+			AssertPage(form, "aclPage");
+			GLItem add = Row(form, "listOperationsGlacial", "Add"), subtract = Row(form, "listOperationsGlacial", "Subtract");
+			((ComboBox) add.SubItems[1].Control).SelectedItem = "Partners";
+			((CheckBox) subtract.SubItems[2].Control).Checked = false;
+			Press(form, "next");
+			PublicNames(form, "calc.example.com", "calc/svc");
+			Listeners(form, "HTTP Listener");
+			AssertPage(form, "advancedSettingsPage");
+			Get<CheckBox>(form, "forwardBasicAuthCredentials").Checked = true;
+			Press(form, "next");
+			AssertPage(form, "finishPage");
+			Assert.Equal(new[] { "\t" + rule, "\tAllow", "\tHTTP Listener", "\tNo" },
+				Get<TextBox>(form, "configSummary").Lines.Where((line, i) => i % 3 == 1 && i != 7).ToArray());
+			Press(form, "finish");
 		}
 
 		[Fact]
@@ -136,7 +165,7 @@ namespace DorlaZa.Tests
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 				}
 			}
 		}
@@ -163,7 +192,6 @@ namespace DorlaZa.Tests
 			}))
 			using (PublishWebServiceForm form = Open(false, false, false, -1))
 			{
-				int id = -1;
 				try
 				{
 					Welcome(form, rule);
@@ -174,12 +202,11 @@ namespace DorlaZa.Tests
 					Assert.Equal(found, Get<TextBox>(form, "wsdlUrlLocation").Text);
 					Press(form, "next");
 					AssertPage(form, "aclPage");
-					id = PolicyId(rule);
 					Assert.NotNull(Row(form, "listOperationsGlacial", "Subtract"));
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 					UrlHistory(history);
 				}
 			}
@@ -204,7 +231,6 @@ namespace DorlaZa.Tests
 			}))
 			using (PublishWebServiceForm form = Open(false, false, false, -1))
 			{
-				int id = -1;
 				try
 				{
 					Welcome(form, rule);
@@ -214,12 +240,11 @@ namespace DorlaZa.Tests
 					Assert.Equal(libraryName, Get<TextBox>(form, "wsdlLibrary").Text);
 					Press(form, "next");
 					AssertPage(form, "aclPage");
-					id = PolicyId(rule);
 					Assert.Equal(new[] { "Add" }, Get<GlacialList>(form, "listOperationsGlacial").Items.Cast<GLItem>().Select(i => i.SubItems[0].Text).ToArray());
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 					fixture.Config.deleteWsdlLibrary(library);
 				}
 			}
@@ -256,7 +281,7 @@ namespace DorlaZa.Tests
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 				}
 			}
 		}
@@ -318,7 +343,7 @@ namespace DorlaZa.Tests
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 				}
 			}
 		}
@@ -364,7 +389,7 @@ namespace DorlaZa.Tests
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 				}
 			}
 		}
@@ -404,7 +429,7 @@ namespace DorlaZa.Tests
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 				}
 			}
 		}
@@ -448,7 +473,7 @@ namespace DorlaZa.Tests
 				Assert.NotEqual(DialogResult.OK, form.DialogResult);
 				Assert.StartsWith("Could not get the host and port components from physical URI.", ui.AllMessages);
 				Assert.DoesNotContain(fixture.Config.getWsdlPolicies(), p => p.ID == id);
-				Assert.Empty(Utility.FpcArray.ArrayPolicy.PolicyRules.Items.Where(r => r.Name.StartsWith(rule)));
+				Assert.DoesNotContain(Utility.FpcArray.ArrayPolicy.PolicyRules.Items, r => r.Name.StartsWith(rule));
 			}
 		}
 
@@ -491,7 +516,7 @@ namespace DorlaZa.Tests
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 					rules.Remove(rule + "-CalculatorSoap");
 				}
 			}
@@ -517,7 +542,7 @@ namespace DorlaZa.Tests
 				Press(form, "next");
 				AssertPage(form, "aclPage");
 				Assert.Empty(ui.Messages);
-				Delete(PolicyId(rule));
+				Delete(rule);
 			}
 		}
 
@@ -534,7 +559,6 @@ namespace DorlaZa.Tests
 			}))
 			using (PublishWebServiceForm form = Open(false, false, false, -1))
 			{
-				int id = -1;
 				try
 				{
 					Welcome(form, rule);
@@ -548,7 +572,6 @@ namespace DorlaZa.Tests
 					AssertPage(form, "wsdlPage");
 					fixture.Config.deleteWsdlPolicy(taken);
 					Upload(form, "Calculator.wsdl");
-					id = PolicyId(rule);
 					Press(form, "next");
 					Press(form, "next");
 					AssertPage(form, "publicNamePage");
@@ -563,7 +586,7 @@ namespace DorlaZa.Tests
 				}
 				finally
 				{
-					Delete(id);
+					Delete(rule);
 				}
 			}
 		}
@@ -686,11 +709,11 @@ namespace DorlaZa.Tests
 			return Ui.Call(fixture.Config, method, argument);
 		}
 
-		/// <summary>Removes a policy made by a test, with its rules and Maps entries, as the policy list's Delete does.</summary>
-		static void Delete(int id)
+		/// <summary>Removes the policies made under a rule name, with their rules and Maps entries, as the policy list's Delete does.</summary>
+		void Delete(string rule)
 		{
-			if (id >= 0)
-				Utility.DeleteWsdlPolicy(id);
+			foreach (var policy in fixture.Config.getWsdlPolicies().Where(p => p.name == rule))
+				Utility.DeleteWsdlPolicy(policy.ID);
 		}
 
 		static string NewName(string stem)
