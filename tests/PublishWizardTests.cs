@@ -32,9 +32,12 @@ namespace DorlaZa.Tests
 		}
 
 		[Fact]
-		public void PublishingAWsdlCreatesThePolicyOneFirewallRulePerPortAndItsMapsEntry()
+		public void PublishingAWsdlCreatesThePolicyAndOneFirewallRuleAndMapsEntryPerPort()
 		{
 			string rule = NewName("Calc");
+			string wsdl = Path.Combine(fixture.Folder, rule + ".wsdl");
+			File.WriteAllText(wsdl, File.ReadAllText(Sample("Calculator.wsdl")).Replace("</service>", "<port name=\"CalculatorBackup\" " +
+				"binding=\"tns:CalculatorSoapBinding\"><soap:address location=\"http://backup.example.com:8085/calculator/Calculator.asmx\"/></port></service>"));
 			InterfaceController controller = new InterfaceController();
 			Exception failure = null;
 			using (new Ui(dialog =>
@@ -49,7 +52,7 @@ namespace DorlaZa.Tests
 					{
 						try
 						{
-							Walk(form, rule);
+							Walk(form, rule, wsdl);
 						}
 						catch (Exception e)
 						{
@@ -67,23 +70,32 @@ namespace DorlaZa.Tests
 					Assert.Null(failure);
 					Assert.True(controller.PublishWebServiceWizardResult);
 					int id = PolicyId(rule);
-					var port = fixture.Config.getWsdlPolicy(id).services[0].ports.Single();
-					Assert.Equal(new object[] { "Partners", true, "", false },
-						port.operations.OrderBy(o => o.name).SelectMany(o => new object[] { o.settings.acl, o.settings.enabled }).ToArray());
-					Assert.Equal(new object[] { "calc.example.com", "/calc/svc", 80 },
-						new object[] { port.settings.publishLocation, port.settings.virtualPath, port.settings.port });
+					var ports = fixture.Config.getWsdlPolicy(id).services[0].ports.OrderBy(p => p.name).ToArray();
+					Assert.Equal(new[] { "CalculatorBackup", "CalculatorSoap" }, ports.Select(p => p.name).ToArray());
+					Assert.Equal(2, Utility.GetFirewallPolicyGuidArray(id).Length);
+					foreach (var each in ports)
+					{
+						Assert.Equal(new object[] { "Partners", true, "", false },
+							each.operations.OrderBy(o => o.name).SelectMany(o => new object[] { o.settings.acl, o.settings.enabled }).ToArray());
+						Assert.Equal(new object[] { "calc.example.com", "/calc/svc", 80 },
+							new object[] { each.settings.publishLocation, each.settings.virtualPath, each.settings.port });
+						FPCPolicyRule portRule = Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule + "-" + each.name);
+						string site = each.name == "CalculatorSoap" ? "localhost" : "backup.example.com";
+						Assert.Equal(rule + "-" + each.name + " - XWall Protected (" + site + ")", portRule.Description);
+						Assert.Equal(site, portRule.WebPublishingProperties.WebSite);
+						Assert.Equal(portRule.PersistentName, Utility.GetFirewallPolicyGuid(id, each.ID));
+					}
 
+					var port = ports[1];
 					FPCPolicyRule fpcRule = Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule + "-CalculatorSoap");
 					FPCWebPublishingProperties web = fpcRule.WebPublishingProperties;
-					Assert.Equal(rule + "-CalculatorSoap - XWall Protected (localhost)", fpcRule.Description);
 					Assert.Equal(new object[] { FpcPolicyRuleActions.FpcActionAllow, true, "HTTP Listener", "localhost", 8081, true, FpcPublishedServerType.FpcPublishedServerTypeWebServer },
 						new object[] { fpcRule.Action, fpcRule.Enabled, web.WebListenerUsed.Name, web.WebSite, web.HTTPRedirectPort, web.DelegateBasicCredentials, web.PublishedServerType });
 					Assert.Equal(new[] { "calc.example.com" }, web.PublicNames.Items);
 					Assert.Equal("/calculator/*", web.PathMappings.Items.Single().InternalPath);
 					Assert.Equal("/calc/*", web.PathMappings.Items.Single().ExternalPath);
 
-					string guid = Utility.GetFirewallPolicyGuid(id, port.ID);
-					Assert.Equal(fpcRule.PersistentName, guid);
+					string guid = fpcRule.PersistentName;
 					Assert.Equal("HTTP Listener", Utility.GetWebListenerName(id, port.ID));
 					Assert.True(Utility.GetAllowDenyStatus(id, port.ID));
 					Assert.False(Utility.IsWsdlPolicySecure(id));
@@ -101,18 +113,22 @@ namespace DorlaZa.Tests
 		}
 
 		/// <summary>The job-6 walk: the user's choices on each page, up to Finish.</summary>
-		static void Walk(PublishWebServiceForm form, string rule)
+		static void Walk(PublishWebServiceForm form, string rule, string wsdl)
 		{
 			Welcome(form, rule);
 			AssertPage(form, "ruleActionPage");
 			Assert.True(Get<RadioButton>(form, "allowAction").Checked);
 			Press(form, "next");
 			AssertPage(form, "wsdlPage");
-			Upload(form, "Calculator.wsdl");
+			Upload(form, wsdl);
 			AssertPage(form, "aclPage");
-			GLItem add = Row(form, "listOperationsGlacial", "Add"), subtract = Row(form, "listOperationsGlacial", "Subtract");
-			((ComboBox) add.SubItems[1].Control).SelectedItem = "Partners";
-			((CheckBox) subtract.SubItems[2].Control).Checked = false;
+			foreach (GLItem row in Get<GlacialList>(form, "listOperationsGlacial").Items)
+			{
+				if (row.SubItems[0].Text == "Add")
+					((ComboBox) row.SubItems[1].Control).SelectedItem = "Partners";
+				else
+					((CheckBox) row.SubItems[2].Control).Checked = false;
+			}
 			Press(form, "next");
 			PublicNames(form, "calc.example.com", "calc/svc");
 			Listeners(form, "HTTP Listener");
@@ -120,7 +136,7 @@ namespace DorlaZa.Tests
 			Get<CheckBox>(form, "forwardBasicAuthCredentials").Checked = true;
 			Press(form, "next");
 			AssertPage(form, "finishPage");
-			Assert.Equal(new[] { "\t" + rule, "\tAllow", "\tHTTP Listener", "\tNo" },
+			Assert.Equal(new[] { "\t" + rule, "\tAllow", "\tHTTP Listener, HTTP Listener", "\tNo" },
 				Get<TextBox>(form, "configSummary").Lines.Where((line, i) => i % 3 == 1 && i != 7).ToArray());
 			Press(form, "finish");
 		}
@@ -362,6 +378,7 @@ namespace DorlaZa.Tests
 					using (PublishWebServiceForm form = Open(Utility.IsWsdlPolicySecure(id), false, true, id))
 					{
 						Assert.Equal(rule, Get<TextBox>(form, "ruleName").Text);
+						Assert.True(Get<TextBox>(form, "ruleName").ReadOnly);
 						Press(form, "next");
 						Assert.True(Get<RadioButton>(form, "denyAction").Checked);
 						Press(form, "next");
@@ -408,6 +425,7 @@ namespace DorlaZa.Tests
 					using (PublishWebServiceForm form = Open(false, true, false, id))
 					{
 						Assert.Equal(rule, Get<TextBox>(form, "ruleName").Text);
+						Assert.True(Get<TextBox>(form, "ruleName").ReadOnly);
 						Press(form, "next");
 						Assert.True(Get<RadioButton>(form, "denyAction").Checked);
 						Press(form, "next");
