@@ -148,7 +148,6 @@ namespace DorlaZa.Tests
 			using (new Ui())
 			using (PublishWebServiceForm form = Open(true, false, false, -1))
 			{
-				int id = -1;
 				try
 				{
 					Welcome(form, rule);
@@ -159,7 +158,7 @@ namespace DorlaZa.Tests
 					Assert.NotNull(Get<PictureBox>(form, "secureOptionPicture").Image);
 					Press(form, "next");
 					Upload(form, "Calculator.wsdl");
-					id = PolicyId(rule);
+					int id = PolicyId(rule);
 					Press(form, "next");
 					PublicNames(form, "calc.example.com", "");
 					ComboBox listener = (ComboBox) Get<GlacialList>(form, "portListForWebListener").Items[0].SubItems[1].Control;
@@ -282,7 +281,6 @@ namespace DorlaZa.Tests
 			}))
 			using (PublishWebServiceForm form = Open(false, false, false, -1))
 			{
-				int id = -1;
 				try
 				{
 					Welcome(form, rule);
@@ -290,7 +288,7 @@ namespace DorlaZa.Tests
 					Upload(form, "StockQuote.wsdl");
 					Assert.Equal("StockQuoteTypes.xsd", asked);
 					AssertPage(form, "aclPage");
-					id = PolicyId(rule);
+					int id = PolicyId(rule);
 					Assert.NotNull(Row(form, "listOperationsGlacial", "GetLastTradePrice"));
 					Assert.Equal(new[] { "StockQuote.wsdl", "StockQuoteTypes.xsd" },
 						fixture.Config.getWsdlPolicy(id).docs.Select(d => d.name).OrderBy(n => n).ToArray());
@@ -338,13 +336,12 @@ namespace DorlaZa.Tests
 			}))
 			using (PublishWebServiceForm form = Open(false, false, false, -1))
 			{
-				int id = -1;
 				try
 				{
 					Welcome(form, rule);
 					Press(form, "next");
 					Upload(form, "Calculator.wsdl");
-					id = PolicyId(rule);
+					int id = PolicyId(rule);
 					Press(form, "next");
 					PublicNames(form, "calc.example.com", "");
 					Listeners(form, "HTTP Listener");
