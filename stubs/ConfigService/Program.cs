@@ -85,8 +85,12 @@ namespace ConfigService
         {
             lock (this)
             {
-                if (newConfigPort != configPort) { Prefixes(newConfigPort, true); Prefixes(configPort, false); configPort = newConfigPort; }
-                if (newListenerPort != listenerPort) { Prefixes(newListenerPort, true); Prefixes(listenerPort, false); listenerPort = newListenerPort; }
+                try
+                {
+                    if (newConfigPort != configPort) { Prefixes(newConfigPort, true); Prefixes(configPort, false); configPort = newConfigPort; }
+                    if (newListenerPort != listenerPort) { Prefixes(newListenerPort, true); Prefixes(listenerPort, false); listenerPort = newListenerPort; }
+                }
+                catch (Exception e) { Console.Error.WriteLine("Cannot move to the new port: " + e.Message); newConfigPort = configPort; newListenerPort = listenerPort; }
             }
         }
 
