@@ -39,7 +39,6 @@ namespace ConsoleHost
 				return 1;
 			}
 			InterfaceController controller = new InterfaceController();
-			XWallConfig config = new XWallConfig();
 			switch (args[0])
 			{
 				case "register":
@@ -82,13 +81,13 @@ namespace ConsoleHost
 					break;
 				case "monitoring": Show(new MonitoringScreen(), args[0]); break;
 				case "report": Show(new ReportView(), args[0]); break;
-				case "system-logs": PrintLogs(config.GetSystemLogs()); break;
-				case "audit-logs": PrintLogs(config.GetAuditLogs()); break;
-				case "open-log": Console.WriteLine(config.OpenLogFile(args[1])); break;
-				case "download-log": config.DownloadLog(args[1]); break;
-				case "delete-log": config.DeleteLog(args[1]); break;
+				case "system-logs": PrintLogs(new XWallConfig().GetSystemLogs()); break;
+				case "audit-logs": PrintLogs(new XWallConfig().GetAuditLogs()); break;
+				case "open-log": Console.WriteLine(new XWallConfig().OpenLogFile(args[1])); break;
+				case "download-log": new XWallConfig().DownloadLog(args[1]); break;
+				case "delete-log": new XWallConfig().DeleteLog(args[1]); break;
 				case "product-info":
-					XIsaGeneralInfo info = config.GetXIsaGeneralInfo();
+					XIsaGeneralInfo info = new XWallConfig().GetXIsaGeneralInfo();
 					if (info == null)
 					{
 						Console.WriteLine("(none)");
