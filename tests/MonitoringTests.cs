@@ -261,12 +261,109 @@ namespace DorlaZa.Tests
 					Assert.Equal("", ui.AllMessages);
 				}
 				Chart chart = Ui.Get<Chart>(view, "chartView");
-				double[,] values = (double[,]) Ui.Get(chart.Value, "values");
 				Assert.Equal(new[] { "Add", "Subtract" }, new[] { chart.SerLeg[0], chart.SerLeg[1] });
-				Assert.Equal(2, values.GetLength(0));
-				Assert.Equal(new double[] { 3, 1 }, Enumerable.Range(0, 2).Select(s => Enumerable.Range(0, values.GetLength(1)).Sum(p => values[s, p])));
+				Assert.Equal(new double[] { 3, 1 }, SeriesSums(chart));
 				Assert.Equal("Number of Hits Today", chart.Titles[0].Text);
 				Assert.Equal(5, chart.AxisY.Max);
+			});
+		}
+		static string Text(ReportView view, string combo)
+		{
+			return Ui.Get<ComboBox>(view, combo).Text;
+		}
+
+		static double[] SeriesSums(Chart chart)
+		{
+			double[,] values = (double[,]) Ui.Get(chart.Value, "values");
+			return Enumerable.Range(0, values.GetLength(0)).Select(s => Enumerable.Range(0, values.GetLength(1)).Sum(p => values[s, p])).ToArray();
+		}
+
+		[Fact]
+		public void SavedReportCriteriaComeBackWhenTheReportOpensAgain()
+		{
+			IsaWsdlPolicy policy = Publish();
+			IsaWsdlOperation add = policy.services[0].ports[0].operations[0];
+			Send(policy.services[0].ports[0], "Add", 1);
+			string client = fixture.Config.getMonitoredOperationDetails(add.ID)[0].clientIP;
+			WithReporting(true, () =>
+			{
+				using (Ui ui = new Ui())
+				{
+					ReportView view = Report();
+					Select(view, "comboReportType", "Throughput");
+					Select(view, "comboView", "Totals");
+					Select(view, "comboWsdlPolicy", policy.name);
+					Check(view, "chkBxWsdlPolicy", "chkBxService", "chkBxPort", "chkBxSrcIp");
+					Ui.Get<TextBox>(view, "textSrcIp").Text = client;
+					Select(view, "comboDataSeries", "Group by IP");
+					ui.Messages.Clear();
+					Ui.Call(view, "linkSave_LinkClicked", view, null);
+					Assert.Equal("Report updated & saved successfully.", ui.AllMessages);
+					Chart chart = Ui.Get<Chart>(view, "chartView");
+					Assert.Equal(new[] { "Throughput Today", client }, new[] { chart.Titles[0].Text, chart.SerLeg[0] });
+
+					ReportView reopened = Report();
+					Assert.Equal(new[] { "Throughput", "Totals", "Today", policy.name, "Calculator", "CalculatorSoap", "Group by IP", client },
+						new[] { "comboReportType", "comboView", "comboTimePeriod", "comboWsdlPolicy", "comboService", "comboPort", "comboDataSeries" }
+							.Select(combo => Text(reopened, combo)).Concat(new[] { Ui.Get<TextBox>(reopened, "textSrcIp").Text }));
+					Assert.Equal(new[] { true, true, true, false, true }, new[] { "chkBxWsdlPolicy", "chkBxService", "chkBxPort", "chkBxOperation", "chkBxSrcIp" }
+						.Select(box => Ui.Get<CheckBox>(reopened, box).Checked));
+				}
+			});
+		}
+
+		[Fact]
+		public void ReportFilterKeepsToTheDeepestCheckedLevel()
+		{
+			IsaWsdlPolicy policy = Publish();
+			Send(policy.services[0].ports[0], "Add", 2);
+			Send(policy.services[0].ports[0], "Subtract", 1);
+			WithReporting(true, () =>
+			{
+				using (Ui ui = new Ui())
+				{
+					ReportView view = Report();
+					Select(view, "comboWsdlPolicy", policy.name);
+					Check(view, "chkBxWsdlPolicy", "chkBxService", "chkBxPort", "chkBxOperation");
+					Select(view, "comboOperation", "Subtract");
+					Select(view, "comboDataSeries", "Group by operation");
+					Chart(view);
+					Chart chart = Ui.Get<Chart>(view, "chartView");
+					Assert.Equal("Subtract", chart.SerLeg[0]);
+					Assert.Equal(new double[] { 1 }, SeriesSums(chart));
+				}
+			});
+		}
+
+		[Fact]
+		public void ChartGivesWayToAMessageWhenReportingIsOffOrNoRequestMatches()
+		{
+			const string disabled = "Reporting is currently disabled. Use 'Enable Reporting' task to enable reporting.";
+			WithReporting(false, () =>
+			{
+				using (Ui ui = new Ui())
+				using (Form host = new Form())
+				{
+					ReportView view = Report();
+					host.Controls.Add(view);
+					host.Show();
+					Label message = Ui.Get<Label>(view, "labelNoDataMsg");
+					Chart chart = Ui.Get<Chart>(view, "chartView");
+					ui.Messages.Clear();
+					Chart(view);
+					Assert.Equal("", ui.AllMessages);
+					Assert.Equal(new object[] { disabled, true, false }, new object[] { message.Text, message.Visible, chart.Visible });
+					Chart(view);
+					Assert.Equal(disabled, ui.AllMessages);
+
+					new InterfaceController().EnableReporting(true);
+					Check(view, "chkBxSrcIp");
+					Ui.Get<TextBox>(view, "textSrcIp").Text = "192.0.2.1";
+					ui.Messages.Clear();
+					Chart(view);
+					Assert.Equal("", ui.AllMessages);
+					Assert.Equal(new[] { true, false }, new[] { message.Visible, chart.Visible });
+				}
 			});
 		}
 	}
