@@ -263,7 +263,7 @@ namespace DorlaZa.Tests
 				Chart chart = Ui.Get<Chart>(view, "chartView");
 				Assert.Equal(new[] { "Add", "Subtract" }, new[] { chart.SerLeg[0], chart.SerLeg[1] });
 				Assert.Equal(new double[] { 3, 1 }, SeriesSums(chart));
-				Assert.Equal("Number of Hits Today", chart.Titles[0].Text);
+				Assert.Equal(new[] { "Number of Hits Today", "00:00" }, new[] { chart.Titles[0].Text, chart.Legend[0] });
 				Assert.Equal(5, chart.AxisY.Max);
 			});
 		}
