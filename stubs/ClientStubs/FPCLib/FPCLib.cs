@@ -239,7 +239,8 @@ namespace FPCLib
         {
             FPCPolicyRule rule = new FPCPolicyRule();
             rule.Name = name;
-            rule.PersistentName = Guid.NewGuid().ToString("B").ToUpper();
+            // Lower case: the plug-in names Maps keys after it, and Mono's registry gives key names back in lower case.
+            rule.PersistentName = Guid.NewGuid().ToString("B");
             return Add(rule);
         }
 
