@@ -190,5 +190,251 @@ namespace DorlaZa.Tests
 			Assert.Equal("/svc/*", rule.PathMappings.Items.Single().ExternalPath);
 			Assert.Equal("SSL Listener", Utility.GetWebListenerName(id, port.ID));
 		}
+
+		[Fact]
+		public void PortFiltersAreCreatedEditedSwitchedOffAndDeleted()
+		{
+			int id = Publish();
+			IsaWsdlPort port = Policy(id).services[0].ports[0];
+			using (new Ui(form =>
+			{
+				if (form is CreateHttpRequestFilter)
+				{
+					Control<TextBox>(form, "HttpFilterNameTextBox").Text = "NoUpload";
+					Control<RichTextBox>(form, "HttpFilterIdentificationExpressionTextBox").Text = "upload=.*";
+					Control<ComboBox>(form, "HttpFilterFormatComboBox").SelectedItem = "SWA";
+					Ui.Click(form, "CreateHttpFilterOKButton_Click");
+				}
+				else if (form is EditHttpRequestFilter)
+				{
+					Assert.Equal("NoUpload", Control<TextBox>(form, "HttpFilterNameTextBox").Text);
+					Control<TextBox>(form, "HttpFilterDescriptionTextBox").Text = "Edited";
+					Control<ComboBox>(form, "HttpFilterFormatComboBox").SelectedItem = "DIME";
+					Ui.Click(form, "EditHttpFilterOKButton_Click");
+				}
+				else
+					return false;
+				return true;
+			}))
+			using (EditPortSettings form = new EditPortSettings(true))
+			{
+				form.setWsdlPolicyID(id);
+				form.setWsdlServiceIndex(0);
+				form.setWsdlServicePortIndex(0);
+				form.WebListners = new System.Collections.Hashtable { { port.ID, "HTTP Listener" } };
+				form.Show();
+				GlacialList filters = Control<GlacialList>(form, "HttpRequestFilterList");
+
+				Ui.Click(form, "HttpRequestCreateButton_Click");
+				IsaHttpRequestFilter created = Policy(id).services[0].ports[0].filters.Single();
+				Assert.Equal(new object[] { "NoUpload", "upload=.*", 2, true }, new object[] { created.name, created.settings.expression, created.settings.format, created.settings.enabled });
+
+				Pick(filters, 0);
+				Ui.Click(form, "HttpRequestEditDetailsMenuItem_Click");
+				IsaHttpRequestFilter edited = Policy(id).services[0].ports[0].filters.Single();
+				Assert.Equal(new object[] { "Edited", 3, "upload=.*" }, new object[] { edited.settings.description, edited.settings.format, edited.settings.expression });
+
+				((CheckBox) filters.Items[0].SubItems[4].Control).Checked = false;
+				Ui.Click(form, "PortSettingsSaveButton_Click");
+				Assert.False(Policy(id).services[0].ports[0].filters.Single().settings.enabled);
+
+				Pick(filters, 0);
+				Ui.Click(form, "HttpRequestDeleteMenuItem_Click");
+				Assert.Empty(Policy(id).services[0].ports[0].filters);
+				Assert.Empty(filters.Items);
+			}
+		}
+
+		[Fact]
+		public void MessageSettingsAreSavedPerMessageOrResetToThePolicyDefaults()
+		{
+			int id = Publish();
+			IsaWsdlOperation add = Policy(id).services[0].ports[0].operations.Single(o => o.name == "Add");
+			IsaWsdlMessageSettings own = new IsaWsdlMessageSettings();
+			own.validateSoap = true;
+			Assert.Equal(0, fixture.Config.updateWsdlMessage(add.outputMessage.ID, own).errorCode);
+			using (new Ui(form =>
+			{
+				if (form is WsdlInputMessageSettings)
+				{
+					Control<CheckBox>(form, "DefaultPolicySettingsCheckBox").Checked = false;
+					Control<CheckBox>(form, "ValidateSOAPBodyCheckBox").Checked = true;
+				}
+				else
+				{
+					Assert.True(Control<CheckBox>(form, "ValidateSOAPCheckBox").Checked);
+					Control<CheckBox>(form, "DefaultPolicySettingsCheckBox").Checked = true;
+				}
+				Ui.Click(form, "PortSettingsOKButton_Click");
+				return true;
+			}))
+			using (WsdlPolicyProperties form = Properties(id))
+			{
+				Pick(Control<GlacialList>(form, "WsdlServiceListView"), 0);
+				GlacialList operations = Control<GlacialList>(form, "WsdlOperationsList");
+				Assert.Equal("Add", operations.Items[0].Text);
+				Pick(operations, 0);
+				Ui.Click(form, "OperationEditInputMessage_Click");
+				Ui.Click(form, "OperationEditOutputMessage_Click");
+			}
+			add = Policy(id).services[0].ports[0].operations.Single(o => o.name == "Add");
+			Assert.Equal(new[] { false, true, false }, new[] { add.inputMessage.settings.useDefault, add.inputMessage.settings.validateSoapBody, add.inputMessage.settings.validateSoap });
+			Assert.Equal(new[] { true, false }, new[] { add.outputMessage.settings.useDefault, add.outputMessage.settings.validateSoap });
+		}
+
+		static string Schedule(params bool[] days)
+		{
+			return String.Join(" ", days.Select(day => day + " 8 30 17 45"));
+		}
+
+		IsaAlertRule AlertRule(string name, int wait)
+		{
+			IsaAlertRule rule = new IsaAlertRule();
+			rule.name = name;
+			rule.settings = new IsaAlertRuleSettings();
+			rule.settings.alertEmail = "ops@example.com";
+			rule.settings.wait = wait;
+			rule.settings.enabled = true;
+			return rule;
+		}
+
+		[Fact]
+		public void CreateIdpRuleAddsTheRuleWithItsScheduleToTheChosenList()
+		{
+			int id = Publish();
+			Assert.Equal(0, fixture.Config.createAlertRule(id, AlertRule("Pager", 5)).error.errorCode);
+			using (new Ui(form =>
+			{
+				if (!(form is CreateIdpRule))
+					return false;
+				Control<TextBox>(form, "IDPRuleTextBox").Text = "TooMany";
+				Control<RadioButton>(form, "responseRadioButton").Checked = true;
+				Control<ComboBox>(form, "CriteriaComboBox").SelectedItem = "Maximum Document Count";
+				Control<TextBox>(form, "ValueTextBox").Text = "10";
+				Control<ComboBox>(form, "PeriodComboBox").SelectedItem = "Hour";
+				Control<CheckBox>(form, "MondayCheckBox").Checked = false;
+				Control<TextBox>(form, "StartHourTextBox").Text = "8";
+				Control<TextBox>(form, "StartMinTextBox").Text = "30";
+				Control<TextBox>(form, "EndHourTextBox").Text = "17";
+				Control<TextBox>(form, "EndMinTextBox").Text = "45";
+				Control<TextBox>(form, "WaitMinutesTextBox").Text = "3";
+				Control<CheckBox>(form, "SendAlertCheckBox").Checked = true;
+				Ui.Click(form, "NewIDPRuleOKButton_Click");
+				return true;
+			}))
+			using (WsdlPolicyProperties form = Properties(id))
+			{
+				Ui.Click(form, "IDPTabCreateButton_Click");
+				Assert.Equal("TooMany", Control<GlacialList>(form, "IDPResponseList").Items[0].Text);
+			}
+			IsaWsdlPolicy policy = Policy(id);
+			Assert.Empty(policy.requestIdpRules);
+			IsaIdpRuleSettings rule = policy.responseIdpRules.Single().settings;
+			Assert.Equal(new object[] { 5, 10L, 3600, "Pager", true, 3, true, Schedule(true, false, true, true, true, true, true) },
+				new object[] { rule.criteria, rule.value, rule.period, rule.alertName, rule.useAlert, rule.alertWait, rule.enabled, rule.schedule });
+		}
+
+		[Fact]
+		public void IdpRulesAreEditedWithTheirScheduleReadBackThenSwitchedOffAndDeleted()
+		{
+			int id = Publish();
+			IsaIdpRule created = new IsaIdpRule();
+			created.name = "Oversize";
+			created.settings = new IsaIdpRuleSettings();
+			created.settings.criteria = 1;
+			created.settings.value = 2;
+			created.settings.multiplier = 1024;
+			created.settings.abort = true;
+			created.settings.logAlert = true;
+			created.settings.alertWait = 1;
+			created.settings.enabled = true;
+			created.settings.scheduleDesc = "Office hours";
+			created.settings.schedule = Schedule(false, true, true, true, true, true, false);
+			Assert.Equal(0, fixture.Config.createIdpRule(id, created, true).error.errorCode);
+			string[] shown = null;
+			using (new Ui(form =>
+			{
+				if (!(form is EditIdpRule))
+					return false;
+				shown = new[] { Control<CheckBox>(form, "SundayCheckBox").Checked.ToString(), Control<CheckBox>(form, "MondayCheckBox").Checked.ToString(),
+					Control<TextBox>(form, "StartHourTextBox").Text, Control<TextBox>(form, "EndMinTextBox").Text, Control<ComboBox>(form, "MultiplierComboBox").Text };
+				Control<TextBox>(form, "ValueTextBox").Text = "4";
+				Ui.Click(form, "NewIDPRuleOKButton_Click");
+				return true;
+			}))
+			using (WsdlPolicyProperties form = Properties(id))
+			{
+				GlacialList rules = Control<GlacialList>(form, "IDPRequestList");
+				Pick(rules, 0);
+				Ui.Click(form, "idpRequestEditDetailsMenuItem_Click");
+				Assert.Equal(new[] { "False", "True", "8", "45", "KB" }, shown);
+				IsaIdpRuleSettings edited = Policy(id).requestIdpRules.Single().settings;
+				Assert.Equal(new object[] { 4L, 1024L, 1, created.settings.schedule, true }, new object[] { edited.value, edited.multiplier, edited.criteria, edited.schedule, edited.enabled });
+
+				((CheckBox) rules.Items[0].SubItems[2].Control).Checked = false;
+				Ui.Click(form, "btnApply_Click");
+				Assert.False(Policy(id).requestIdpRules.Single().settings.enabled);
+
+				Pick(rules, 0);
+				Ui.Click(form, "idpRequestDeleteMenuItem_Click");
+				Assert.Empty(Policy(id).requestIdpRules);
+			}
+		}
+
+		[Fact]
+		public void CreateAlertRuleAddsAnEnabledRuleToThePolicy()
+		{
+			int id = Publish();
+			using (new Ui(form =>
+			{
+				if (!(form is CreateAlertRule))
+					return false;
+				Control<TextBox>(form, "AlertNameTextBox").Text = "Pager";
+				Control<TextBox>(form, "AlertWaitTextBox").Text = "15";
+				Ui.Click(form, "CreateAlertOKButton_Click");
+				return true;
+			}))
+			using (WsdlPolicyProperties form = Properties(id))
+			{
+				Ui.Click(form, "AlertTabCreateButton_Click");
+				Assert.Equal("Pager", Control<GlacialList>(form, "AlertRulesList").Items[0].Text);
+			}
+			IsaAlertRule rule = Policy(id).alertRules.Single();
+			Assert.Equal(new object[] { "Pager", 15, true }, new object[] { rule.name, rule.settings.wait, rule.settings.enabled });
+		}
+
+		[Fact]
+		public void AlertRulesAreEditedSwitchedOffAndDeleted()
+		{
+			int id = Publish();
+			Assert.Equal(0, fixture.Config.createAlertRule(id, AlertRule("Pager", 5)).error.errorCode);
+			string shown = null;
+			using (new Ui(form =>
+			{
+				if (!(form is EditAlertRule))
+					return false;
+				shown = Control<TextBox>(form, "AlertNameTextBox").Text;
+				Control<TextBox>(form, "AlertWaitTextBox").Text = "30";
+				Ui.Click(form, "EditAlertOKButton_Click");
+				return true;
+			}))
+			using (WsdlPolicyProperties form = Properties(id))
+			{
+				GlacialList rules = Control<GlacialList>(form, "AlertRulesList");
+				Pick(rules, 0);
+				Ui.Click(form, "AlertEditDetailsMenuItem_Click");
+				Assert.Equal("Pager", shown);
+				IsaAlertRuleSettings edited = Policy(id).alertRules.Single().settings;
+				Assert.Equal(new object[] { 30, "ops@example.com", true }, new object[] { edited.wait, edited.alertEmail, edited.enabled });
+
+				((CheckBox) rules.Items[0].SubItems[1].Control).Checked = false;
+				Ui.Click(form, "btnApply_Click");
+				Assert.False(Policy(id).alertRules.Single().settings.enabled);
+
+				Pick(rules, 0);
+				Ui.Click(form, "AlertDeleteMenuItem_Click");
+				Assert.Empty(Policy(id).alertRules);
+			}
+		}
 	}
 }
