@@ -4,7 +4,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
+using DorlaZa.Server.Partner.Isa.Admin.Wsdl;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement;
+using DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 using FPCLib;
 using GlacialComponents.Controls;
@@ -435,6 +437,143 @@ namespace DorlaZa.Tests
 				Ui.Click(form, "AlertDeleteMenuItem_Click");
 				Assert.Empty(Policy(id).alertRules);
 			}
+		}
+
+		[Fact]
+		public void MessageAssertionsChosenInTheWsiDialogAreSavedWithThePolicy()
+		{
+			int id = Publish();
+			using (new Ui(form =>
+			{
+				if (!(form is BasicProfileTestForMessages))
+					return false;
+				GlacialList assertions = Control<GlacialList>(form, "listWsiGlacial");
+				((CheckBox) assertions.Items.Cast<GLItem>().Single(row => row.Text == "R1008").SubItems[2].Control).Checked = false;
+				Ui.Click(form, "buttonWSITestOK_Click");
+				return true;
+			}))
+			using (WsdlPolicyProperties form = Properties(id))
+			{
+				Ui.Click(form, "SettingsTabConfigureWSIButton_Click");
+				Ui.Click(form, "btnOk_Click");
+			}
+			IsaWsiAssertion[] saved = Policy(id).settings.messageAssertions;
+			Assert.False(saved.Single(a => a.name == "R1008").enabled);
+			Assert.True(saved.Single(a => a.name == "R1009").enabled);
+		}
+
+		[Fact]
+		public void AssertionDetailShowsTheFullTextAndOpensItsPrerequisites()
+		{
+			IsaWsiAssertion[] assertions = Policy(Publish()).settings.messageAssertions;
+			System.Collections.Generic.List<string> opened = new System.Collections.Generic.List<string>();
+			using (new Ui(form =>
+			{
+				if (!(form is WsiAssertionDetail))
+					return false;
+				opened.Add(form.Text + ": " + ((WsiAssertionDetail) form).Description);
+				Ui.Click(form, "btnCancel_Click");
+				return true;
+			}))
+			using (BasicProfileTestForMessages form = new BasicProfileTestForMessages(assertions))
+			{
+				form.Show();
+				Pick(Control<GlacialList>(form, "listWsiGlacial"), Array.FindIndex(assertions, a => a.name == "R1014"));
+				Ui.Click(form, "ctxMenWsiMSgs_AssertionDetail_Click");
+				using (WsiAssertionDetail detail = new WsiAssertionDetail(fixture.Config.getWsiAssertionDetail("R1014")))
+				{
+					detail.Show();
+					LinkLabelAssertion link = (LinkLabelAssertion) Control<GlacialList>(detail, "listPreReqAssertionGlacial").Items[0].SubItems[0].Control;
+					Ui.Call(link, "assertion_LinkClicked", link, null);
+				}
+			}
+			Assert.Equal(2, opened.Count);
+			Assert.EndsWith(" - R1014: The children of the soap:Body element in an ENVELOPE MUST be namespace qualified.", opened[0]);
+			Assert.EndsWith(" - R1011: An ENVELOPE MUST NOT have any element children of soap:Envelope following the soap:Body element.", opened[1]);
+		}
+
+		[Fact]
+		public void OpeningADocumentShowsItsTextInAWindowOfItsOwn()
+		{
+			int id = Publish();
+			using (new Ui())
+			using (WsdlPolicyProperties form = Properties(id))
+			{
+				Control<TabControl>(form, "tabControl1").SelectedTab = Control<TabPage>(form, "WSDLPolicyDocuments");
+				Control<ListView>(form, "DocumentList").Items[0].Selected = true;
+				Ui.Click(form, "DocumentsTabOpenButton_Click");
+				using (WsdlDocumentDisplay display = Application.OpenForms.OfType<WsdlDocumentDisplay>().Single())
+				{
+					Assert.True(display.Visible);
+					Assert.StartsWith("Calculator.wsdl - ", display.Text);
+					Assert.Equal(File.ReadAllText(Sample("Calculator.wsdl")), Control<RichTextBox>(display, "WsdlDocument").Text);
+				}
+			}
+		}
+
+		[Fact]
+		public void ExportWritesAZipOfTheGroupsOperationsWithThePublishedAddress()
+		{
+			int id = Publish();
+			IsaWsdlOperation add = Policy(id).services[0].ports[0].operations.Single(o => o.name == "Add");
+			add.settings.acl = "Partners";
+			Assert.Equal(0, fixture.Config.updateWsdlOperation(add.ID, add.settings).errorCode);
+			string zip = Path.Combine(fixture.Folder, "export" + id + ".zip");
+			ExportWsdl form = new ExportWsdl();
+			using (Ui ui = new Ui(dialog =>
+			{
+				SaveFileDialog save = Control<SaveFileDialog>(form, "exportWsdlFileDialog");
+				Control<ComboBox>(save, "fileNameComboBox").Text = zip;
+				Ui.Click(save, "OnClickOpenSaveButton");
+				return true;
+			}))
+			{
+				form.WsdlPolicyID = id;
+				form.Show();
+				Control<RadioButton>(form, "ExportOperationsACL").Checked = true;
+				Control<ListBox>(form, "AclListBox").SelectedItem = "Partners";
+				Ui.Click(form, "ExportWsdlOKButton_Click");
+				Assert.Contains("Wsdl File Exported Successfully", ui.AllMessages);
+				Assert.True(form.IsDisposed);
+			}
+			using (ICSharpCode.SharpZipLib.Zip.ZipFile file = new ICSharpCode.SharpZipLib.Zip.ZipFile(zip))
+			{
+				string wsdl = new StreamReader(file.GetInputStream(file.GetEntry("Calculator.wsdl"))).ReadToEnd();
+				Assert.Contains("location=\"http://www.example.com:80/calculator/Calculator.asmx\"", wsdl);
+				Assert.Contains("\"Add\"", wsdl);
+				Assert.DoesNotContain("\"Subtract\"", wsdl);
+			}
+		}
+
+		[Fact]
+		public void WsiValidationReportsTheFailedAssertionAndItsDetail()
+		{
+			int id = Publish(wsdl => wsdl.Replace("transport=\"http://schemas.xmlsoap.org/soap/http\"", "transport=\"http://example.com/smtp\""));
+			string detailShown = null;
+			using (new Ui(form =>
+			{
+				if (!(form is WsiValidationDetail))
+					return false;
+				detailShown = Control<Label>(form, "textFileName").Text + ": " + Control<TextBox>(form, "textDetail").Text;
+				form.Close();
+				return true;
+			}))
+			using (WsiTestReporting form = new WsiTestReporting(id))
+			{
+				form.Show();
+				Assert.Equal(Constant.WSI_VALIDATION_FAILED + Policy(id).name, Control<Label>(form, "ResultLabel").Text);
+				DataGrid grid = Control<DataGrid>(form, "WsiResultGrid");
+				System.Data.DataView rows = (System.Data.DataView) grid.DataSource;
+				int failed = Enumerable.Range(0, rows.Count).Single(i => (string) rows[i]["wsiResult"] == "Failed");
+				Assert.Equal("R2702", rows[failed]["WSIItem"]);
+				Assert.Equal("Passed", rows[Enumerable.Range(0, rows.Count).First(i => (string) rows[i]["WSIItem"] == "R2401")]["wsiResult"]);
+				// Mono's DataGrid leaves this flag set after filling the rows, which blocks every later change of row.
+				Ui.Set(grid, "setting_current_cell", false);
+				System.Drawing.Rectangle cell = grid.GetCellBounds(failed, 0);
+				Ui.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0));
+				Ui.Click(form, "DetailButton_Click");
+			}
+			Assert.Equal("Calculator.wsdl: transport is not SOAP over HTTP", detailShown);
 		}
 	}
 }
