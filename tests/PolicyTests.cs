@@ -98,6 +98,8 @@ namespace DorlaZa.Tests
 			using (new Ui())
 				foreach (int id in published.Where(id => fixture.Config.getWsdlPolicies().Any(p => p.ID == id)))
 					Utility.DeleteWsdlPolicy(id);
+			foreach (string guid in published.SelectMany(id => Utility.GetFirewallPolicyGuidArray(id)))
+				Utility.DeletePolicySettings(guid);
 		}
 
 		IsaWsdlPolicy Policy(int id)
@@ -574,6 +576,186 @@ namespace DorlaZa.Tests
 				Ui.Click(form, "DetailButton_Click");
 			}
 			Assert.Equal("Calculator.wsdl: transport is not SOAP over HTTP", detailShown);
+		}
+
+		const string SecondPort = "<port name=\"CalculatorSoap2\" binding=\"tns:CalculatorSoapBinding\"><soap:address location=\"http://backend.example.com:8082/calc2/Calculator.asmx\"/></port></service>";
+
+		[Fact]
+		public void MapsLookupsFindEachPortsRuleAndReportWhatIsMissing()
+		{
+			int id = Publish(wsdl => wsdl.Replace("</service>", SecondPort));
+			IsaWsdlPort[] ports = Policy(id).services[0].ports;
+
+			string[] guids = Utility.GetFirewallPolicyGuidArray(id);
+			Assert.Equal(2, guids.Length);
+			Assert.Equal(Policy(id).name + "-CalculatorSoap2", Utility.GetFirewallPolicyName(Utility.GetFirewallPolicyGuid(id, ports[1].ID)));
+			Assert.Equal(Policy(id).name + "-CalculatorSoap", Utility.GetFirewallPolicyName(Utility.GetFirewallPolicyGuid(id, ports[0].ID)));
+			Assert.Contains(Utility.GetFirewallPolicyGuid(id), guids);
+
+			Assert.Empty(Utility.GetFirewallPolicyGuidArray(-id));
+			Assert.Throws<FileNotFoundException>(() => Utility.GetFirewallPolicyGuid(-id));
+			Assert.Throws<FileNotFoundException>(() => Utility.GetFirewallPolicyGuid(id, -1));
+			Assert.Throws<FileNotFoundException>(() => Utility.GetFirewallPolicyName(Guid.NewGuid().ToString("B")));
+		}
+
+		[Fact]
+		public void DeleteGoesOnPastAPortWhoseRuleIsGoneAndRefusesAnUnknownPolicy()
+		{
+			int id = Publish(wsdl => wsdl.Replace("</service>", SecondPort));
+			IsaWsdlPort[] ports = Policy(id).services[0].ports;
+			string second = Rule(id, ports[1].ID).Name;
+			Utility.FpcArray.ArrayPolicy.PolicyRules.Remove(Rule(id, ports[0].ID).Name);
+			using (Ui ui = new Ui())
+			{
+				Assert.True(Utility.DeleteWsdlPolicy(id));
+				Assert.Throws<FileNotFoundException>(() => Utility.FpcArray.ArrayPolicy.PolicyRules.Item(second));
+				Assert.DoesNotContain(fixture.Config.getWsdlPolicies(), p => p.ID == id);
+				Assert.Empty(ui.Messages);
+
+				Assert.False(Utility.DeleteWsdlPolicy(id));
+				Assert.StartsWith("No object id exists that matched your request\nReason: ", ui.AllMessages);
+			}
+		}
+
+		[Fact]
+		public void CrackUrlSplitsSchemeSitePortAndPathAndRefusesOtherUrls()
+		{
+			string site;
+			int port;
+			bool secure;
+			Assert.Equal(26, Utility.CrackUrl("https://secure.example.com/svc/a.asmx", out site, out port, out secure));
+			Assert.Equal(new object[] { "secure.example.com", 443, true }, new object[] { site, port, secure });
+			Assert.Equal(19, Utility.CrackUrl("http://backend:8081/calc", out site, out port, out secure));
+			Assert.Equal(new object[] { "backend", 8081, false }, new object[] { site, port, secure });
+			Assert.Equal(-1, Utility.CrackUrl("http://backend", out site, out port, out secure));
+			Assert.Equal(new object[] { "backend", 80 }, new object[] { site, port });
+
+			Assert.Equal("The physical URI is invalid.", Assert.Throws<Exception>(() => Utility.CrackUrl("ftp://files.example.com/a", out site, out port, out secure)).Message);
+			Assert.Equal("The physical URI is too short.", Assert.Throws<Exception>(() => Utility.CrackUrl("http://", out site, out port, out secure)).Message);
+			Assert.Throws<FormatException>(() => Utility.CrackUrl("http://backend:web/calc", out site, out port, out secure));
+		}
+
+		[Fact]
+		public void ValidNameTakesFiveToThirtyTwoCharactersWithoutSpaces()
+		{
+			using (Ui ui = new Ui())
+			using (TextBox name = new TextBox())
+			{
+				foreach (string valid in new[] { "Rule5", new string('r', 32) })
+				{
+					name.Text = valid;
+					Assert.True(Utility.ValidName(name));
+				}
+				foreach (string invalid in new[] { "", "my rule", "Rule", new string('r', 33) })
+				{
+					name.Text = invalid;
+					Assert.False(Utility.ValidName(name));
+				}
+				Assert.Equal(new[] { "Empty or invalid field. Please provide a valid value.", "Empty or invalid field. Please provide a valid value.",
+					"This field should be at least 5 characters in length.", "This field should be less than 33 characters in length." }, ui.Messages.ToArray());
+			}
+		}
+
+		[Fact]
+		public void RuleDialogsKeepBadInputAndDuplicateNamesOutAndStayOpen()
+		{
+			int id = Publish();
+			Assert.Equal(0, fixture.Config.createAlertRule(id, AlertRule("Pager", 5)).error.errorCode);
+			IsaIdpRule taken = new IsaIdpRule();
+			taken.name = "Taken";
+			taken.settings = new IsaIdpRuleSettings();
+			taken.settings.schedule = Schedule(true, true, true, true, true, true, true);
+			Assert.Equal(0, fixture.Config.createIdpRule(id, taken, true).error.errorCode);
+			using (Ui ui = new Ui())
+			{
+				using (CreateIdpRule form = new CreateIdpRule())
+				{
+					form.setParentID(id);
+					form.setIDPTypePreset(false);
+					form.Show();
+					Control<TextBox>(form, "IDPRuleTextBox").Text = "Taken";
+					Control<ComboBox>(form, "CriteriaComboBox").SelectedItem = "Maximum Document Size";
+					Control<TextBox>(form, "ValueTextBox").Text = "big";
+					Ui.Click(form, "NewIDPRuleOKButton_Click");
+					Control<ComboBox>(form, "CriteriaComboBox").SelectedItem = "New User";
+					Ui.Click(form, "NewIDPRuleOKButton_Click");
+					Assert.True(form.Visible);
+					Control<TextBox>(form, "IDPRuleTextBox").Text = "Fresh";
+					Ui.Click(form, "NewIDPRuleOKButton_Click");
+					Assert.True(form.IsDisposed);
+					Assert.Equal(0L, Policy(id).requestIdpRules.Single(r => r.name == "Fresh").settings.value);
+				}
+				using (CreateAlertRule form = new CreateAlertRule())
+				{
+					form.setWsdlPolicyId(id);
+					form.Show();
+					Control<TextBox>(form, "AlertNameTextBox").Text = "Pager";
+					Control<TextBox>(form, "AlertWaitTextBox").Text = "1";
+					Ui.Click(form, "CreateAlertOKButton_Click");
+					Assert.True(form.Visible);
+				}
+				using (EditAlertRule form = new EditAlertRule())
+				{
+					form.setAlertRule(Policy(id).alertRules.Single());
+					form.Show();
+					Control<TextBox>(form, "AlertWaitTextBox").Text = "soon";
+					Ui.Click(form, "EditAlertOKButton_Click");
+					Assert.True(form.Visible);
+				}
+				using (CreateHttpRequestFilter form = new CreateHttpRequestFilter())
+				{
+					form.setPortID(Policy(id).services[0].ports[0].ID);
+					form.Show();
+					Control<TextBox>(form, "HttpFilterNameTextBox").Text = " ";
+					Ui.Click(form, "CreateHttpFilterOKButton_Click");
+					Assert.True(form.Visible);
+				}
+				string invalid = "Please enter all the essential fields and\nmake sure that all the values are entered in correct format";
+				Assert.Equal(new[] { invalid, "Name already exists\nReason: Rule Taken exists", "Name already exists\nReason: Alert rule Pager exists", invalid, invalid }, ui.Messages.ToArray());
+			}
+			IsaAlertRule alert = Policy(id).alertRules.Single();
+			Assert.Equal(5, alert.settings.wait);
+			Assert.Empty(Policy(id).services[0].ports[0].filters);
+		}
+
+		[Fact]
+		public void MessageIdpRulesHangUnderTheMessageWithTheDirectionFixed()
+		{
+			int id = Publish();
+			using (new Ui(form =>
+			{
+				if (!(form is CreateIdpRule))
+					return false;
+				Assert.False(Control<RadioButton>(form, "responseRadioButton").Enabled);
+				Control<TextBox>(form, "IDPRuleTextBox").Text = "Deep";
+				Control<ComboBox>(form, "CriteriaComboBox").SelectedItem = "Maximum Element Depth";
+				Control<TextBox>(form, "ValueTextBox").Text = "12";
+				Ui.Click(form, "NewIDPRuleOKButton_Click");
+				return true;
+			}))
+			using (WsdlOutputMessageSettings form = new WsdlOutputMessageSettings())
+			{
+				form.setWsdlPolicy(id);
+				form.setServiceIndex(0);
+				form.setPortIndex(0);
+				form.setOperationIndex(0);
+				form.setWsdlOperation();
+				form.Show();
+				Ui.Click(form, "OutputMessageCreateIDPButton_Click");
+				IsaWsdlOperation operation = Policy(id).services[0].ports[0].operations[0];
+				Assert.Equal(new object[] { "Deep", 2, 12L }, new object[] { operation.outputMessage.idpRules.Single().name, operation.outputMessage.idpRules.Single().settings.criteria, operation.outputMessage.idpRules.Single().settings.value });
+				Assert.Empty(operation.inputMessage.idpRules);
+				Assert.Empty(Policy(id).responseIdpRules);
+
+				GlacialList rules = Control<GlacialList>(form, "IDPRulesList");
+				((CheckBox) rules.Items[0].SubItems[2].Control).Checked = false;
+				Ui.Click(form, "PortSettingsSaveButton_Click");
+				Assert.False(Policy(id).services[0].ports[0].operations[0].outputMessage.idpRules.Single().settings.enabled);
+
+				Pick(rules, 0);
+				Ui.Click(form, "OutputMessageDeleteMenuItem_Click");
+				Assert.Empty(Policy(id).services[0].ports[0].operations[0].outputMessage.idpRules);
+			}
 		}
 	}
 }
