@@ -44,8 +44,9 @@ namespace DorlaZa.Tests
 		/// A policy as the wizard leaves it: the sample WSDL uploaded (edited first when edit is given), then per
 		/// port a web publishing rule "&lt;policy&gt;-&lt;port&gt;" on the listener and its Maps entry.
 		/// </summary>
-		int Publish(Func<string, string> edit = null, string listener = "HTTP Listener")
+		int Publish(Func<string, string> edit = null)
 		{
+			string listener = "HTTP Listener";
 			IsaWsdlEgg egg = new IsaWsdlEgg();
 			egg.ID = -1;
 			egg.ongoingImportID = -1;
@@ -112,7 +113,10 @@ namespace DorlaZa.Tests
 			return Utility.FpcArray.ArrayPolicy.PolicyRules.Item(Utility.GetFirewallPolicyName(Utility.GetFirewallPolicyGuid(policyId, portId)));
 		}
 
-		/// <summary>The properties screen as the list's "Properties" opens it, shown without a modal loop.</summary>
+		/// <summary>
+		/// The properties screen as the list's "Properties" opens it, shown without a modal loop so that the dialog a
+		/// handler opens is the one modal window for Ui to answer.
+		/// </summary>
 		static WsdlPolicyProperties Properties(int id)
 		{
 			WsdlPolicyProperties form = new WsdlPolicyProperties(true);
@@ -126,11 +130,6 @@ namespace DorlaZa.Tests
 		{
 			int y = (list.HeaderVisible ? list.HeaderHeight : 0) + row * list.ItemHeight + 2;
 			Ui.Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, y, 0));
-		}
-
-		static T Control<T>(object form, string field)
-		{
-			return Ui.Get<T>(form, field);
 		}
 
 		[Fact]
@@ -154,10 +153,14 @@ namespace DorlaZa.Tests
 			using (new Ui())
 			using (WsdlPolicyProperties form = Properties(id))
 			{
-				GlacialList services = Control<GlacialList>(form, "WsdlServiceListView");
+				GlacialList services = Ui.Get<GlacialList>(form, "WsdlServiceListView");
 				((CheckBox) services.Items[0].SubItems[4].Control).Checked = false;
-				Control<TextBox>(form, "SettingsDescriptionTextBox").Text = "Edited";
-				Control<CheckBox>(form, "SOAPBodyCheckBox").Checked = true;
+				Pick(services, 0);
+				GlacialList operations = Ui.Get<GlacialList>(form, "WsdlOperationsList");
+				((ComboBox) operations.Items[0].SubItems[1].Control).SelectedItem = "Partners";
+				((CheckBox) operations.Items[1].SubItems[3].Control).Checked = false;
+				Ui.Get<TextBox>(form, "SettingsDescriptionTextBox").Text = "Edited";
+				Ui.Get<CheckBox>(form, "SOAPBodyCheckBox").Checked = true;
 				Ui.Click(form, "btnOk_Click");
 			}
 			IsaWsdlPolicy policy = Policy(id);
@@ -165,6 +168,9 @@ namespace DorlaZa.Tests
 			Assert.Equal("Edited", policy.settings.description);
 			Assert.True(policy.settings.validateSoapBody);
 			Assert.False(Rule(id, policy.services[0].ports[0].ID).Enabled);
+			IsaWsdlOperationSettings add = policy.services[0].ports[0].operations.Single(o => o.name == "Add").settings;
+			IsaWsdlOperationSettings subtract = policy.services[0].ports[0].operations.Single(o => o.name == "Subtract").settings;
+			Assert.Equal(new object[] { "Partners", true, "", false }, new object[] { add.acl, add.enabled, subtract.acl, subtract.enabled });
 		}
 
 		[Fact]
@@ -175,16 +181,16 @@ namespace DorlaZa.Tests
 			{
 				if (!(form is EditPortSettings))
 					return false;
-				Control<TextBox>(form, "VirtualPathTextBox").Text = "svc/Calc.asmx";
-				Control<TextBox>(form, "PublishLocationTextBox").Text = "api.example.com";
-				Control<ComboBox>(form, "WebListenersComboBox").SelectedItem = "SSL Listener";
+				Ui.Get<TextBox>(form, "VirtualPathTextBox").Text = "svc/Calc.asmx";
+				Ui.Get<TextBox>(form, "PublishLocationTextBox").Text = "api.example.com";
+				Ui.Get<ComboBox>(form, "WebListenersComboBox").SelectedItem = "SSL Listener";
 				Ui.Click(form, "PortSettingsOKButton_Click");
 				return true;
 			}))
 			using (WsdlPolicyProperties form = Properties(id))
 			{
 				Ui.Click(form, "EditPortSettingsMenuItem_Click");
-				Assert.Contains("https://api.example.com:443/svc/Calc.asmx", Control<GlacialList>(form, "WsdlServiceListView").Items[0].SubItems[2].Text);
+				Assert.Contains("https://api.example.com:443/svc/Calc.asmx", Ui.Get<GlacialList>(form, "WsdlServiceListView").Items[0].SubItems[2].Text);
 			}
 			IsaWsdlPort port = Policy(id).services[0].ports[0];
 			Assert.Equal(new object[] { "/svc/Calc.asmx", "api.example.com", 443 }, new object[] { port.settings.virtualPath, port.settings.publishLocation, port.settings.port });
@@ -204,16 +210,16 @@ namespace DorlaZa.Tests
 			{
 				if (form is CreateHttpRequestFilter)
 				{
-					Control<TextBox>(form, "HttpFilterNameTextBox").Text = "NoUpload";
-					Control<RichTextBox>(form, "HttpFilterIdentificationExpressionTextBox").Text = "upload=.*";
-					Control<ComboBox>(form, "HttpFilterFormatComboBox").SelectedItem = "SWA";
+					Ui.Get<TextBox>(form, "HttpFilterNameTextBox").Text = "NoUpload";
+					Ui.Get<RichTextBox>(form, "HttpFilterIdentificationExpressionTextBox").Text = "upload=.*";
+					Ui.Get<ComboBox>(form, "HttpFilterFormatComboBox").SelectedItem = "SWA";
 					Ui.Click(form, "CreateHttpFilterOKButton_Click");
 				}
 				else if (form is EditHttpRequestFilter)
 				{
-					Assert.Equal("NoUpload", Control<TextBox>(form, "HttpFilterNameTextBox").Text);
-					Control<TextBox>(form, "HttpFilterDescriptionTextBox").Text = "Edited";
-					Control<ComboBox>(form, "HttpFilterFormatComboBox").SelectedItem = "DIME";
+					Assert.Equal("NoUpload", Ui.Get<TextBox>(form, "HttpFilterNameTextBox").Text);
+					Ui.Get<TextBox>(form, "HttpFilterDescriptionTextBox").Text = "Edited";
+					Ui.Get<ComboBox>(form, "HttpFilterFormatComboBox").SelectedItem = "DIME";
 					Ui.Click(form, "EditHttpFilterOKButton_Click");
 				}
 				else
@@ -227,7 +233,7 @@ namespace DorlaZa.Tests
 				form.setWsdlServicePortIndex(0);
 				form.WebListners = new System.Collections.Hashtable { { port.ID, "HTTP Listener" } };
 				form.Show();
-				GlacialList filters = Control<GlacialList>(form, "HttpRequestFilterList");
+				GlacialList filters = Ui.Get<GlacialList>(form, "HttpRequestFilterList");
 
 				Ui.Click(form, "HttpRequestCreateButton_Click");
 				IsaHttpRequestFilter created = Policy(id).services[0].ports[0].filters.Single();
@@ -261,21 +267,21 @@ namespace DorlaZa.Tests
 			{
 				if (form is WsdlInputMessageSettings)
 				{
-					Control<CheckBox>(form, "DefaultPolicySettingsCheckBox").Checked = false;
-					Control<CheckBox>(form, "ValidateSOAPBodyCheckBox").Checked = true;
+					Ui.Get<CheckBox>(form, "DefaultPolicySettingsCheckBox").Checked = false;
+					Ui.Get<CheckBox>(form, "ValidateSOAPBodyCheckBox").Checked = true;
 				}
 				else
 				{
-					Assert.True(Control<CheckBox>(form, "ValidateSOAPCheckBox").Checked);
-					Control<CheckBox>(form, "DefaultPolicySettingsCheckBox").Checked = true;
+					Assert.True(Ui.Get<CheckBox>(form, "ValidateSOAPCheckBox").Checked);
+					Ui.Get<CheckBox>(form, "DefaultPolicySettingsCheckBox").Checked = true;
 				}
 				Ui.Click(form, "PortSettingsOKButton_Click");
 				return true;
 			}))
 			using (WsdlPolicyProperties form = Properties(id))
 			{
-				Pick(Control<GlacialList>(form, "WsdlServiceListView"), 0);
-				GlacialList operations = Control<GlacialList>(form, "WsdlOperationsList");
+				Pick(Ui.Get<GlacialList>(form, "WsdlServiceListView"), 0);
+				GlacialList operations = Ui.Get<GlacialList>(form, "WsdlOperationsList");
 				Assert.Equal("Add", operations.Items[0].Text);
 				Pick(operations, 0);
 				Ui.Click(form, "OperationEditInputMessage_Click");
@@ -311,25 +317,25 @@ namespace DorlaZa.Tests
 			{
 				if (!(form is CreateIdpRule))
 					return false;
-				Control<TextBox>(form, "IDPRuleTextBox").Text = "TooMany";
-				Control<RadioButton>(form, "responseRadioButton").Checked = true;
-				Control<ComboBox>(form, "CriteriaComboBox").SelectedItem = "Maximum Document Count";
-				Control<TextBox>(form, "ValueTextBox").Text = "10";
-				Control<ComboBox>(form, "PeriodComboBox").SelectedItem = "Hour";
-				Control<CheckBox>(form, "MondayCheckBox").Checked = false;
-				Control<TextBox>(form, "StartHourTextBox").Text = "8";
-				Control<TextBox>(form, "StartMinTextBox").Text = "30";
-				Control<TextBox>(form, "EndHourTextBox").Text = "17";
-				Control<TextBox>(form, "EndMinTextBox").Text = "45";
-				Control<TextBox>(form, "WaitMinutesTextBox").Text = "3";
-				Control<CheckBox>(form, "SendAlertCheckBox").Checked = true;
+				Ui.Get<TextBox>(form, "IDPRuleTextBox").Text = "TooMany";
+				Ui.Get<RadioButton>(form, "responseRadioButton").Checked = true;
+				Ui.Get<ComboBox>(form, "CriteriaComboBox").SelectedItem = "Maximum Document Count";
+				Ui.Get<TextBox>(form, "ValueTextBox").Text = "10";
+				Ui.Get<ComboBox>(form, "PeriodComboBox").SelectedItem = "Hour";
+				Ui.Get<CheckBox>(form, "MondayCheckBox").Checked = false;
+				Ui.Get<TextBox>(form, "StartHourTextBox").Text = "8";
+				Ui.Get<TextBox>(form, "StartMinTextBox").Text = "30";
+				Ui.Get<TextBox>(form, "EndHourTextBox").Text = "17";
+				Ui.Get<TextBox>(form, "EndMinTextBox").Text = "45";
+				Ui.Get<TextBox>(form, "WaitMinutesTextBox").Text = "3";
+				Ui.Get<CheckBox>(form, "SendAlertCheckBox").Checked = true;
 				Ui.Click(form, "NewIDPRuleOKButton_Click");
 				return true;
 			}))
 			using (WsdlPolicyProperties form = Properties(id))
 			{
 				Ui.Click(form, "IDPTabCreateButton_Click");
-				Assert.Equal("TooMany", Control<GlacialList>(form, "IDPResponseList").Items[0].Text);
+				Assert.Equal("TooMany", Ui.Get<GlacialList>(form, "IDPResponseList").Items[0].Text);
 			}
 			IsaWsdlPolicy policy = Policy(id);
 			Assert.Empty(policy.requestIdpRules);
@@ -360,15 +366,15 @@ namespace DorlaZa.Tests
 			{
 				if (!(form is EditIdpRule))
 					return false;
-				shown = new[] { Control<CheckBox>(form, "SundayCheckBox").Checked.ToString(), Control<CheckBox>(form, "MondayCheckBox").Checked.ToString(),
-					Control<TextBox>(form, "StartHourTextBox").Text, Control<TextBox>(form, "EndMinTextBox").Text, Control<ComboBox>(form, "MultiplierComboBox").Text };
-				Control<TextBox>(form, "ValueTextBox").Text = "4";
+				shown = new[] { Ui.Get<CheckBox>(form, "SundayCheckBox").Checked.ToString(), Ui.Get<CheckBox>(form, "MondayCheckBox").Checked.ToString(),
+					Ui.Get<TextBox>(form, "StartHourTextBox").Text, Ui.Get<TextBox>(form, "EndMinTextBox").Text, Ui.Get<ComboBox>(form, "MultiplierComboBox").Text };
+				Ui.Get<TextBox>(form, "ValueTextBox").Text = "4";
 				Ui.Click(form, "NewIDPRuleOKButton_Click");
 				return true;
 			}))
 			using (WsdlPolicyProperties form = Properties(id))
 			{
-				GlacialList rules = Control<GlacialList>(form, "IDPRequestList");
+				GlacialList rules = Ui.Get<GlacialList>(form, "IDPRequestList");
 				Pick(rules, 0);
 				Ui.Click(form, "idpRequestEditDetailsMenuItem_Click");
 				Assert.Equal(new[] { "False", "True", "8", "45", "KB" }, shown);
@@ -393,15 +399,15 @@ namespace DorlaZa.Tests
 			{
 				if (!(form is CreateAlertRule))
 					return false;
-				Control<TextBox>(form, "AlertNameTextBox").Text = "Pager";
-				Control<TextBox>(form, "AlertWaitTextBox").Text = "15";
+				Ui.Get<TextBox>(form, "AlertNameTextBox").Text = "Pager";
+				Ui.Get<TextBox>(form, "AlertWaitTextBox").Text = "15";
 				Ui.Click(form, "CreateAlertOKButton_Click");
 				return true;
 			}))
 			using (WsdlPolicyProperties form = Properties(id))
 			{
 				Ui.Click(form, "AlertTabCreateButton_Click");
-				Assert.Equal("Pager", Control<GlacialList>(form, "AlertRulesList").Items[0].Text);
+				Assert.Equal("Pager", Ui.Get<GlacialList>(form, "AlertRulesList").Items[0].Text);
 			}
 			IsaAlertRule rule = Policy(id).alertRules.Single();
 			Assert.Equal(new object[] { "Pager", 15, true }, new object[] { rule.name, rule.settings.wait, rule.settings.enabled });
@@ -417,14 +423,14 @@ namespace DorlaZa.Tests
 			{
 				if (!(form is EditAlertRule))
 					return false;
-				shown = Control<TextBox>(form, "AlertNameTextBox").Text;
-				Control<TextBox>(form, "AlertWaitTextBox").Text = "30";
+				shown = Ui.Get<TextBox>(form, "AlertNameTextBox").Text;
+				Ui.Get<TextBox>(form, "AlertWaitTextBox").Text = "30";
 				Ui.Click(form, "EditAlertOKButton_Click");
 				return true;
 			}))
 			using (WsdlPolicyProperties form = Properties(id))
 			{
-				GlacialList rules = Control<GlacialList>(form, "AlertRulesList");
+				GlacialList rules = Ui.Get<GlacialList>(form, "AlertRulesList");
 				Pick(rules, 0);
 				Ui.Click(form, "AlertEditDetailsMenuItem_Click");
 				Assert.Equal("Pager", shown);
@@ -449,7 +455,7 @@ namespace DorlaZa.Tests
 			{
 				if (!(form is BasicProfileTestForMessages))
 					return false;
-				GlacialList assertions = Control<GlacialList>(form, "listWsiGlacial");
+				GlacialList assertions = Ui.Get<GlacialList>(form, "listWsiGlacial");
 				((CheckBox) assertions.Items.Cast<GLItem>().Single(row => row.Text == "R1008").SubItems[2].Control).Checked = false;
 				Ui.Click(form, "buttonWSITestOK_Click");
 				return true;
@@ -480,12 +486,12 @@ namespace DorlaZa.Tests
 			using (BasicProfileTestForMessages form = new BasicProfileTestForMessages(assertions))
 			{
 				form.Show();
-				Pick(Control<GlacialList>(form, "listWsiGlacial"), Array.FindIndex(assertions, a => a.name == "R1014"));
+				Pick(Ui.Get<GlacialList>(form, "listWsiGlacial"), Array.FindIndex(assertions, a => a.name == "R1014"));
 				Ui.Click(form, "ctxMenWsiMSgs_AssertionDetail_Click");
 				using (WsiAssertionDetail detail = new WsiAssertionDetail(fixture.Config.getWsiAssertionDetail("R1014")))
 				{
 					detail.Show();
-					LinkLabelAssertion link = (LinkLabelAssertion) Control<GlacialList>(detail, "listPreReqAssertionGlacial").Items[0].SubItems[0].Control;
+					LinkLabelAssertion link = (LinkLabelAssertion) Ui.Get<GlacialList>(detail, "listPreReqAssertionGlacial").Items[0].SubItems[0].Control;
 					Ui.Call(link, "assertion_LinkClicked", link, null);
 				}
 			}
@@ -501,14 +507,14 @@ namespace DorlaZa.Tests
 			using (new Ui())
 			using (WsdlPolicyProperties form = Properties(id))
 			{
-				Control<TabControl>(form, "tabControl1").SelectedTab = Control<TabPage>(form, "WSDLPolicyDocuments");
-				Control<ListView>(form, "DocumentList").Items[0].Selected = true;
+				Ui.Get<TabControl>(form, "tabControl1").SelectedTab = Ui.Get<TabPage>(form, "WSDLPolicyDocuments");
+				Ui.Get<ListView>(form, "DocumentList").Items[0].Selected = true;
 				Ui.Click(form, "DocumentsTabOpenButton_Click");
 				using (WsdlDocumentDisplay display = Application.OpenForms.OfType<WsdlDocumentDisplay>().Single())
 				{
 					Assert.True(display.Visible);
 					Assert.StartsWith("Calculator.wsdl - ", display.Text);
-					Assert.Equal(File.ReadAllText(Sample("Calculator.wsdl")), Control<RichTextBox>(display, "WsdlDocument").Text);
+					Assert.Equal(File.ReadAllText(Sample("Calculator.wsdl")), Ui.Get<RichTextBox>(display, "WsdlDocument").Text);
 				}
 			}
 		}
@@ -524,16 +530,16 @@ namespace DorlaZa.Tests
 			ExportWsdl form = new ExportWsdl();
 			using (Ui ui = new Ui(dialog =>
 			{
-				SaveFileDialog save = Control<SaveFileDialog>(form, "exportWsdlFileDialog");
-				Control<ComboBox>(save, "fileNameComboBox").Text = zip;
+				SaveFileDialog save = Ui.Get<SaveFileDialog>(form, "exportWsdlFileDialog");
+				Ui.Get<ComboBox>(save, "fileNameComboBox").Text = zip;
 				Ui.Click(save, "OnClickOpenSaveButton");
 				return true;
 			}))
 			{
 				form.WsdlPolicyID = id;
 				form.Show();
-				Control<RadioButton>(form, "ExportOperationsACL").Checked = true;
-				Control<ListBox>(form, "AclListBox").SelectedItem = "Partners";
+				Ui.Get<RadioButton>(form, "ExportOperationsACL").Checked = true;
+				Ui.Get<ListBox>(form, "AclListBox").SelectedItem = "Partners";
 				Ui.Click(form, "ExportWsdlOKButton_Click");
 				Assert.Contains("Wsdl File Exported Successfully", ui.AllMessages);
 				Assert.True(form.IsDisposed);
@@ -556,15 +562,15 @@ namespace DorlaZa.Tests
 			{
 				if (!(form is WsiValidationDetail))
 					return false;
-				detailShown = Control<Label>(form, "textFileName").Text + ": " + Control<TextBox>(form, "textDetail").Text;
+				detailShown = Ui.Get<Label>(form, "textFileName").Text + ": " + Ui.Get<TextBox>(form, "textDetail").Text;
 				form.Close();
 				return true;
 			}))
 			using (WsiTestReporting form = new WsiTestReporting(id))
 			{
 				form.Show();
-				Assert.Equal(Constant.WSI_VALIDATION_FAILED + Policy(id).name, Control<Label>(form, "ResultLabel").Text);
-				DataGrid grid = Control<DataGrid>(form, "WsiResultGrid");
+				Assert.Equal(Constant.WSI_VALIDATION_FAILED + Policy(id).name, Ui.Get<Label>(form, "ResultLabel").Text);
+				DataGrid grid = Ui.Get<DataGrid>(form, "WsiResultGrid");
 				System.Data.DataView rows = (System.Data.DataView) grid.DataSource;
 				int failed = Enumerable.Range(0, rows.Count).Single(i => (string) rows[i]["wsiResult"] == "Failed");
 				Assert.Equal("R2702", rows[failed]["WSIItem"]);
@@ -673,14 +679,14 @@ namespace DorlaZa.Tests
 					form.setParentID(id);
 					form.setIDPTypePreset(false);
 					form.Show();
-					Control<TextBox>(form, "IDPRuleTextBox").Text = "Taken";
-					Control<ComboBox>(form, "CriteriaComboBox").SelectedItem = "Maximum Document Size";
-					Control<TextBox>(form, "ValueTextBox").Text = "big";
+					Ui.Get<TextBox>(form, "IDPRuleTextBox").Text = "Taken";
+					Ui.Get<ComboBox>(form, "CriteriaComboBox").SelectedItem = "Maximum Document Size";
+					Ui.Get<TextBox>(form, "ValueTextBox").Text = "big";
 					Ui.Click(form, "NewIDPRuleOKButton_Click");
-					Control<ComboBox>(form, "CriteriaComboBox").SelectedItem = "New User";
+					Ui.Get<ComboBox>(form, "CriteriaComboBox").SelectedItem = "New User";
 					Ui.Click(form, "NewIDPRuleOKButton_Click");
 					Assert.True(form.Visible);
-					Control<TextBox>(form, "IDPRuleTextBox").Text = "Fresh";
+					Ui.Get<TextBox>(form, "IDPRuleTextBox").Text = "Fresh";
 					Ui.Click(form, "NewIDPRuleOKButton_Click");
 					Assert.True(form.IsDisposed);
 					Assert.Equal(0L, Policy(id).requestIdpRules.Single(r => r.name == "Fresh").settings.value);
@@ -689,8 +695,8 @@ namespace DorlaZa.Tests
 				{
 					form.setWsdlPolicyId(id);
 					form.Show();
-					Control<TextBox>(form, "AlertNameTextBox").Text = "Pager";
-					Control<TextBox>(form, "AlertWaitTextBox").Text = "1";
+					Ui.Get<TextBox>(form, "AlertNameTextBox").Text = "Pager";
+					Ui.Get<TextBox>(form, "AlertWaitTextBox").Text = "1";
 					Ui.Click(form, "CreateAlertOKButton_Click");
 					Assert.True(form.Visible);
 				}
@@ -698,7 +704,7 @@ namespace DorlaZa.Tests
 				{
 					form.setAlertRule(Policy(id).alertRules.Single());
 					form.Show();
-					Control<TextBox>(form, "AlertWaitTextBox").Text = "soon";
+					Ui.Get<TextBox>(form, "AlertWaitTextBox").Text = "soon";
 					Ui.Click(form, "EditAlertOKButton_Click");
 					Assert.True(form.Visible);
 				}
@@ -706,7 +712,7 @@ namespace DorlaZa.Tests
 				{
 					form.setPortID(Policy(id).services[0].ports[0].ID);
 					form.Show();
-					Control<TextBox>(form, "HttpFilterNameTextBox").Text = " ";
+					Ui.Get<TextBox>(form, "HttpFilterNameTextBox").Text = " ";
 					Ui.Click(form, "CreateHttpFilterOKButton_Click");
 					Assert.True(form.Visible);
 				}
@@ -726,10 +732,10 @@ namespace DorlaZa.Tests
 			{
 				if (!(form is CreateIdpRule))
 					return false;
-				Assert.False(Control<RadioButton>(form, "responseRadioButton").Enabled);
-				Control<TextBox>(form, "IDPRuleTextBox").Text = "Deep";
-				Control<ComboBox>(form, "CriteriaComboBox").SelectedItem = "Maximum Element Depth";
-				Control<TextBox>(form, "ValueTextBox").Text = "12";
+				Assert.False(Ui.Get<RadioButton>(form, "responseRadioButton").Enabled);
+				Ui.Get<TextBox>(form, "IDPRuleTextBox").Text = "Deep";
+				Ui.Get<ComboBox>(form, "CriteriaComboBox").SelectedItem = "Maximum Element Depth";
+				Ui.Get<TextBox>(form, "ValueTextBox").Text = "12";
 				Ui.Click(form, "NewIDPRuleOKButton_Click");
 				return true;
 			}))
@@ -747,7 +753,7 @@ namespace DorlaZa.Tests
 				Assert.Empty(operation.inputMessage.idpRules);
 				Assert.Empty(Policy(id).responseIdpRules);
 
-				GlacialList rules = Control<GlacialList>(form, "IDPRulesList");
+				GlacialList rules = Ui.Get<GlacialList>(form, "IDPRulesList");
 				((CheckBox) rules.Items[0].SubItems[2].Control).Checked = false;
 				Ui.Click(form, "PortSettingsSaveButton_Click");
 				Assert.False(Policy(id).services[0].ports[0].operations[0].outputMessage.idpRules.Single().settings.enabled);
