@@ -34,6 +34,9 @@ namespace DorlaZa.Tests
 			ConfigPort = FreePort();
 			ListenerPort = FreePort();
 			ConsoleHost.Program.Register(ConfigPort, ListenerPort, LogFolder);
+			// An installation starts with no rule map; one left by an earlier run names rules and policy IDs of a
+			// firewall store and a service that are gone, and would be taken for this run's.
+			Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Constant.REG_MAPPING_PATH, false);
 			Service.Start();
 			WaitForAnswer();
 		}

@@ -13,6 +13,8 @@ namespace DorlaZa.Tests
 	public class Ui : IDisposable
 	{
 		public ArrayList Messages = new ArrayList();
+		/// <summary>What a message box answers: Cancel (it is closed) unless a test confirms with OK or Yes.</summary>
+		public DialogResult Reply = DialogResult.Cancel;
 		Timer timer = new Timer();
 		Func<Form, bool> answer;
 
@@ -27,14 +29,19 @@ namespace DorlaZa.Tests
 
 		void Tick(object sender, EventArgs e)
 		{
-			foreach (Form form in new ArrayList(Application.OpenForms))
+			ArrayList forms = new ArrayList(Application.OpenForms);
+			forms.Reverse();   // the last opened first: a modal child sits on top of its modal parent
+			foreach (Form form in forms)
 			{
 				if (!form.Visible || !form.Modal)
 					continue;
 				if (form.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
 				{
 					Messages.Add(Get(form, "msgbox_text"));
-					form.Close();
+					if (Reply == DialogResult.Cancel)
+						form.Close();
+					else
+						form.DialogResult = Reply;
 				}
 				else if (answer != null && answer(form))
 				{
@@ -111,6 +118,35 @@ namespace DorlaZa.Tests
 		public static void Set(object target, string name, object value)
 		{
 			Field(target.GetType(), name).SetValue(target, value);
+		}
+	}
+
+	/// <summary>
+	/// An answer for Ui that deals with each window of the given types once, after the Ui's tick: a message box
+	/// opened inside the tick would never be closed, since the tick does not run again until it returns.
+	/// </summary>
+	public class Answers
+	{
+		Hashtable acts = new Hashtable();
+		ArrayList done = new ArrayList();
+
+		public Answers On<T>(Action<T> act) where T : Form
+		{
+			acts[typeof(T)] = (Action<Form>) (form => act((T) form));
+			return this;
+		}
+
+		public bool Answer(Form form)
+		{
+			Action<Form> act = (Action<Form>) acts[form.GetType()];
+			if (act == null)
+				return false;
+			if (!done.Contains(form))
+			{
+				done.Add(form);
+				form.BeginInvoke((Action) (() => act(form)));
+			}
+			return true;
 		}
 	}
 }
