@@ -68,7 +68,7 @@ namespace DorlaZa.Tests
 			}
 		}
 
-		static int FreePort()
+		public static int FreePort()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();

@@ -158,6 +158,7 @@ namespace ConfigService
         {
             byte[] data = output.ToArray();
             ctx.Response.ContentLength64 = data.Length;
+            ctx.Response.KeepAlive = false;   // a connection kept open on a port the service then leaves gets no answer
             ctx.Response.OutputStream.Write(data, 0, data.Length);
             ctx.Response.Close();
             Runner.Current.Done();

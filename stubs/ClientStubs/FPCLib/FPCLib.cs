@@ -239,7 +239,9 @@ namespace FPCLib
         {
             FPCPolicyRule rule = new FPCPolicyRule();
             rule.Name = name;
-            rule.PersistentName = Guid.NewGuid().ToString("B").ToUpper();
+            // Lower case: the plug-in files its rule map under this name in the registry, and Mono's registry gives
+            // key names back in lower case, to be compared with this one as they are.
+            rule.PersistentName = Guid.NewGuid().ToString("B");
             return Add(rule);
         }
 
