@@ -186,8 +186,8 @@ namespace DorlaZa.Tests
 			{
 				Select(Ui.Get<ListView>(dialog, "listLibWsdl").Items[0]);
 				Ui.Click(dialog, "wsdlCtxMenWSDLDETAIL_Click");
-				// The browser ("iexplore") is not on this machine: its launch may fail after the file is written.
-				Assert.DoesNotContain("Config call failed", ui.AllMessages);
+				// The browser ("iexplore") is not on this machine: its launch fails after the file is written.
+				Assert.True(ui.AllMessages == "" || ui.AllMessages.StartsWith("Error in opening document.\nReason: "), ui.AllMessages);
 			}
 			Assert.Equal("Calculator.wsdl", listed);
 			Assert.Equal(File.ReadAllBytes(Sample("Calculator.wsdl")), File.ReadAllBytes(written));

@@ -110,7 +110,7 @@ namespace ConfigService
         {
             try
             {
-                if (ctx.Request.Url.Port == configPort) { HttpRuntime.ProcessRequest(new Worker(ctx)); return; }
+                if (ctx.Request.Url.Port == configPort || ctx.Request.Url.Port == newConfigPort) { HttpRuntime.ProcessRequest(new Worker(ctx)); return; }
                 Traffic.Handle(ctx);
             }
             catch (Exception e) { Console.Error.WriteLine(e); ctx.Response.Abort(); }
