@@ -125,7 +125,7 @@ namespace DorlaZa.Tests
 					port.Text = "";
 					Ui.Click(form, "EditFilterSettingsOKButton_Click");
 					Assert.Equal("Please enter all the essential fields and\nmake sure that all the values are entered in correct format", ui.AllMessages);
-					Assert.Equal(before.smtpServer, Setting("SMTP Server"));
+					Assert.Equal(before.smtpServer, Setting("SMTP Server") ?? "");
 					Assert.False(form.IsDisposed);
 
 					port.Text = fixture.ListenerPort.ToString();
