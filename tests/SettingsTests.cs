@@ -142,14 +142,18 @@ namespace DorlaZa.Tests
 		}
 
 		[Fact]
-		public void SavingFilterSettingsDropsTheCachedProxyOnlyWhenTheConfigPortChanges()
+		public void FilterSettingsTakeThePortsFromTheServiceAndDropTheCachedProxyOnlyWhenTheConfigPortChanges()
 		{
-			Utility.FilterSettings settings = Utility.GetFilterSettings();
 			XWallConfig cached = Utility.XWConfig;
 			using (Ui ui = new Ui())
 			{
+				Utility.FilterSettings settings = Utility.GetFilterSettings();
 				try
 				{
+					using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Constant.REG_CONFIG_PATH))
+						key.SetValue("Listener Port", 1);
+					Assert.Equal(fixture.ListenerPort, Utility.GetFilterSettings().listenerPort);
+
 					Utility.SaveFilterSettings(settings);
 					Assert.Same(cached, Utility.XWConfig);
 
@@ -307,10 +311,11 @@ namespace DorlaZa.Tests
 			return rule;
 		}
 
-		static void Export(string zip, string password, string confirmation)
+		static void Export(string zip, string password, string confirmation, bool firewall = true)
 		{
 			ExportConfig form = new ExportConfig();
 			form.Show();
+			Ui.Get<CheckBox>(form, "exportFirewallPolicies").Checked = firewall;
 			Ui.Get<TextBox>(form, "ExportFileNameTextBox").Text = zip;
 			Ui.Get<TextBox>(form, "ExportPasswordTextBox").Text = password;
 			Ui.Get<TextBox>(form, "ExportConfirmPasswordTextBox").Text = confirmation;
@@ -318,10 +323,11 @@ namespace DorlaZa.Tests
 			form.Close();
 		}
 
-		static void Import(string zip, string password)
+		static void Import(string zip, string password, bool firewall = true)
 		{
 			ImportConfig form = new ImportConfig();
 			form.Show();
+			Ui.Get<CheckBox>(form, "importFirewallPolicies").Checked = firewall;
 			Ui.Get<TextBox>(form, "ImportFileNameTextBox").Text = zip;
 			Ui.Get<TextBox>(form, "ImportPasswordTextBox").Text = password;
 			Ui.Click(form, "ImportOKButton_Click");
@@ -382,6 +388,28 @@ namespace DorlaZa.Tests
 				Import(file, "wrong-password");
 				Assert.Equal("Invalid arguments to the service\nReason: bad password", ui.AllMessages);
 			}
+		}
+
+		[Fact]
+		public void FirewallIsLeftOutOfExportAndImportWhenItsBoxIsUnchecked()
+		{
+			int policyId;
+			FPCPolicyRule rule = PublishedPolicy(out policyId);
+			string withFirewall = Path.Combine(fixture.Folder, LibraryTests.Unique("export") + ".zip");
+			string without = Path.Combine(fixture.Folder, LibraryTests.Unique("export") + ".zip");
+			using (Ui ui = new Ui())
+			{
+				Export(withFirewall, "secret", "secret");
+				Export(without, "secret", "secret", false);
+				Import(withFirewall, "secret", false);
+				Assert.Equal("Export successful.\nExport successful.\nImport successful.", ui.AllMessages);
+			}
+			using (ZipFile zip = new ZipFile(without))
+				Assert.Equal(new[] { "xwall.fsx", "reg.xml" }, zip.Cast<ZipEntry>().Select(entry => entry.Name));
+			Assert.NotEqual(-1, fixture.Config.getWsdlPolicy(policyId).ID);
+			Assert.False(Utility.FpcArray.ArrayPolicy.PolicyRules.Items.Exists(item => item.Name == rule.Name));
+			fixture.Config.deleteWsdlPolicy(policyId);
+			Utility.DeletePolicySettings(rule.PersistentName);
 		}
 
 		[Fact]
