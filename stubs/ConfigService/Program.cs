@@ -88,8 +88,12 @@ namespace ConfigService
         {
             lock (this)
             {
-                if (newConfigPort != configPort) { Prefixes(newConfigPort, true); Prefixes(configPort, false); configPort = newConfigPort; }
-                if (newListenerPort != listenerPort) { Prefixes(newListenerPort, true); Prefixes(listenerPort, false); listenerPort = newListenerPort; }
+                try
+                {
+                    if (newConfigPort != configPort) { Prefixes(newConfigPort, true); Prefixes(configPort, false); configPort = newConfigPort; }
+                    if (newListenerPort != listenerPort) { Prefixes(newListenerPort, true); Prefixes(listenerPort, false); listenerPort = newListenerPort; }
+                }
+                catch (Exception e) { Console.Error.WriteLine("Cannot move to the new port: " + e.Message); newConfigPort = configPort; newListenerPort = listenerPort; }
             }
         }
 
@@ -106,7 +110,7 @@ namespace ConfigService
         {
             try
             {
-                if (ctx.Request.Url.Port == configPort) { HttpRuntime.ProcessRequest(new Worker(ctx)); return; }
+                if (ctx.Request.Url.Port == configPort || ctx.Request.Url.Port == newConfigPort) { HttpRuntime.ProcessRequest(new Worker(ctx)); return; }
                 Traffic.Handle(ctx);
             }
             catch (Exception e) { Console.Error.WriteLine(e); ctx.Response.Abort(); }
@@ -154,6 +158,7 @@ namespace ConfigService
         {
             byte[] data = output.ToArray();
             ctx.Response.ContentLength64 = data.Length;
+            ctx.Response.KeepAlive = false;   // a connection kept open on a port the service then leaves gets no answer
             ctx.Response.OutputStream.Write(data, 0, data.Length);
             ctx.Response.Close();
             Runner.Current.Done();

@@ -239,8 +239,7 @@ namespace FPCLib
         {
             FPCPolicyRule rule = new FPCPolicyRule();
             rule.Name = name;
-            // In lower case: the plug-in names Maps registry keys by it and compares the names read back
-            // exactly, and Mono's registry keeps key names in lower case.
+            // Lower case: the plug-in names Maps keys after it, and Mono's registry gives key names back in lower case.
             rule.PersistentName = Guid.NewGuid().ToString("B");
             return Add(rule);
         }
