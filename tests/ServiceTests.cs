@@ -1,4 +1,7 @@
+using System.IO;
+using System.Windows.Forms;
 using DorlaZa.Server.Partner.Isa.Admin;
+using DorlaZa.Server.Partner.Isa.Admin.General;
 using Xunit;
 
 namespace DorlaZa.Tests
@@ -47,6 +50,26 @@ namespace DorlaZa.Tests
 			}
 			Assert.True(dialogShown);
 			Assert.False(fixture.Config.licensed());
+		}
+
+		[Fact]
+		public void ImportLicenseShowsTheSystemIdAndTheRefusalAndStaysOpen()
+		{
+			string file = Path.Combine(fixture.Folder, "refused.lic");
+			File.WriteAllText(file, "licence");
+			ImportLicense dialog = new ImportLicense();
+			using (Ui ui = new Ui())
+			{
+				dialog.Show();
+				Assert.Equal(fixture.Config.systemIDForLicense(), Ui.Get<TextBox>(dialog, "SystemIdTextBox").Text);
+				Ui.Get<TextBox>(dialog, "LicenseFileTextBox").Text = file;
+				Ui.Click(dialog, "ImportLicenseOKButton_Click");
+				Assert.Contains("Reason: ", ui.AllMessages);
+			}
+			Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+			Assert.True(dialog.Visible);
+			Assert.False(fixture.Config.licensed());
+			dialog.Close();
 		}
 	}
 }
