@@ -21,7 +21,7 @@ namespace DorlaZa.Tests
 	[Collection("Service")]
 	public class MonitoringTests
 	{
-		const string ReportKey = @"SOFTWARE\Forum Systems\XWall Config\Report";
+		const string ReportKey = Constant.REG_REPORT_PATH;
 		static int counter;
 		ServiceFixture fixture;
 

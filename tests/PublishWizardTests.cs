@@ -23,7 +23,7 @@ namespace DorlaZa.Tests
 	[Collection("Service")]
 	public class PublishWizardTests
 	{
-		const string MapsKey = @"SOFTWARE\Forum Systems\XWall Config\Maps\";
+		const string MapsKey = Constant.REG_MAPPING_PATH + @"\";
 		ServiceFixture fixture;
 
 		public PublishWizardTests(ServiceFixture fixture)
@@ -749,7 +749,7 @@ namespace DorlaZa.Tests
 		/// <summary>Reads the UDDI URL history; given an earlier reading, puts it back.</summary>
 		static string[] UrlHistory(string[] restore)
 		{
-			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Forum Systems\XWall Config\UDDI"))
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Constant.REG_UDDI_PATH))
 			{
 				if (restore == null)
 					return key.GetValueNames().SelectMany(n => new[] { n, (string) key.GetValue(n) }).ToArray();

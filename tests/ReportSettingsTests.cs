@@ -8,7 +8,7 @@ namespace DorlaZa.Tests
 {
     public class ReportSettingsTests
     {
-        const string ReportKey = @"SOFTWARE\Forum Systems\XWall Config\Report";
+        const string ReportKey = Constant.REG_REPORT_PATH;
 
         [Fact]
         public void SavedCustomReportCriteriaAreReadBackAsSaved()

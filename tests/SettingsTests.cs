@@ -24,7 +24,7 @@ namespace DorlaZa.Tests
 	[Collection("Service")]
 	public class SettingsTests
 	{
-		const string Alert = "Forum XWall Alert", Event = "Forum XWall Event", EventGuid = "{F27F2B31-E770-47f8-96E5-13B3D52D2F0E}";
+		const string Alert = Constant.ALERT_NAME, Event = Constant.EVENT_NAME, EventGuid = "{F27F2B31-E770-47f8-96E5-13B3D52D2F0E}";
 		ServiceFixture fixture;
 
 		public SettingsTests(ServiceFixture fixture)

@@ -43,7 +43,7 @@ namespace ConfigService
         // The plug-in's own settings (its CFG key), as the service would share them.
         static int RegistryPort(string name, int fallback)
         {
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Forum Systems\XWall Config"))
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(DorlaZa.Server.Partner.Isa.Admin.Util.Constant.REG_CONFIG_PATH))
                 return key == null ? fallback : Convert.ToInt32(key.GetValue(name, fallback));
         }
     }

@@ -1346,7 +1346,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             ReportConfig retVal = null;
             try
             {
-                RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Forum Systems\\XWall Config\\Report");
+                RegistryKey key = Registry.LocalMachine.OpenSubKey(Constant.REG_REPORT_PATH);
                 if ( key == null )
                     return null;
                 retVal = new ReportConfig();
