@@ -21,19 +21,6 @@ namespace DorlaZa.Tests
 			this.fixture = fixture;
 		}
 
-		public static string Unique(string prefix)
-		{
-			return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-		}
-
-		public static string Sample(string name)
-		{
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (!File.Exists(Path.Combine(dir, "stubs", "uddi-sample", name)))
-				dir = Path.GetDirectoryName(dir);
-			return Path.Combine(dir, "stubs", "uddi-sample", name);
-		}
-
 		IsaWsdlLibraryItem Library(string name)
 		{
 			return fixture.Config.getWsdlLibraries().FirstOrDefault(l => l.name == name);
@@ -54,7 +41,7 @@ namespace DorlaZa.Tests
 		WsdlLibrary OpenLibrary(out int id, params string[] samples)
 		{
 			IsaWsdlLibrary library = new IsaWsdlLibrary();
-			library.name = Unique("Lib");
+			library.name = ServiceFixture.Unique("Lib");
 			library.settings = new IsaWsdlLibrarySettings();
 			id = fixture.Config.createWsdlLibrary(library).ID;
 			foreach (string sample in samples)
@@ -62,9 +49,9 @@ namespace DorlaZa.Tests
 				IsaWsdlEgg egg = new IsaWsdlEgg();
 				egg.ID = egg.ongoingImportID = -1;
 				egg.targetLibraryID = id;
-				egg.name = Unique("Wsdl");
+				egg.name = ServiceFixture.Unique("Wsdl");
 				egg.sourceName = sample;
-				egg.source = File.ReadAllBytes(Sample(sample));
+				egg.source = File.ReadAllBytes(ServiceFixture.Sample(sample));
 				Assert.Equal(0, fixture.Config.uploadWsdl(egg).error.errorCode);
 			}
 			WsdlLibrary dialog = new WsdlLibrary(true, fixture.Config.getWsdlLibrary(id));
@@ -75,7 +62,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void LibraryIsCreatedEditedAndDeletedFromTheLibraryList()
 		{
-			string name = Unique("Lib");
+			string name = ServiceFixture.Unique("Lib");
 			Answers answers = new Answers().On<WsdlLibrary>(dialog =>
 			{
 				TextBox libName = Ui.Get<TextBox>(dialog, "libName");
@@ -112,14 +99,14 @@ namespace DorlaZa.Tests
 		{
 			int id;
 			WsdlLibrary dialog = OpenLibrary(out id);
-			string wsdlName = Unique("Wsdl");
+			string wsdlName = ServiceFixture.Unique("Wsdl");
 			string[] sources = { "StockQuote.wsdl", "Calculator.wsdl" };
 			string shown = "", asked = "";
 			Answers answers = new Answers()
 				.On<AddNewWsdl2Lib>(add =>
 				{
 					Ui.Get<TextBox>(add, "wsdlNameText").Text = wsdlName;
-					Ui.Get<TextBox>(add, "wsdlSrcFileText").Text = Sample(sources[shown.Length == 0 ? 0 : 1]);
+					Ui.Get<TextBox>(add, "wsdlSrcFileText").Text = ServiceFixture.Sample(sources[shown.Length == 0 ? 0 : 1]);
 					Ui.Click(add, "addNewWsdlNextButton_Click");
 					shown += Ui.Get<Label>(add, "msgText").Text + "\n";
 					add.Close();
@@ -127,7 +114,7 @@ namespace DorlaZa.Tests
 				.On<AdditionalWsdlFile>(file =>
 				{
 					asked += file.wsdlName.Text;
-					Ui.Get<TextBox>(file, "wsdlLocalLocation").Text = Sample("StockQuoteTypes.xsd");
+					Ui.Get<TextBox>(file, "wsdlLocalLocation").Text = ServiceFixture.Sample("StockQuoteTypes.xsd");
 					Ui.Click(file, "okBtn_Click");
 				});
 			ListView list = Ui.Get<ListView>(dialog, "listLibWsdl");
@@ -190,7 +177,7 @@ namespace DorlaZa.Tests
 				Assert.True(ui.AllMessages == "" || ui.AllMessages.StartsWith("Error in opening document.\nReason: "), ui.AllMessages);
 			}
 			Assert.Equal("Calculator.wsdl", listed);
-			Assert.Equal(File.ReadAllBytes(Sample("Calculator.wsdl")), File.ReadAllBytes(written));
+			Assert.Equal(File.ReadAllBytes(ServiceFixture.Sample("Calculator.wsdl")), File.ReadAllBytes(written));
 			dialog.Close();
 		}
 
@@ -200,7 +187,7 @@ namespace DorlaZa.Tests
 			WsdlLibrary dialog = new WsdlLibrary(false, null);
 			dialog.Show();
 			TextBox libName = Ui.Get<TextBox>(dialog, "libName");
-			string longest = Unique("Lib").PadRight(32, 'x');
+			string longest = ServiceFixture.Unique("Lib").PadRight(32, 'x');
 			using (Ui ui = new Ui())
 			{
 				foreach (string name in new[] { "", "two words", "four", longest + "y", longest })
@@ -220,7 +207,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void SecondSaveUpdatesTheNewLibraryAndATakenNameIsRefused()
 		{
-			string name = Unique("Lib");
+			string name = ServiceFixture.Unique("Lib");
 			WsdlLibrary first = new WsdlLibrary(false, null), second = new WsdlLibrary(false, null);
 			first.Show();
 			second.Show();
@@ -253,12 +240,12 @@ namespace DorlaZa.Tests
 			using (Ui ui = new Ui(answers.Answer))
 			{
 				Ui.Get<TextBox>(clash, "wsdlNameText").Text = taken;
-				Ui.Get<TextBox>(clash, "wsdlSrcFileText").Text = Sample("Calculator.wsdl");
+				Ui.Get<TextBox>(clash, "wsdlSrcFileText").Text = ServiceFixture.Sample("Calculator.wsdl");
 				Ui.Click(clash, "addNewWsdlNextButton_Click");
 				Assert.Equal("A WSDL with this name already exits. Please specify a different name.", Ui.Get<Label>(clash, "msgText").Text);
 
-				Ui.Get<TextBox>(abandoned, "wsdlNameText").Text = Unique("Wsdl");
-				Ui.Get<TextBox>(abandoned, "wsdlSrcFileText").Text = Sample("StockQuote.wsdl");
+				Ui.Get<TextBox>(abandoned, "wsdlNameText").Text = ServiceFixture.Unique("Wsdl");
+				Ui.Get<TextBox>(abandoned, "wsdlSrcFileText").Text = ServiceFixture.Sample("StockQuote.wsdl");
 				Ui.Click(abandoned, "addNewWsdlNextButton_Click");
 				Assert.Equal("You have not provided the required information. This process cannot complete.", ui.AllMessages);
 			}

@@ -37,10 +37,7 @@ namespace DorlaZa.Tests
 			egg.ID = egg.ongoingImportID = egg.targetLibraryID = -1;
 			egg.name = "Calc" + ++counter + Guid.NewGuid().ToString("N").Substring(0, 6);
 			egg.description = "";
-			string folder = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(folder, "stubs")))
-				folder = Path.GetDirectoryName(folder);
-			egg.sourceName = Path.Combine(folder, "stubs", "uddi-sample", "Calculator.wsdl");
+			egg.sourceName = ServiceFixture.Sample("Calculator.wsdl");
 			egg.source = File.ReadAllBytes(egg.sourceName);
 			IsaWsdlReturn ret = fixture.Config.uploadWsdl(egg);
 			Utility.ValidId(ret.ID);

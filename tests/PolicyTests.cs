@@ -30,16 +30,6 @@ namespace DorlaZa.Tests
 			this.fixture = fixture;
 		}
 
-		static string Sample(string name)
-		{
-			for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); ; dir = dir.Parent)
-			{
-				string path = Path.Combine(dir.FullName, "stubs", "uddi-sample", name);
-				if (File.Exists(path))
-					return path;
-			}
-		}
-
 		/// <summary>
 		/// A policy as the wizard leaves it: the sample WSDL uploaded (edited first when edit is given), then per
 		/// port a web publishing rule "&lt;policy&gt;-&lt;port&gt;" on the listener and its Maps entry.
@@ -53,7 +43,7 @@ namespace DorlaZa.Tests
 			egg.targetLibraryID = -1;
 			egg.name = "Calc" + Guid.NewGuid().ToString("N").Substring(0, 10);
 			egg.description = "Calculator";
-			egg.source = Utility.ReadFileBytes(Sample("Calculator.wsdl"), out egg.sourceName);
+			egg.source = Utility.ReadFileBytes(ServiceFixture.Sample("Calculator.wsdl"), out egg.sourceName);
 			if (edit != null)
 				egg.source = Encoding.UTF8.GetBytes(edit(Encoding.UTF8.GetString(egg.source)));
 			IsaWsdlReturn ret = fixture.Config.uploadWsdl(egg);
@@ -514,7 +504,7 @@ namespace DorlaZa.Tests
 				{
 					Assert.True(display.Visible);
 					Assert.StartsWith("Calculator.wsdl - ", display.Text);
-					Assert.Equal(File.ReadAllText(Sample("Calculator.wsdl")), Ui.Get<RichTextBox>(display, "WsdlDocument").Text);
+					Assert.Equal(File.ReadAllText(ServiceFixture.Sample("Calculator.wsdl")), Ui.Get<RichTextBox>(display, "WsdlDocument").Text);
 				}
 			}
 		}

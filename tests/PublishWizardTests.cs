@@ -34,9 +34,9 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void PublishingAWsdlCreatesThePolicyAndOneFirewallRuleAndMapsEntryPerPort()
 		{
-			string rule = NewName("Calc");
+			string rule = ServiceFixture.Unique("Calc");
 			string wsdl = Path.Combine(fixture.Folder, rule + ".wsdl");
-			File.WriteAllText(wsdl, File.ReadAllText(Sample("Calculator.wsdl")).Replace("</service>", "<port name=\"CalculatorBackup\" " +
+			File.WriteAllText(wsdl, File.ReadAllText(ServiceFixture.Sample("Calculator.wsdl")).Replace("</service>", "<port name=\"CalculatorBackup\" " +
 				"binding=\"tns:CalculatorSoapBinding\"><soap:address location=\"http://backup.example.com:8085/calculator/Calculator.asmx\"/></port></service>"));
 			InterfaceController controller = new InterfaceController();
 			Exception failure = null;
@@ -144,7 +144,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void SecurePublishingSetsTheRuleForTheChosenSecureOption()
 		{
-			string rule = NewName("Secure");
+			string rule = ServiceFixture.Unique("Secure");
 			using (new Ui())
 			using (PublishWebServiceForm form = Open(true, false, false, -1))
 			{
@@ -188,14 +188,14 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void UddiSearchPutsTheWsdlUrlFromTheRegistryIntoTheWizardWhichUploadsIt()
 		{
-			string rule = NewName("Uddi"), found = null;
+			string rule = ServiceFixture.Unique("Uddi"), found = null;
 			string[] history = UrlHistory(null);
 			using (new Ui(dialog =>
 			{
 				SearchUddi search = dialog as SearchUddi;
 				if (search == null)
 					return false;
-				Get<ComboBox>(search, "uddiServerURL").Text = Sample("registry.xml");
+				Get<ComboBox>(search, "uddiServerURL").Text = ServiceFixture.Sample("registry.xml");
 				Get<ComboBox>(search, "searchType").SelectedItem = "Search WSDL (tModel)";
 				Get<TextBox>(search, "name").Text = "Northwind Calculator";
 				Ui.Click(search, "searchBtn_Click");
@@ -213,7 +213,7 @@ namespace DorlaZa.Tests
 					Press(form, "next");
 					Get<RadioButton>(form, "urlLocation").Checked = true;
 					Ui.Click(form, "uddiBrowse_Click");
-					Assert.Equal(new Uri(Sample("Calculator.wsdl")).AbsoluteUri, found);
+					Assert.Equal(new Uri(ServiceFixture.Sample("Calculator.wsdl")).AbsoluteUri, found);
 					Assert.Equal(found, Get<TextBox>(form, "wsdlUrlLocation").Text);
 					Press(form, "next");
 					AssertPage(form, "aclPage");
@@ -230,10 +230,10 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void PublishingFromALibraryTakesOnlyTheOperationsChosenInIt()
 		{
-			string rule = NewName("Lib"), libraryName = NewName("Library");
+			string rule = ServiceFixture.Unique("Lib"), libraryName = ServiceFixture.Unique("Library");
 			int library = (int) Ui.Get(Service("createWsdlLibrary", "name", libraryName), "ID");
 			Service("uploadWsdl", "ID", -1, "ongoingImportID", -1, "targetLibraryID", library, "name", "Calculator",
-				"source", File.ReadAllBytes(Sample("Calculator.wsdl")), "sourceName", "Calculator.wsdl");
+				"source", File.ReadAllBytes(ServiceFixture.Sample("Calculator.wsdl")), "sourceName", "Calculator.wsdl");
 			using (new Ui(dialog =>
 			{
 				SelectLibrary select = dialog as SelectLibrary;
@@ -268,14 +268,14 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void AnUploadThatNeedsAnImportedSchemaAsksForItAndGoesOn()
 		{
-			string rule = NewName("Quote"), asked = null;
+			string rule = ServiceFixture.Unique("Quote"), asked = null;
 			using (new Ui(dialog =>
 			{
 				AdditionalWsdlFile additional = dialog as AdditionalWsdlFile;
 				if (additional == null)
 					return false;
 				asked = additional.wsdlName.Text;
-				Get<TextBox>(additional, "wsdlLocalLocation").Text = Sample("StockQuoteTypes.xsd");
+				Get<TextBox>(additional, "wsdlLocalLocation").Text = ServiceFixture.Sample("StockQuoteTypes.xsd");
 				Ui.Click(additional, "okBtn_Click");
 				return true;
 			}))
@@ -303,7 +303,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void AdvancedSettingsChangedInThePolicyPropertiesReachTheRules()
 		{
-			string rule = NewName("Advanced");
+			string rule = ServiceFixture.Unique("Advanced");
 			bool edited = false;
 			Exception failure = null;
 			using (new Ui(dialog =>
@@ -364,7 +364,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void RepairRebuildsTheMissingFirewallRulesFromTheStoredSettings()
 		{
-			string rule = NewName("Repair");
+			string rule = ServiceFixture.Unique("Repair");
 			using (new Ui())
 			{
 				int id = Publish(rule, "SSL Listener", "denyAction", "secureClients");
@@ -411,9 +411,9 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void UpgradeReplacesThePolicyWsdlAndRebuildsItsRules()
 		{
-			string rule = NewName("Upgrade");
+			string rule = ServiceFixture.Unique("Upgrade");
 			string upgraded = Path.Combine(fixture.Folder, rule + ".wsdl");
-			File.WriteAllText(upgraded, File.ReadAllText(Sample("Calculator.wsdl")).Replace("localhost:8081", "backend.example.com:8090"));
+			File.WriteAllText(upgraded, File.ReadAllText(ServiceFixture.Sample("Calculator.wsdl")).Replace("localhost:8081", "backend.example.com:8090"));
 			using (new Ui())
 			{
 				int id = Publish(rule, "HTTP Listener", "denyAction", null);
@@ -452,7 +452,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void CancelRemovesThePolicyUploadedByTheWizard()
 		{
-			string rule = NewName("Cancel");
+			string rule = ServiceFixture.Unique("Cancel");
 			using (new Ui())
 			using (PublishWebServiceForm form = Open(false, false, false, -1))
 			{
@@ -469,9 +469,9 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void AFinishThatCannotReadTheBackEndPortStaysOpenAndRemovesTheUploadedPolicy()
 		{
-			string rule = NewName("BadPort");
+			string rule = ServiceFixture.Unique("BadPort");
 			string wsdl = Path.Combine(fixture.Folder, rule + ".wsdl");
-			File.WriteAllText(wsdl, File.ReadAllText(Sample("Calculator.wsdl")).Replace("localhost:8081", "localhost:port"));
+			File.WriteAllText(wsdl, File.ReadAllText(ServiceFixture.Sample("Calculator.wsdl")).Replace("localhost:8081", "localhost:port"));
 			using (Ui ui = new Ui())
 			using (PublishWebServiceForm form = Open(false, false, false, -1))
 			{
@@ -516,7 +516,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void ATakenRuleNameGetsTheFirstFreeNumberAndTheTakenRuleStays()
 		{
-			string rule = NewName("Taken");
+			string rule = ServiceFixture.Unique("Taken");
 			FPCPolicyRules rules = Utility.FpcArray.ArrayPolicy.PolicyRules;
 			FPCPolicyRule taken = rules.AddWebPublishingRule(rule + "-CalculatorSoap");
 			taken.Description = "made by the firewall's console";
@@ -540,7 +540,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void BackFromTheAclPageDeletesTheUploadedPolicySoNextUploadsItAgain()
 		{
-			string rule = NewName("Back");
+			string rule = ServiceFixture.Unique("Back");
 			using (Ui ui = new Ui())
 			using (PublishWebServiceForm form = Open(false, false, false, -1))
 			{
@@ -564,7 +564,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void PagesKeepTheWizardUntilTheirInputIsGiven()
 		{
-			string rule = NewName("Needs");
+			string rule = ServiceFixture.Unique("Needs");
 			using (Ui ui = new Ui(dialog =>
 			{
 				if (!(dialog is AdditionalWsdlFile))
@@ -582,7 +582,7 @@ namespace DorlaZa.Tests
 					Upload(form, "NoSuch.wsdl");
 					Upload(form, "StockQuote.wsdl");
 					int taken = (int) Ui.Get(Service("uploadWsdl", "ID", -1, "ongoingImportID", -1, "targetLibraryID", -1, "name", rule,
-						"source", File.ReadAllBytes(Sample("Calculator.wsdl")), "sourceName", "Calculator.wsdl"), "ID");
+						"source", File.ReadAllBytes(ServiceFixture.Sample("Calculator.wsdl")), "sourceName", "Calculator.wsdl"), "ID");
 					Upload(form, "Calculator.wsdl");
 					AssertPage(form, "wsdlPage");
 					fixture.Config.deleteWsdlPolicy(taken);
@@ -651,7 +651,7 @@ namespace DorlaZa.Tests
 
 		static void Upload(Form form, string sample)
 		{
-			Get<TextBox>(form, "wsdlLocalLocation").Text = sample.Length == 0 || Path.IsPathRooted(sample) ? sample : Sample(sample);
+			Get<TextBox>(form, "wsdlLocalLocation").Text = sample.Length == 0 || Path.IsPathRooted(sample) ? sample : ServiceFixture.Sample(sample);
 			Press(form, "next");
 		}
 
@@ -729,21 +729,6 @@ namespace DorlaZa.Tests
 		{
 			foreach (var policy in fixture.Config.getWsdlPolicies().Where(p => p.name == rule))
 				Utility.DeleteWsdlPolicy(policy.ID);
-		}
-
-		static string NewName(string stem)
-		{
-			return stem + Guid.NewGuid().ToString("N").Substring(0, 8);
-		}
-
-		static string Sample(string file)
-		{
-			for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); ; dir = dir.Parent)
-			{
-				string samples = Path.Combine(dir.FullName, "stubs", "uddi-sample");
-				if (Directory.Exists(samples))
-					return Path.Combine(samples, file);
-			}
 		}
 
 		/// <summary>Reads the UDDI URL history; given an earlier reading, puts it back.</summary>

@@ -68,6 +68,21 @@ namespace DorlaZa.Tests
 			}
 		}
 
+		/// <summary>A name no other test uses: the prefix and eight hex digits.</summary>
+		public static string Unique(string prefix)
+		{
+			return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+		}
+
+		/// <summary>The path of a sample file in stubs/uddi-sample.</summary>
+		public static string Sample(string name)
+		{
+			string dir = AppDomain.CurrentDomain.BaseDirectory;
+			while (!Directory.Exists(Path.Combine(dir, "stubs")))
+				dir = Path.GetDirectoryName(dir);
+			return Path.Combine(dir, "stubs", "uddi-sample", name);
+		}
+
 		public static int FreePort()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);

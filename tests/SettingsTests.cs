@@ -59,7 +59,7 @@ namespace DorlaZa.Tests
 			Utility.FilterSettings before = Utility.GetFilterSettings();
 			Utility.FpcArray.Alerts.Remove(Alert);
 			Utility.FpcArray.RuleElements.EventDefinitions.Remove(Event);
-			string smtp = LibraryTests.Unique("smtp"), from = LibraryTests.Unique("from"), to = LibraryTests.Unique("to");
+			string smtp = ServiceFixture.Unique("smtp"), from = ServiceFixture.Unique("from"), to = ServiceFixture.Unique("to");
 			int level = before.logLevel == 1 ? 0 : 1;
 			EditFilterSettings form = new EditFilterSettings();
 			try
@@ -113,7 +113,7 @@ namespace DorlaZa.Tests
 		{
 			MakeAlertAndEvent();
 			Utility.FilterSettings before = Utility.GetFilterSettings();
-			string smtp = LibraryTests.Unique("smtp");
+			string smtp = ServiceFixture.Unique("smtp");
 			EditFilterSettings form = new EditFilterSettings();
 			try
 			{
@@ -192,7 +192,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void ErrorTemplateIsCreatedEditedAndDeletedFromTheList()
 		{
-			string name = LibraryTests.Unique("Tpl"), shownFormat = null;
+			string name = ServiceFixture.Unique("Tpl"), shownFormat = null;
 			Answers answers = new Answers()
 				.On<CreateErrorTemplate>(create =>
 				{
@@ -239,7 +239,7 @@ namespace DorlaZa.Tests
 			form.Show();
 			using (Ui ui = new Ui())
 			{
-				foreach (string[] input in new[] { new[] { " ", "500" }, new[] { LibraryTests.Unique("Tpl"), "5xx" }, new[] { taken, "500" } })
+				foreach (string[] input in new[] { new[] { " ", "500" }, new[] { ServiceFixture.Unique("Tpl"), "5xx" }, new[] { taken, "500" } })
 				{
 					Ui.Get<TextBox>(form, "ErrorTemplateNameTextBox").Text = input[0];
 					Ui.Get<TextBox>(form, "HttpErrorCodeTextBox").Text = input[1];
@@ -298,9 +298,9 @@ namespace DorlaZa.Tests
 			}
 			IsaWsdlEgg egg = new IsaWsdlEgg();
 			egg.ID = egg.ongoingImportID = egg.targetLibraryID = -1;
-			egg.name = LibraryTests.Unique("Pol");
+			egg.name = ServiceFixture.Unique("Pol");
 			egg.sourceName = "Calculator.wsdl";
-			egg.source = File.ReadAllBytes(LibraryTests.Sample(egg.sourceName));
+			egg.source = File.ReadAllBytes(ServiceFixture.Sample(egg.sourceName));
 			policyId = fixture.Config.uploadWsdl(egg).ID;
 			IsaWsdlPort port = fixture.Config.getWsdlPolicy(policyId).services[0].ports[0];
 			FPCPolicyRule rule = Utility.FpcArray.ArrayPolicy.PolicyRules.AddWebPublishingRule(egg.name + "-" + port.name);
@@ -345,7 +345,7 @@ namespace DorlaZa.Tests
 		{
 			int policyId;
 			FPCPolicyRule rule = PublishedPolicy(out policyId);
-			string file = Path.Combine(fixture.Folder, LibraryTests.Unique("export") + ".zip");
+			string file = Path.Combine(fixture.Folder, ServiceFixture.Unique("export") + ".zip");
 			using (Ui ui = new Ui())
 			{
 				Export(file, "secret", "secret");
@@ -368,7 +368,7 @@ namespace DorlaZa.Tests
 			int policyId;
 			FPCPolicyRule rule = PublishedPolicy(out policyId);
 			string policy = fixture.Config.getWsdlPolicy(policyId).name;
-			string file = Path.Combine(fixture.Folder, LibraryTests.Unique("export") + ".zip");
+			string file = Path.Combine(fixture.Folder, ServiceFixture.Unique("export") + ".zip");
 			using (Ui ui = new Ui())
 			{
 				Export(file, "secret", "secret");
@@ -395,8 +395,8 @@ namespace DorlaZa.Tests
 		{
 			int policyId;
 			FPCPolicyRule rule = PublishedPolicy(out policyId);
-			string withFirewall = Path.Combine(fixture.Folder, LibraryTests.Unique("export") + ".zip");
-			string without = Path.Combine(fixture.Folder, LibraryTests.Unique("export") + ".zip");
+			string withFirewall = Path.Combine(fixture.Folder, ServiceFixture.Unique("export") + ".zip");
+			string without = Path.Combine(fixture.Folder, ServiceFixture.Unique("export") + ".zip");
 			using (Ui ui = new Ui())
 			{
 				Export(withFirewall, "secret", "secret");
@@ -415,7 +415,7 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void ExportPasswordIsEnteredTwiceAndHasAtLeastSixCharacters()
 		{
-			string file = Path.Combine(fixture.Folder, LibraryTests.Unique("export") + ".zip");
+			string file = Path.Combine(fixture.Folder, ServiceFixture.Unique("export") + ".zip");
 			using (Ui ui = new Ui())
 			{
 				Export(file, "secret", "");
@@ -430,12 +430,12 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void ImportRefusesZipEntriesOutsideTempAndOfUnknownKinds()
 		{
-			string outside = Path.Combine(Path.GetDirectoryName(fixture.Folder), LibraryTests.Unique("outside") + ".xml");
+			string outside = Path.Combine(Path.GetDirectoryName(fixture.Folder), ServiceFixture.Unique("outside") + ".xml");
 			using (Ui ui = new Ui())
 			{
 				foreach (string name in new[] { "../" + Path.GetFileName(outside), "notes.txt" })
 				{
-					string file = Path.Combine(fixture.Folder, LibraryTests.Unique("bad") + ".zip");
+					string file = Path.Combine(fixture.Folder, ServiceFixture.Unique("bad") + ".zip");
 					using (ZipOutputStream zip = new ZipOutputStream(File.Create(file)))
 					{
 						zip.PutNextEntry(new ZipEntry(name));
