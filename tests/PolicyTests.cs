@@ -565,8 +565,7 @@ namespace DorlaZa.Tests
 				int failed = Enumerable.Range(0, rows.Count).Single(i => (string) rows[i]["wsiResult"] == "Failed");
 				Assert.Equal("R2702", rows[failed]["WSIItem"]);
 				Assert.Equal("Passed", rows[Enumerable.Range(0, rows.Count).First(i => (string) rows[i]["WSIItem"] == "R2401")]["wsiResult"]);
-				// Mono's DataGrid leaves this flag set after filling the rows, which blocks every later change of row.
-				Ui.Set(grid, "setting_current_cell", false);
+				Assert.NotEqual(grid.CurrentRowIndex, failed);
 				System.Drawing.Rectangle cell = grid.GetCellBounds(failed, 0);
 				Ui.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0));
 				Ui.Click(form, "DetailButton_Click");

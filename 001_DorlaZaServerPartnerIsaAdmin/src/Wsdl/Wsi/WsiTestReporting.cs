@@ -183,6 +183,9 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
 				results = new IsaWsiValidationResult[0];
 
 			bool failed = false;
+			// Mono's DataGrid no longer takes a click as a change of row once rows are added under it: it is
+			// bound again when they are in.
+			WsiResultGrid.DataSource = null;
 			reportDataSet.Clear();
 			for (int i = 0; i < results.Length; i++)
 			{
@@ -192,6 +195,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
 					(string)Constant.WsiValidationResult.wsiValidationResultStrings[results[i].result], i.ToString());
 			}
 			reportDataSet.AcceptChanges();
+			WsiResultGrid.DataSource = reportDataSet.GridDataSet.Tables[reportDataSet.WSI_DEFAULT_TABLE].DefaultView;
 
 			ResultLabel.Text = (failed ? Constant.WSI_VALIDATION_FAILED : Constant.WSI_VALIDATION_PASSED) + policyName;
 		}
