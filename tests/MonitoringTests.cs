@@ -144,6 +144,9 @@ namespace DorlaZa.Tests
 			Assert.Equal(1, detail.Items.Count);
 			Assert.True(IPAddress.IsLoopback(IPAddress.Parse(Row(detail, 0)[0])));
 			Assert.Equal(new[] { "2", "2", "0" }, Row(detail, 0).Skip(1).Take(3));
+			// the traffic bar stays in its own column once the dialog is scaled, clear of the numbers
+			Control bar = detail.Items[0].SubItems[1].Control;
+			Assert.True(bar.Left >= detail.Columns[0].Width && bar.Right <= detail.Columns[0].Width + detail.Columns[1].Width, bar.Bounds.ToString());
 		}
 
 		[Fact]

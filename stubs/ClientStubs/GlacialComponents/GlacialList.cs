@@ -177,7 +177,6 @@ namespace GlacialComponents.Controls
 				}
 			}
 			int visibleRows = Math.Max(1, (Height - RowsTop) / ItemHeight);
-			scrollBar.Bounds = new Rectangle(Width - 17, RowsTop, 17, Math.Max(0, Height - RowsTop));
 			scrollBar.Maximum = Math.Max(0, items.Count - 1);
 			scrollBar.LargeChange = visibleRows;
 			scrollBar.Visible = items.Count > visibleRows;
@@ -191,6 +190,7 @@ namespace GlacialComponents.Controls
 
 		private void PlaceControls()
 		{
+			scrollBar.Bounds = new Rectangle(Width - 17, RowsTop, 17, Math.Max(0, Height - RowsTop));
 			int first = FirstRow;
 			for (int row = 0; row < items.Count; row++)
 			{
@@ -225,6 +225,13 @@ namespace GlacialComponents.Controls
 		{
 			base.OnSizeChanged(e);
 			Changed();
+		}
+
+		// A form's scaling moves the cell controls and the scroll bar after the list's own resize: they are put back.
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			PlaceControls();
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)
