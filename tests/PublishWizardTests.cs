@@ -228,6 +228,49 @@ namespace DorlaZa.Tests
 		}
 
 		[Fact]
+		public void UddiBusinessResultsExpandToServicesAndTheirWsdlUrlWhichIsUsed()
+		{
+			string registry = Path.Combine(fixture.Folder, ServiceFixture.Unique("registry") + ".xml"), url = "http://localhost/orders?wsdl";
+			File.WriteAllText(registry, "<uddiRegistry><businessEntity businessKey='b'><name>Fabrikam</name><businessService serviceKey='s'>" +
+				"<name>Orders</name><bindingTemplate><accessPoint>http://localhost/orders</accessPoint><tModelInstanceInfo tModelKey='t'/>" +
+				"</bindingTemplate></businessService></businessEntity><tModel tModelKey='t'><name>Orders</name><overviewDoc><overviewURL>" +
+				url + "</overviewURL></overviewDoc></tModel></uddiRegistry>");
+			string[] history = UrlHistory(null);
+			using (new Ui())
+			using (SearchUddi search = new SearchUddi())
+			{
+				try
+				{
+					search.Show();
+					Get<ComboBox>(search, "uddiServerURL").Text = registry;
+					Get<TextBox>(search, "name").Text = "Fabrikam";
+					Get<Button>(search, "search").PerformClick();
+					// The user clicks the business, then Right expands it, moves to its service and expands that.
+					TreeView results = Get<TreeView>(search, "searchResults");
+					Pick(results, results.Nodes[0]);
+					for (int i = 0; i < 3; i++)
+						Ui.Call(results, "OnKeyDown", new KeyEventArgs(Keys.Right));
+					Assert.Equal("Orders", results.SelectedNode.Text);
+					Pick(results, Find(results.Nodes, url));
+					Get<Button>(search, "use").PerformClick();
+					Assert.Equal(url, search.WsdlUrl);
+				}
+				finally
+				{
+					UrlHistory(history);
+				}
+			}
+		}
+
+		/// <summary>Clicks a node of the tree with the mouse.</summary>
+		static void Pick(TreeView tree, TreeNode node)
+		{
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0);
+			Ui.Call(tree, "OnMouseDown", click);
+			Ui.Call(tree, "OnMouseUp", click);
+		}
+
+		[Fact]
 		public void PublishingFromALibraryTakesOnlyTheOperationsChosenInIt()
 		{
 			string rule = ServiceFixture.Unique("Lib"), libraryName = ServiceFixture.Unique("Library");

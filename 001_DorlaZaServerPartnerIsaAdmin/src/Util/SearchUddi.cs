@@ -1535,9 +1535,6 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             // the real children.
             if (e == null || e.Node == null)            return;
             if (e.Node.Tag == null)                     return;
-            // Expansion done from code reports TreeViewAction.Unknown, so only a user expand
-            // starts a registry query.
-            if (e.Action == TreeViewAction.Unknown)     return;
 
             Cursor originalCursor = null;
             try
