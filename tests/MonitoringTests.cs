@@ -11,12 +11,14 @@ using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 using GlacialComponents.Controls;
 using SoftwareFX.ChartFX.Lite;
 using Xunit;
+using ListControl = DorlaZa.Server.Partner.Isa.Admin.Util.ListControl;
 
 namespace DorlaZa.Tests
 {
 	/// <summary>
 	/// Part G: live monitoring, one operation's traffic per client, the traffic report chart and its saved
-	/// criteria. The numbers come from real SOAP requests sent to the service's listener port.
+	/// criteria, and part D's statistics list. The numbers come from real SOAP requests sent to the service's
+	/// listener port.
 	/// </summary>
 	[Collection("Service")]
 	public class MonitoringTests
@@ -96,6 +98,22 @@ namespace DorlaZa.Tests
 		{
 			GLSubItemCollection cells = list.Items[index].SubItems;
 			return new[] { cells[0].Text, cells[2].Text, cells[3].Text, cells[4].Text, cells[5].Text };
+		}
+
+		[Fact]
+		public void StatisticsListShowsTheServicesFiguresAndCountsTheRequests()
+		{
+			IsaWsdlPort port = Publish().services[0].ports[0];
+			ListControl list = new ListControl();
+			list.SetContextMenuParameters(true, "STATISTICS");
+			Func<ListView, int> requests = view => int.Parse(view.Items.Cast<ListViewItem>().Single(row => row.Text == "Requests").SubItems[1].Text);
+			int before = requests(PolicyTests.Refresh(list));
+			Send(port, "Add", 3);
+
+			ListView shown = PolicyTests.Refresh(list);
+			Assert.Equal(new[] { "Description", "Value" }, shown.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+			Assert.Equal(fixture.Config.getStatistics().Select(s => s.name + " | " + s.value), shown.Items.Cast<ListViewItem>().Select(row => row.Text + " | " + row.SubItems[1].Text));
+			Assert.Equal(before + 3, requests(shown));
 		}
 
 		[Fact]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using DorlaZa.Server.Partner.Isa.Admin.General;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl;
 using DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement;
@@ -11,13 +12,15 @@ using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
 using FPCLib;
 using GlacialComponents.Controls;
 using Xunit;
+using ListControl = DorlaZa.Server.Partner.Isa.Admin.Util.ListControl;
 
 namespace DorlaZa.Tests
 {
 	/// <summary>
-	/// Part C: the WSDL policy list's actions and the policy screens. The list itself (ListControl.RefreshList)
-	/// stops at the licence check, so each test makes its policy as the wizard does and opens the screen or
-	/// calls the code the list's action would.
+	/// Part C: the WSDL policy list and its actions, and the policy screens. The list (ListControl.RefreshList) goes
+	/// on past the licence check when the test answers the ImportLicense dialog with OK, as an accepted licence
+	/// would; the other tests make their policy as the wizard does and open the screen or call the code the list's
+	/// action would.
 	/// </summary>
 	[Collection("Service")]
 	public class PolicyTests : IDisposable
@@ -120,6 +123,61 @@ namespace DorlaZa.Tests
 		{
 			int y = (list.HeaderVisible ? list.HeaderHeight : 0) + row * list.ItemHeight + 2;
 			Ui.Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, y, 0));
+		}
+
+		/// <summary>
+		/// ListControl.RefreshList, with its licence dialog answered OK by the test, as an accepted licence would let
+		/// it go on; returns the list view it fills.
+		/// </summary>
+		internal static ListView Refresh(ListControl list)
+		{
+			using (new Ui(form =>
+			{
+				if (!(form is ImportLicense))
+					return false;
+				form.DialogResult = DialogResult.OK;
+				return true;
+			}))
+				list.RefreshList();
+			return Ui.Get<ListView>(list, "listView");
+		}
+
+		/// <summary>A left click on a row through the list view's own mouse handling; returns the menu items it offers.</summary>
+		static string[] Click(ListView view, ListViewItem row)
+		{
+			object items = Ui.Get(view, "item_control");
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, row.Bounds.X + 2, row.Bounds.Y + 2, 0);
+			Ui.Call(items, "OnMouseDown", e);
+			Ui.Call(items, "OnMouseUp", e);
+			return view.ContextMenu.MenuItems.Cast<MenuItem>().Where(item => item.Visible).Select(item => item.Text).ToArray();
+		}
+
+		[Fact]
+		public void PolicyListShowsEachRulesHealthAndTheMenuThatFitsTheRow()
+		{
+			int ok = Publish(), repairable = Publish(), unrepairable = Publish();
+			Utility.FpcArray.ArrayPolicy.PolicyRules.Remove(Rule(repairable, Policy(repairable).services[0].ports[0].ID).Name);
+			string orphan = Rule(unrepairable, Policy(unrepairable).services[0].ports[0].ID).Name;
+			foreach (string guid in Utility.GetFirewallPolicyGuidArray(unrepairable))
+				Utility.DeletePolicySettings(guid);
+			using (Form window = new Form())
+			using (ListControl list = new ListControl())
+			{
+				list.Dock = DockStyle.Fill;
+				window.Controls.Add(list);
+				window.Show();
+				list.SetContextMenuParameters(true, "WSDL_POLICIES");
+				ListView view = Refresh(list);
+				Func<int, ListViewItem> row = id => view.Items.Cast<ListViewItem>().Single(item => item.SubItems[5].Text == id.ToString());
+				Assert.Equal(new[] { Policy(ok).name, "Request-Response", Policy(ok).name + "-CalculatorSoap", "Calculator", "OK" },
+					new[] { row(ok).SubItems[1].Text, row(ok).SubItems[2].Text, row(ok).SubItems[3].Text, row(ok).SubItems[4].Text, row(ok).Tag.ToString() });
+				Assert.Equal(new[] { "<Not Found:Repairable>", "Repairable" }, new[] { row(repairable).SubItems[3].Text, row(repairable).Tag.ToString() });
+				Assert.Equal(new[] { "<Not Found:Un-Repairable>", "Unrepairable" }, new[] { row(unrepairable).SubItems[3].Text, row(unrepairable).Tag.ToString() });
+
+				Assert.Equal(new[] { "Delete", "-", "Properties", "-", "WSI Validation", "Upgrade WSDL", "Export WSDL" }, Click(view, row(ok)));
+				Assert.Equal(new[] { "Delete", "-", "Repair" }, Click(view, row(repairable)));
+			}
+			Utility.FpcArray.ArrayPolicy.PolicyRules.Remove(orphan);
 		}
 
 		[Fact]
