@@ -301,6 +301,39 @@ namespace DorlaZa.Tests
 		}
 
 		[Fact]
+		public void TheImportedSchemaDialogIsDisposedOnceItsFileIsRead()
+		{
+			// The error shown over the dialog becomes a form the dialog owns. Left undisposed, the dialog would be laid
+			// out from a finalizer once both are garbage, with fonts that may be finalized already, killing the process.
+			string rule = ServiceFixture.Unique("Quote");
+			AdditionalWsdlFile asked = null;
+			Answers answers = new Answers().On<AdditionalWsdlFile>(file =>
+			{
+				asked = file;
+				Ui.Click(file, "okBtn_Click");
+				Get<TextBox>(file, "wsdlLocalLocation").Text = ServiceFixture.Sample("StockQuoteTypes.xsd");
+				Ui.Click(file, "okBtn_Click");
+			});
+			using (Ui ui = new Ui(answers.Answer))
+			using (PublishWebServiceForm form = Open(false, false, false, -1))
+			{
+				try
+				{
+					Welcome(form, rule);
+					Press(form, "next");
+					Upload(form, "StockQuote.wsdl");
+					Assert.StartsWith("The local file location is empty", ui.AllMessages);
+					AssertPage(form, "aclPage");
+					Assert.True(asked.IsDisposed);
+				}
+				finally
+				{
+					Delete(rule);
+				}
+			}
+		}
+
+		[Fact]
 		public void AdvancedSettingsChangedInThePolicyPropertiesReachTheRules()
 		{
 			string rule = ServiceFixture.Unique("Advanced");

@@ -70,6 +70,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
 				{
 					publishWebServiceWizardResult = false;
 				}
+				pwsf.Dispose();
 
 				return string.Empty;
 			}
@@ -90,7 +91,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             if (!Utility.LicenseEnabled)
             {
                 Utility.Alert(null, "Please load the license");
-                DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense();
+                using (DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense())
                 if (forumisalicense.ShowDialog() == DialogResult.Cancel)
                 {
                     return String.Empty;
@@ -132,7 +133,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
 				if(!Utility.LicenseEnabled)
 				{
 					Utility.Alert(null, "Please load the license");
-					DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense();
+					using (DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense())
 					if(forumisalicense.ShowDialog()==DialogResult.Cancel)
 					{
 						return String.Empty;
@@ -141,6 +142,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
 				
 				Wsdl.Library.EditViewWsdlLibrary viewWsdlLibrary = new Wsdl.Library.EditViewWsdlLibrary();
 				viewWsdlLibrary.ShowDialog();
+				viewWsdlLibrary.Dispose();
 			 }
 			catch(Exception ex)
 			{
@@ -185,7 +187,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             if (!Utility.LicenseEnabled)
             {
                 Utility.Alert(null, "Please load the license");
-                DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense();
+                using (DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense())
                 if (forumisalicense.ShowDialog() == DialogResult.Cancel)
                 {
                     return String.Empty;
@@ -193,6 +195,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             } 
             DorlaZa.Server.Partner.Isa.Admin.ConfigManagement.ImportConfig importconfig = new DorlaZa.Server.Partner.Isa.Admin.ConfigManagement.ImportConfig();
             importconfig.ShowDialog();
+            importconfig.Dispose();
             return "Import Called";
         }
 
@@ -203,7 +206,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             if (!Utility.LicenseEnabled)
             {
                 Utility.Alert(null, "Please load the license");
-                DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense();
+                using (DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense())
                 if (forumisalicense.ShowDialog() == DialogResult.Cancel)
                 {
                     return String.Empty;
@@ -211,6 +214,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             } 
             DorlaZa.Server.Partner.Isa.Admin.ConfigManagement.ExportConfig exportconfig = new DorlaZa.Server.Partner.Isa.Admin.ConfigManagement.ExportConfig();
             exportconfig.ShowDialog();
+            exportconfig.Dispose();
 
             return "Export Called";
         }
@@ -330,7 +334,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             if (!Utility.LicenseEnabled)
             {
                 Utility.Alert(null, "Please load the license");
-                DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense();
+                using (DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense())
                 if (forumisalicense.ShowDialog() == DialogResult.Cancel)
                 {
                     return String.Empty;
@@ -356,7 +360,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
                 if (!Utility.LicenseEnabled)
                 {
                     Utility.Alert(null, "Please load the license");
-                    DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense();
+                    using (DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense())
                     if (forumisalicense.ShowDialog() == DialogResult.Cancel)
                     {
                         return String.Empty;
@@ -365,6 +369,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
 
                 Wsdl.Wsi.WsiTests wsiconfigurewsiproftests = new Wsdl.Wsi.WsiTests();
                 wsiconfigurewsiproftests.ShowDialog();
+                wsiconfigurewsiproftests.Dispose();
                 return String.Empty;
             }
             catch (Exception ex)
@@ -383,7 +388,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             if (!Utility.LicenseEnabled)
             {
                 Utility.Alert(null, "Please load the license");
-                DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense();
+                using (DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense())
                 if (forumisalicense.ShowDialog() == DialogResult.Cancel)
                 {
                     return String.Empty;
@@ -401,7 +406,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             if (!Utility.LicenseEnabled)
             {
                 Utility.Alert(null, "Please load the license");
-                DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense();
+                using (DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense())
                 if (forumisalicense.ShowDialog() == DialogResult.Cancel)
                 {
                     return String.Empty;
@@ -409,6 +414,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             }
             DorlaZa.Server.Partner.Isa.Admin.General.EditFilterSettings editFilterSettings = new DorlaZa.Server.Partner.Isa.Admin.General.EditFilterSettings();
             editFilterSettings.ShowDialog();
+            editFilterSettings.Dispose();
             return "Edit Filter Settings";
         }
 
@@ -468,7 +474,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             if (!Utility.LicenseEnabled)
             {
                 Utility.Alert(null, "Please load the license");
-                DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense();
+                using (DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense forumisalicense = new DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense())
                 if (forumisalicense.ShowDialog() == DialogResult.Cancel)
                 {
                     return;
@@ -477,6 +483,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin
 
             Wsdl.PolicyManagement.ErrorTemplatesList ErrorTemplate = new Wsdl.PolicyManagement.ErrorTemplatesList();
             ErrorTemplate.ShowDialog();
+            ErrorTemplate.Dispose();
         }
 
         #endregion

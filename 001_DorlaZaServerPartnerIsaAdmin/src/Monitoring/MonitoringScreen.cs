@@ -36,7 +36,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Monitoring
 			if (! Utility.LicenseEnabled)
 			{
 				Util.Utility.Alert(this, "Please load the license");
-				General.ImportLicense license = new General.ImportLicense();
+				using (General.ImportLicense license = new General.ImportLicense())
 				if (license.ShowDialog() == DialogResult.Cancel)
 				{
 					return;

@@ -89,7 +89,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Monitoring
 			if (!Util.Utility.LicenseEnabled)
 			{
 				Util.Utility.Alert(this, "Please load the license");
-				General.ImportLicense impLic = new General.ImportLicense();
+				using (General.ImportLicense impLic = new General.ImportLicense())
 				if (impLic.ShowDialog() == DialogResult.Cancel)
 					return;
 			}

@@ -45,6 +45,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 			{
 				WsiAssertionDetail form = new WsiAssertionDetail(info);
 				form.ShowDialog(this);
+				form.Dispose();
 			}
 		}
 	}

@@ -70,6 +70,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 			form.OperationName = this.Text;
 
 			form.ShowDialog(this);
+			form.Dispose();
 		}
 	}
 }

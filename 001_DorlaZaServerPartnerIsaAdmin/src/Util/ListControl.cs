@@ -331,6 +331,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             wsdlPolicyProperties.setWsdlPolicy(Int32.Parse(listView.FocusedItem.SubItems[5].Text));
 			wsdlPolicyProperties.ShowDialog();
 			wsdlPolicyProperties.FormBorderStyle = FormBorderStyle.Fixed3D;
+			wsdlPolicyProperties.Dispose();
 			Cursor.Current = Cursors.Default;
 			// The dialog may have changed the policy, so the list and statuses are rebuilt.
 			RefreshList();
@@ -463,6 +464,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 				Utility.Alert(this, "Please load the license");
 				ImportLicense license = new ImportLicense();
 				DialogResult result = license.ShowDialog();
+				license.Dispose();
 
 				if(result == DialogResult.Cancel)
 					return;
@@ -622,6 +624,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 		{
 			DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi.WsiTestReporting wsiTestReporting = new DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi.WsiTestReporting(Int32.Parse(listView.FocusedItem.SubItems[5].Text));
 			wsiTestReporting.ShowDialog();
+			wsiTestReporting.Dispose();
             
 		}
 
@@ -652,6 +655,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 {
                     result = false;
                 }
+                wsForm.Dispose();
             }
             catch (Exception)
             {
@@ -680,6 +684,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 			{
 				result = false;
 			}
+			wsForm.Dispose();
 		}
 		catch (Exception)
 		{
@@ -705,6 +710,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 			DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement.ExportWsdl wsdlDialog = new DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement.ExportWsdl();
 			wsdlDialog.WsdlPolicyID = wsdlPolicyId;
 			wsdlDialog.ShowDialog();
+			wsdlDialog.Dispose();
         
 		}
 

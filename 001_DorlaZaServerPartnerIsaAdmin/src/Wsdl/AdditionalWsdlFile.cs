@@ -330,6 +330,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl
 				wsdlUrlLocation.Text = sUddiDlg.WsdlUrl;
 				wsdlUrlLocation.SelectAll();
 			}
+			sUddiDlg.Dispose();
 		}
 
 		/// <summary>
@@ -468,6 +469,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl
 			}
 			else
 				wsdlLibraryEgg = null;
+			sLDlg.Dispose();
 		}
 	}
 }

@@ -403,7 +403,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.XWallConfigService
 			if (!Utility.LicenseEnabled)
 			{
 				Utility.Alert(null, "Please load the license");
-				ImportLicense workingDialog = new ImportLicense();
+				using (ImportLicense workingDialog = new ImportLicense())
 				if(workingDialog.ShowDialog() == DialogResult.Cancel)
 					return null;
 			}

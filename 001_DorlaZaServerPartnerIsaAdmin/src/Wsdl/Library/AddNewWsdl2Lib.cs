@@ -292,6 +292,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
                     // this dialog as well, not just the prompt.
                     if (file.ShowDialog(this) != DialogResult.OK)
                     {
+                        file.Dispose();
                         Utility.Fatal(this, "You have not provided the required information. This process cannot complete.");
                         base.Close();
                         Cursor.Current = Cursors.Default;
@@ -307,6 +308,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
                     egg.description = this.wsdlDescText.Text.Trim();
                     egg.sourceName = file.SourceName;
                     egg.source = file.FileBytes;
+                    file.Dispose();
                     if (egg.source == null)
                     {
                         Utility.Error(this, "Unable to download source.");
@@ -393,6 +395,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
                     file2.wsdlName.Text = wsdlAck2.requiredName;
                     if (file2.ShowDialog(this) != DialogResult.OK)
                     {
+                        file2.Dispose();
                         Utility.Fatal(this, "You have not provided the required information. The wizard cannot continue.");
                         base.Close();
                         Cursor.Current = Cursors.Default;
@@ -405,6 +408,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
                     egg2.description = this.wsdlDescText.Text.Trim();
                     egg2.sourceName = file2.SourceName;
                     egg2.source = file2.FileBytes;
+                    file2.Dispose();
                     if (egg2.source == null)
                     {
                         Cursor.Current = Cursors.Default;
@@ -550,6 +554,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
                 this.wsdlSrcUrlText.Text = uddi.WsdlUrl;
                 this.wsdlSrcUrlText.SelectAll();
             }
+            uddi.Dispose();
         }
 
         private void wsdlSrcFileRadio_CheckedChanged(object sender, EventArgs e)

@@ -343,6 +343,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
 			//Action = edit specified WSDL library
 			WsdlLibrary networkInterfaces = new WsdlLibrary(true,library);
 			networkInterfaces.ShowDialog(this);
+			networkInterfaces.Dispose();
 			//Update the list with the edited WSDL library.
 			this.listLibrary.Items.Clear();
 			this.FillWSDLLibraryList();
@@ -393,6 +394,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
 			//Action = Add New WSDL Library
 			WsdlLibrary lib = new WsdlLibrary(false,null);
 			lib.ShowDialog(this);
+			lib.Dispose();
 			// Cleared first, because the fill method only appends.
 			this.listLibrary.Items.Clear();
 			this.FillWSDLLibraryList();

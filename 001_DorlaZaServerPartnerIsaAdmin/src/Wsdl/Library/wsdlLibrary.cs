@@ -443,6 +443,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
 
             WsdlDetail detail = new WsdlDetail( libId, wsdl );
             detail.ShowDialog( this );
+            detail.Dispose();
 
             // Clears the list before refilling, because FillWSDLList only appends rows.
             listLibWsdl.Items.Clear();
@@ -461,6 +462,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
             // Takes the ID, name and description from the focused row, not the selected one.
             addWSDL.SetWsdl(int.Parse(listLibWsdl.FocusedItem.SubItems[2].Text), listLibWsdl.FocusedItem.SubItems[0].Text, listLibWsdl.FocusedItem.SubItems[1].Text);
             addWSDL.ShowDialog(this);
+            addWSDL.Dispose();
             listLibWsdl.Items.Clear();
             FillWSDLList();
         }
@@ -517,6 +519,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
 
             AddNewWsdl2Lib addWSDL = new AddNewWsdl2Lib(false, libId, libName.Text);
             addWSDL.ShowDialog(this);
+            addWSDL.Dispose();
             
             listLibWsdl.Items.Clear();
             FillWSDLList();

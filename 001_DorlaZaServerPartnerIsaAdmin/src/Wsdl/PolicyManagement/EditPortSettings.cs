@@ -933,6 +933,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			CreateHttpRequestFilter createHttpFilterFilter = new CreateHttpRequestFilter();
 			createHttpFilterFilter.setPortID(wsdlServicePort.ID);
 			createHttpFilterFilter.ShowDialog();
+			createHttpFilterFilter.Dispose();
 			// The list is cleared and the port re-read after the child dialog, so new filters from
 			// the configuration appear.
 			HttpRequestFilterList.Items.Clear();
@@ -988,6 +989,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 				}
 			}
 			editHttpFilterFilter.ShowDialog();
+			editHttpFilterFilter.Dispose();
 			HttpRequestFilterList.Items.Clear();
 			setWsdlPolicy(wsdlPolicy.ID);
 			setWsdlService(wsdlServiceIndex);

@@ -268,6 +268,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 		{
 			CreateErrorTemplate ct = new CreateErrorTemplate();
 			ct.ShowDialog();
+			ct.Dispose();
 			// Cleared before reloading because fillErrorTemplatesList only appends.
 			this.ErrorTemplatesListView.Items.Clear();
 			this.fillErrorTemplatesList();
@@ -281,6 +282,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			String errTemplateName = this.ErrorTemplatesListView.FocusedItem.SubItems[0].Text;
 			et.setErrorTemplate(config.getErrorTemplate(errTemplateName));
 			et.ShowDialog();
+			et.Dispose();
 			this.ErrorTemplatesListView.Items.Clear();
 			this.fillErrorTemplatesList();
 		}

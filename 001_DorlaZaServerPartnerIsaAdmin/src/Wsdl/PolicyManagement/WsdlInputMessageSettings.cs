@@ -587,6 +587,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			createIdp.setIDPTypePreset(true);
 			createIdp.setIDPType(true);
 			createIdp.ShowDialog();
+			createIdp.Dispose();
 			
 		}
 
@@ -623,6 +624,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			// The editor opens even when no rule matched ruleID, in which case no rule has been
 			// handed to it.
 			editIdp.ShowDialog();
+			editIdp.Dispose();
 			//set wsdlOperation again to refresh IDP Rules list
 			IDPRulesList.Items.Clear();
 			setWsdlPolicy(wsdlPolicy.ID);			

@@ -611,6 +611,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			dialog.setIDPTypePreset(true);
 			dialog.setIDPType(false);
 			dialog.ShowDialog();
+			dialog.Dispose();
 		}
 
 		private void openEditIDPRuleScreen()
@@ -645,6 +646,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			}
 
 			editIdpRuleDialog.ShowDialog();
+			editIdpRuleDialog.Dispose();
 			
 			IDPRulesList.Items.Clear();
 			setWsdlPolicy(wsdlPolicy.ID);

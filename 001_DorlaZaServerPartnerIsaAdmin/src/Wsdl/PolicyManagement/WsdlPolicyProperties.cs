@@ -1960,6 +1960,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 		{
 			Wsi.BasicProfileTestForMessages b = new DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi.BasicProfileTestForMessages(wsdlPolicy.settings.messageAssertions);
 			b.ShowDialog();
+			b.Dispose();
 			// This reads the assertions array passed to the dialog. Changes made in place by that
 			// dialog are therefore picked up, but a new array created inside it is not.
 			updatedAssertion = wsdlPolicy.settings.messageAssertions;
@@ -2274,6 +2275,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			// After the edit dialog closes, the policy is reloaded and the grid rebuilt. Row order
 			// then follows the reloaded policy, and the selection is cleared.
 			editPortSettings.ShowDialog();
+			editPortSettings.Dispose();
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 			this.WsdlServiceListView.Items.Clear();
@@ -2322,6 +2324,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			inputMessageSettings.setOperationIndex(opIndex);
 			inputMessageSettings.setWsdlOperation();
 			inputMessageSettings.ShowDialog();
+			inputMessageSettings.Dispose();
 			// Message settings are saved by the child dialog itself. CanApply only enables Apply,
 			// whether or not anything changed.
 			CanApply = true;
@@ -2349,6 +2352,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			outputMessageSettings.setOperationIndex(opIndex);
 			outputMessageSettings.setWsdlOperation();
 			outputMessageSettings.ShowDialog();	
+			outputMessageSettings.Dispose();
 			CanApply = true;
 		}
 
@@ -2358,6 +2362,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			CreateAlertRule createAlertRule = new CreateAlertRule();
 			createAlertRule.setWsdlPolicyId(wsdlPolicy.ID);
 			createAlertRule.ShowDialog();
+			createAlertRule.Dispose();
 			Utility.HideContextMenu(AlertRulesList.ContextMenu);
 		}
 
@@ -2382,6 +2387,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			// request or a response rule. That is why both lists are rebuilt afterwards.
 			createIDPRequest.setIDPTypePreset(false);			
 			createIDPRequest.ShowDialog();
+			createIDPRequest.Dispose();
 		}
 
 		/// <summary>
@@ -2443,6 +2449,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 				}
 			}
 			editAlertRule.ShowDialog();
+			editAlertRule.Dispose();
 			AlertRulesList.Items.Clear();
 			setWsdlPolicy(wsdlPolicy.ID);
 			fillAlertRulesList();
@@ -2478,6 +2485,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 					}
 				}
 				editIdpRule.ShowDialog();
+				editIdpRule.Dispose();
 			
 				IDPRequestList.Items.Clear();
 				setWsdlPolicy(wsdlPolicy.ID);
@@ -2506,6 +2514,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 					}
 				}
 				editIdpRule.ShowDialog();
+				editIdpRule.Dispose();
 			
 				IDPResponseList.Items.Clear();
 				setWsdlPolicy(wsdlPolicy.ID);

@@ -1773,6 +1773,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                     // open, unlike the URL branch, which closes the form.
                     if (additionalWsdl.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                     {
+                        additionalWsdl.Dispose();
                         Util.Utility.Fatal(this, "You have not provided the required information. The wizard cannot continue.");
                         return false;
                     }
@@ -1791,6 +1792,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                     egg.description = description.Text.Trim();
                     egg.sourceName = additionalWsdl.SourceName;
                     egg.source = additionalWsdl.FileBytes;
+                    additionalWsdl.Dispose();
                     if (egg.source == null)
                     {
                         return false;
@@ -1912,6 +1914,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                         additionalWsdl.wsdlName.Text = ret.requiredName;
                         if (additionalWsdl.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                         {
+                            additionalWsdl.Dispose();
                             Util.Utility.Fatal(this, "You have not provided the required information. The wizard cannot continue.");
                             // Turning off the cancel confirmation lets the form close without
                             // asking.
@@ -1934,6 +1937,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                         egg.description = description.Text.Trim() ;
                         egg.sourceName = additionalWsdl.SourceName;
                         egg.source = additionalWsdl.FileBytes;
+                        additionalWsdl.Dispose();
                         if (egg.source == null)
                         {
                             return false;
@@ -2559,6 +2563,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                 this.wsdlUrlLocation.Text = search.WsdlUrl;
                 this.wsdlUrlLocation.SelectAll();
             }
+            search.Dispose();
         }
 
         private void CleanUp()
@@ -2736,6 +2741,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                 this.filterExpression = advs.filterExpression.Text;
                 this.replaceExpression = advs.replaceExpression.Text;
             }
+            advs.Dispose();
         }
 
         private void changeAdvanceSettings_Click(object sender, System.EventArgs e)
@@ -2747,6 +2753,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
             policyProperties.WebListners = this.portWLTable;
             policyProperties.setWsdlPolicy(this.ruleId);
             policyProperties.ShowDialog(this);
+            policyProperties.Dispose();
         }
 
         private void secureClients_CheckedChanged(object sender, System.EventArgs e)
@@ -2984,6 +2991,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
             {
                 this.wsdlLibraryEgg = null;
             }
+            selectLibrary.Dispose();
         }
 
         private void localLocation_CheckedChanged(object sender, EventArgs e)

@@ -338,6 +338,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
 			}
 			assertionDetail=new WsiAssertionDetail(assertionInfo);
 			assertionDetail.ShowDialog();
+			assertionDetail.Dispose();
 			Utility.HideContextMenu(this.ctxMenWsiMsgs);
 		}
 

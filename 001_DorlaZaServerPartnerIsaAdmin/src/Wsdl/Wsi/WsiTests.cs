@@ -416,6 +416,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi {
 				if (assertionDetail != null) {
 					detail = new WsiAssertionDetail(assertionDetail);
 					detail.ShowDialog();
+					detail.Dispose();
 				}
 								
 				//hide custom context menu, if it was opened
