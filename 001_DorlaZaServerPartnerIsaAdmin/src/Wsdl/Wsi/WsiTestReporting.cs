@@ -183,8 +183,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
 				results = new IsaWsiValidationResult[0];
 
 			bool failed = false;
-			// Mono's DataGrid no longer takes a click as a change of row once rows are added under it: it is
-			// bound again when they are in.
+			// Mono's DataGrid stops following clicks once rows are added while it is bound, so the rows are
+			// filled with the grid unbound.
 			WsiResultGrid.DataSource = null;
 			reportDataSet.Clear();
 			for (int i = 0; i < results.Length; i++)
