@@ -268,15 +268,29 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 
 			// First pass only counts entries so the progress total is known before extraction
 			// starts.
-			ZipInputStream zipInputStream = new ZipInputStream(File.OpenRead(ImportFileNameTextBox.Text.Trim()));
+			ZipInputStream zipInputStream = null;
 			ZipEntry entry = null;
-			while((entry = zipInputStream.GetNextEntry()) !=  null)
+			try
 			{
-				totalAmount += 2;
-			}
-			zipInputStream.Close();
+				zipInputStream = new ZipInputStream(File.OpenRead(ImportFileNameTextBox.Text.Trim()));
+				while((entry = zipInputStream.GetNextEntry()) !=  null)
+				{
+					totalAmount += 2;
+				}
+				zipInputStream.Close();
+				zipInputStream = null;
 
-			zipInputStream = new ZipInputStream(File.OpenRead(ImportFileNameTextBox.Text.Trim()));
+				zipInputStream = new ZipInputStream(File.OpenRead(ImportFileNameTextBox.Text.Trim()));
+			}
+			catch(Exception ex)
+			{
+				if (zipInputStream != null)
+					zipInputStream.Close();
+				progressBar.Visible = false;
+				Cursor.Current = Cursors.Default;
+				Utility.Error(this, ex.Message, ex);
+				return false;
+			}
 			String fileSaveLocation = Utility.GetTemporaryFolder() + Path.DirectorySeparatorChar;
 			String fullSaveLocation = Path.GetFullPath(fileSaveLocation);
 			entry = null;
