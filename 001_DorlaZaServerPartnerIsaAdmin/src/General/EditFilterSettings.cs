@@ -458,6 +458,12 @@ namespace DorlaZa.Server.Partner.Isa.Admin.General
                     return false;
                 }
             }
+            catch (Exception exAlert)
+            {
+                Utility.Error(this, "Alert Update Failed", exAlert);
+                Cursor.Current = Cursors.Default;
+                return false;
+            }
             // save settings
             Utility.SaveFilterSettings(settings);
             Cursor.Current = Cursors.Default;
