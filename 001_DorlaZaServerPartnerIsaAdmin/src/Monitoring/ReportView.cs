@@ -1273,6 +1273,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Monitoring
 					comboService.SelectedIndex = j;
 				}
 			}
+			if (comboService.SelectedIndex < 0)
+				comboService.SelectedIndex = 0;
 			comboService.EndUpdate();
 		}
 
