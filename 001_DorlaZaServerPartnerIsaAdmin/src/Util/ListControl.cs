@@ -519,8 +519,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     }
                     
                     // Each rule name is looked up in the array policy. Only FileNotFoundException
-                    // is caught here, so it marks the policy Repairable and stops; any other
-                    // exception, including the one thrown for a null rule, is not caught here.
+                    // is caught here, so it marks the policy Repairable and stops; a null rule counts
+                    // as not found, and any other exception is not caught here.
                     // status ends as the last found rule name.
                     if (ps == PolicyStatus.Repairable)
                     {
@@ -532,7 +532,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                                 FPCLib.FPCPolicyRule rule = Utility.FpcArray.ArrayPolicy.PolicyRules.Item(status);
                                 if (rule == null)
                                 {
-                                    throw new System.Exception();
+                                    throw new System.IO.FileNotFoundException();
                                 }
                                 ps = PolicyStatus.OK;
                             }
