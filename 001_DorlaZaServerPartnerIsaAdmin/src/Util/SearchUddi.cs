@@ -959,6 +959,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     (string)searchType.Items[searchType.SelectedIndex];
 
                 searchResults.Nodes.Clear();
+                use.Enabled = false;
 
                 if (SearchType.Business.Equals(searchTypeItem))
                 {
