@@ -970,7 +970,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 {
                     policyKey = mapsKey.OpenSubKey(guidKey, false);
                     id = (int) policyKey.GetValue("Wsdl Policy ID");
-                    pid = (int) policyKey.GetValue("Wsdl Port Id");
+                    pid = (int) policyKey.GetValue("Wsdl Port Id", 0);
                     if ( id == policyId && pid == portId )
                     {
                         string wln = (string) policyKey.GetValue("Firewall Policy Web Listener");
@@ -1004,7 +1004,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 {
                     policyKey = mapsKey.OpenSubKey(guidKey, false);
                     id = (int) policyKey.GetValue("Wsdl Policy ID");
-                    pid = (int) policyKey.GetValue("Wsdl Port Id");
+                    pid = (int) policyKey.GetValue("Wsdl Port Id", 0);
                     if ( id == policyId && pid == portId )
                     {
                         string aclStatus = (string) policyKey.GetValue("Firewall Policy Allow");
@@ -1109,7 +1109,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     // checked.
                     try
                     {
-                        portId = (int) policyKey.GetValue("Wsdl Port Id");
+                        portId = (int) policyKey.GetValue("Wsdl Port Id", 0);
                     }
                     catch (Exception)
                     {
@@ -1180,7 +1180,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     catch (Exception)
                     {
                     }
-                    if ( name.Equals(wsdlPolicyName) && portName.Equals(wsdlPortName) )
+                    if ( name.Equals(wsdlPolicyName) && String.Equals(portName, wsdlPortName) )
                         return guidKey;
                 }
                 throw new FileNotFoundException("The GUID of the firewall policy from Wsdl Policy was not found.", wsdlPolicyName);
