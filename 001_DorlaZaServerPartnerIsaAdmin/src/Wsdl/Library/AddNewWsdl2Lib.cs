@@ -346,7 +346,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
                 // Writes the trimmed address back so the box shows exactly what is downloaded.
                 this.wsdlSrcUrlText.Text = url;
                 IsaWsdlEgg egg2 = new IsaWsdlEgg();
-                egg2.ID = -1;
+                egg2.ID = bUpgrade ? this.wsdlId : -1;
                 egg2.ongoingImportID = -1;
                 egg2.targetLibraryID = this.LibId;
                 egg2.name = this.wsdlNameText.Text;
@@ -372,9 +372,9 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
                 IsaWsdlReturn wsdlAck2 = null;
                 try
                 {
-                    // The address branch always uploads as a new entry, whatever the upgrade flag
-                    // says; only the file branch can send an upgrade.
-                    wsdlAck2 = this.config.uploadWsdl(egg2);
+                    // Like the file branch, the address branch sends an upgrade when the upgrade
+                    // flag is set and a new entry otherwise.
+                    wsdlAck2 = bUpgrade ? this.config.upgradeWsdl(egg2) : this.config.uploadWsdl(egg2);
                 }
                 catch (Exception exception5)
                 {
