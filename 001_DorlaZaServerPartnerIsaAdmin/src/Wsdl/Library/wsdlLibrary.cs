@@ -597,7 +597,13 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
                     return;
                 }
 
-                if ( retval == null || retval.error.errorCode != 0 )
+                if ( retval == null )
+                {
+                    Utility.Error(this, "Create operation could not be completed.");
+                    return;
+                }
+
+                if ( retval.error.errorCode != 0 )
                 {
                     Utility.Error(this, "Create operation could not be completed.", DorlaZa.Server.Partner.Isa.Admin.Util.Constant.Message.ConfigErrorMessages[(int)retval.error.errorCode]);
                     return;
