@@ -241,8 +241,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			
 			newInfo.name = HttpFilterNameTextBox.Text;
 			newInfo.settings.description = HttpFilterDescriptionTextBox.Text;
-			// Saving always re-enables the filter, whatever state it was in before.
-			newInfo.settings.enabled = true;
+			// Saving keeps the enabled state the filter had when loaded.
+			newInfo.settings.enabled = httpRequestFilter.settings.enabled;
 			newInfo.settings.expression = HttpFilterIdentificationExpressionTextBox.Text;
 			// The format is sent as the integer that maps back from the displayed text, so the
 			// combo's strings must round-trip through GetFormatString and GetFormatInt.
