@@ -738,6 +738,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 				webListners.Remove(wsdlServicePort.ID);
 			}
 			webListners.Add(wsdlServicePort.ID,WebListenersComboBox.Text);
+			setVirtualURIValue();
 
 			// Keeps the caller's cached PortSettings entry for this port in step with the saved
 			// settings.
@@ -802,6 +803,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 				firewallPolicyRule.WebPublishingProperties.AllPublicNames =true;
 			} else
 			{
+				firewallPolicyRule.WebPublishingProperties.AllPublicNames =false;
 				firewallPolicyRule.WebPublishingProperties.PublicNames.Add(newPublicName);
 			}
 			/*Strip path mappings existing */
@@ -1045,9 +1047,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			string previewText = string.Empty;
 			if(bUpdate)
 			{
-				// This lookup takes only the policy ID, unlike updatePublishLocationInISA, which
-				// also passes the port ID, so the two can resolve different firewall rules.
-				string firewallPolicyGuid = Util.Utility.GetFirewallPolicyGuid(wsdlPolicy.ID);
+				string firewallPolicyGuid = Util.Utility.GetFirewallPolicyGuid(wsdlPolicy.ID,wsdlServicePort.ID);
 				string firewallPolicyName = Util.Utility.GetFirewallPolicyName(firewallPolicyGuid);
 				FPCLib.FPCArray fpcArray = Util.Utility.FpcArray;
 				FPCLib.FPCPolicyRule firewallPolicyRule =  fpcArray.ArrayPolicy.PolicyRules.Item(firewallPolicyName);
