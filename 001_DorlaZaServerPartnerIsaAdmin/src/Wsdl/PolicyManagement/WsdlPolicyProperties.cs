@@ -1460,7 +1460,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			// which must be set first through the WebListners property.
 			if(bUpdate)
 			{
-				string policyGuid = Utility.GetFirewallPolicyGuid(policyId);
+				string policyGuid = Utility.GetFirewallPolicyGuid(policyId, portId);
 				string ruleName = Utility.GetFirewallPolicyName(policyGuid);
 				FPCLib.FPCArray parray = Utility.FpcArray;
 				FPCLib.FPCPolicyRule pRule = parray.ArrayPolicy.PolicyRules.Item(ruleName);
