@@ -1196,6 +1196,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
             catch (Exception ex)
             {
                 Util.Utility.Error(this, ex.Message);
+                e.Step = 0;
             }
             finally
             {
@@ -1973,7 +1974,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                     if (library.Checked == true)
                     {
                         string txt = wsdlLibrary.Text.Trim();
-                        if (txt.Length == 0)
+                        if (txt.Length == 0 || wsdlLibraryEgg == null)
                         {
                             Util.Utility.Error(this, "Select a WSDL Library to associate with this policy.");
                             wsdlLibrary.Focus();
@@ -1983,8 +1984,6 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                         {
                             wsdlLibrary.Text = txt;
                         }
-                        // wsdlLibraryEgg is set only when librarySelect_Click returns OK. It is
-                        // null after a cancelled selection, but the text box is not cleared then.
                         wsdlLibraryEgg.name = ruleName.Text;
                         wsdlLibraryEgg.description = description.Text;
                         IsaIDGrant ret = null;
@@ -2590,16 +2589,23 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                 if (isFireWallPolicyCreated == true)
                 {
                     FPCPolicyRules fpcPolicyRules = fpcArray.ArrayPolicy.PolicyRules;
-                    // This removes a rule named exactly after the wizard rule. The per-port rules
-                    // created in ProcessFinishPage use "Rule-Port" names, and only their stored
-                    // settings are deleted below.
-                    fpcPolicyRules.Remove(ruleName.Text);
+                    // The per-port rules created in ProcessFinishPage are found through their
+                    // stored settings and removed together with those settings below; settings whose
+                    // rule is already gone are removed all the same.
                     // The GUIDs come from the stored settings, so this must run before ruleId
                     // stops referring to the policy.
                     foreach (string fpcPolicyGuid in Util.Utility.GetFirewallPolicyGuidArray(ruleId))
                     {
+                        try
+                        {
+                            fpcPolicyRules.Remove(Util.Utility.GetFirewallPolicyName(fpcPolicyGuid));
+                        }
+                        catch (System.IO.FileNotFoundException)
+                        {
+                        }
                         Util.Utility.DeletePolicySettings(fpcPolicyGuid);
                     }
+                    fpcArray.Save(true, true);
                     isFireWallPolicyCreated = false;
                 }
             }
