@@ -373,6 +373,9 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi {
 		private void buttonWSITestApply_Click(object sender, System.EventArgs e) {
 			// Expects the list to have been filled from this array. Row i must hold element i, and
 			// subitem 2 must be the checkbox column.
+			if (wsiAssertionsList == null) {
+				return;
+			}
 			for (int i = 0; i < wsiAssertionsList.Length; i++) {
 				wsiAssertionsList[i].enabled = ((System.Windows.Forms.CheckBox)this.listWSIReportGlacial.Items[i].SubItems[2].Control).Checked;
 			}
