@@ -132,6 +132,23 @@ namespace DorlaZa.Tests
 			IsaWsdlInLibraryItem upgraded = fixture.Config.getWsdlLibrary(id).wsdls.Single();
 			Assert.Equal(new[] { wsdlName, "Calculator.wsdl" }, new[] { upgraded.name, upgraded.docNames.Single() });
 			Assert.Equal(wsdlName, list.Items.Cast<ListViewItem>().Single().Text);
+
+			answers = new Answers().On<AddNewWsdl2Lib>(add =>
+			{
+				Ui.Get<RadioButton>(add, "wsdlSrcUrlRadio").Checked = true;
+				Ui.Get<TextBox>(add, "wsdlSrcUrlText").Text = new Uri(ServiceFixture.Sample("Calculator.wsdl")).AbsoluteUri;
+				Ui.Click(add, "addNewWsdlNextButton_Click");
+				shown = Ui.Get<Label>(add, "msgText").Text;
+				add.Close();
+			});
+			using (Ui ui = new Ui(answers.Answer))
+			{
+				Select(Row(list, wsdlName));
+				Ui.Click(dialog, "wsdlCtxMenWSDLUPGRADE_Click");
+				Assert.Equal("", ui.AllMessages);
+			}
+			Assert.Equal("WSDL UPDATED successfully. Press OK to return.", shown);
+			Assert.Equal(wsdlName, fixture.Config.getWsdlLibrary(id).wsdls.Single().name);
 			dialog.Close();
 		}
 

@@ -5,6 +5,7 @@ using System.Net;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using DorlaZa.Server.Partner.Isa.Admin;
+using DorlaZa.Server.Partner.Isa.Admin.General;
 using DorlaZa.Server.Partner.Isa.Admin.Monitoring;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
@@ -327,6 +328,17 @@ namespace DorlaZa.Tests
 					Assert.Equal(new[] { true, true, true, false, true }, new[] { "chkBxWsdlPolicy", "chkBxService", "chkBxPort", "chkBxOperation", "chkBxSrcIp" }
 						.Select(box => Ui.Get<CheckBox>(reopened, box).Checked));
 				}
+				// The saved service is gone from the policy: the report opens on the policy's first service.
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ReportKey))
+					key.SetValue("Service Name", "Retired");
+				using (new Ui(form =>
+				{
+					if (!(form is ImportLicense))
+						return false;
+					form.DialogResult = DialogResult.OK;
+					return true;
+				}))
+					Assert.Equal("Calculator", Text(new ReportView(), "comboService"));
 			});
 		}
 

@@ -225,6 +225,7 @@ namespace DorlaZa.Tests
 		public void EditPortSettingsUpdatesThePortAndMovesItsRuleToTheChosenListener()
 		{
 			int id = Publish();
+			Rule(id, Policy(id).services[0].ports[0].ID).WebPublishingProperties.AllPublicNames = true;
 			using (new Ui(form =>
 			{
 				if (!(form is EditPortSettings))
@@ -245,6 +246,7 @@ namespace DorlaZa.Tests
 			FPCWebPublishingProperties rule = Rule(id, port.ID).WebPublishingProperties;
 			Assert.Equal("SSL Listener", rule.WebListenerUsed.Name);
 			Assert.Equal(new[] { "api.example.com" }, rule.PublicNames.Items);
+			Assert.False(rule.AllPublicNames);
 			Assert.Equal("/svc/*", rule.PathMappings.Items.Single().ExternalPath);
 			Assert.Equal("SSL Listener", Utility.GetWebListenerName(id, port.ID));
 		}
@@ -294,6 +296,9 @@ namespace DorlaZa.Tests
 
 				((CheckBox) filters.Items[0].SubItems[4].Control).Checked = false;
 				Ui.Click(form, "PortSettingsSaveButton_Click");
+				Assert.False(Policy(id).services[0].ports[0].filters.Single().settings.enabled);
+				Pick(filters, 0);
+				Ui.Click(form, "HttpRequestEditDetailsMenuItem_Click");
 				Assert.False(Policy(id).services[0].ports[0].filters.Single().settings.enabled);
 
 				Pick(filters, 0);

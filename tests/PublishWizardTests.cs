@@ -545,9 +545,21 @@ namespace DorlaZa.Tests
 		[Fact]
 		public void AFinishThatCannotReadTheBackEndPortStaysOpenAndRemovesTheUploadedPolicy()
 		{
-			string rule = ServiceFixture.Unique("BadPort");
-			string wsdl = Path.Combine(fixture.Folder, rule + ".wsdl");
-			File.WriteAllText(wsdl, File.ReadAllText(ServiceFixture.Sample("Calculator.wsdl")).Replace("localhost:8081", "localhost:port"));
+			string calculator = File.ReadAllText(ServiceFixture.Sample("Calculator.wsdl"));
+			// In the second WSDL the good port comes first, so its rule is made before the bad one stops the finish.
+			string badPort = "    <port name=\"CalculatorSoap2\" binding=\"tns:CalculatorSoapBinding\">\n"
+				+ "      <soap:address location=\"http://localhost:port/calculator/Calculator.asmx\"/>\n    </port>\n";
+			foreach (string text in new[] { calculator.Replace("localhost:8081", "localhost:port"), calculator.Replace("  </service>", badPort + "  </service>") })
+			{
+				string rule = ServiceFixture.Unique("BadPort");
+				string wsdl = Path.Combine(fixture.Folder, rule + ".wsdl");
+				File.WriteAllText(wsdl, text);
+				Finish(rule, wsdl);
+			}
+		}
+
+		void Finish(string rule, string wsdl)
+		{
 			using (Ui ui = new Ui())
 			using (PublishWebServiceForm form = Open(false, false, false, -1))
 			{

@@ -428,9 +428,14 @@ namespace DorlaZa.Tests
 		}
 
 		[Fact]
-		public void ImportRefusesZipEntriesOutsideTempAndOfUnknownKinds()
+		public void ImportRefusesAMissingFileAndZipEntriesOutsideTempAndOfUnknownKinds()
 		{
 			string outside = Path.Combine(Path.GetDirectoryName(fixture.Folder), ServiceFixture.Unique("outside") + ".xml");
+			using (Ui ui = new Ui())
+			{
+				Import(Path.Combine(fixture.Folder, "missing.zip"), "secret");
+				Assert.StartsWith("Could not find file", ui.AllMessages);
+			}
 			using (Ui ui = new Ui())
 			{
 				foreach (string name in new[] { "../" + Path.GetFileName(outside), "notes.txt" })
