@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DorlaZa.Tests
 {
-	/// <summary>Part E: WSDL libraries, from the library list through the library dialog to its WSDLs and their documents.</summary>
+	/// <summary>WSDL libraries, from the library list through the library dialog to its WSDLs and their documents.</summary>
 	[Collection("Service")]
 	public class LibraryTests
 	{

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace DorlaZa.Tests
 {
-	/// <summary>Part H: the system and audit logs (list, view as HTML, save a copy, delete) and the product information.</summary>
+	/// <summary>The system and audit logs (list, view as HTML, save a copy, delete) and the product information.</summary>
 	[Collection("Service")]
 	public class LogTests : IDisposable
 	{

@@ -17,8 +17,8 @@ using ListControl = DorlaZa.Server.Partner.Isa.Admin.Util.ListControl;
 namespace DorlaZa.Tests
 {
 	/// <summary>
-	/// Part G: live monitoring, one operation's traffic per client, the traffic report chart and its saved
-	/// criteria, and part D's statistics list. The numbers come from real SOAP requests sent to the service's
+	/// Live monitoring, one operation's traffic per client, the traffic report chart and its saved
+	/// criteria, and the statistics list. The numbers come from real SOAP requests sent to the service's
 	/// listener port.
 	/// </summary>
 	[Collection("Service")]

@@ -17,7 +17,7 @@ using ListControl = DorlaZa.Server.Partner.Isa.Admin.Util.ListControl;
 namespace DorlaZa.Tests
 {
 	/// <summary>
-	/// Part C: the WSDL policy list and its actions, and the policy screens. The list (ListControl.RefreshList) goes
+	/// The WSDL policy list and its actions, and the policy screens. The list (ListControl.RefreshList) goes
 	/// on past the licence check when the test answers the ImportLicense dialog with OK, as an accepted licence
 	/// would; the other tests make their policy as the wizard does and open the screen or call the code the list's
 	/// action would.

@@ -17,7 +17,7 @@ using Xunit;
 namespace DorlaZa.Tests
 {
 	/// <summary>
-	/// Part B: the publishing wizard (new, secure, repair and upgrade runs) and the dialogs it opens, driven
+	/// The publishing wizard (new, secure, repair and upgrade runs) and the dialogs it opens, driven
 	/// page by page through the wizard's own buttons.
 	/// </summary>
 	[Collection("Service")]
@@ -112,7 +112,7 @@ namespace DorlaZa.Tests
 			}
 		}
 
-		/// <summary>The job-6 walk: the user's choices on each page, up to Finish.</summary>
+		/// <summary>The walk through a new publish: the user's choices on each page, up to Finish.</summary>
 		static void Walk(PublishWebServiceForm form, string rule, string wsdl)
 		{
 			Welcome(form, rule);

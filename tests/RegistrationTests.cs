@@ -9,7 +9,7 @@ using Xunit;
 
 namespace DorlaZa.Tests
 {
-	/// <summary>Part A, job 4: what regasm's register and unregister calls leave in the registry for each COM class.</summary>
+	/// <summary>What regasm's register and unregister calls leave in the registry for each COM class.</summary>
 	public class RegistrationTests
 	{
 		static readonly string[] Categories = { "{7DD95801-9882-11CF-9FA9-00AA006C42C4}", "{7DD95802-9882-11CF-9FA9-00AA006C42C4}" };

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DorlaZa.Tests
 {
-	/// <summary>Part A: the service's state, its start and stop, and the licence check in front of the screens.</summary>
+	/// <summary>The service's state, its start and stop, and the licence check in front of the screens.</summary>
 	[Collection("Service")]
 	public class ServiceTests
 	{

@@ -18,8 +18,8 @@ using Xunit;
 namespace DorlaZa.Tests
 {
 	/// <summary>
-	/// Part F: the global settings (filter settings, reporting, error templates, WS-I WSDL tests) and the configuration
-	/// export and import. RefreshAll (job 37) has nothing behind its licence check to test.
+	/// The global settings (filter settings, reporting, error templates, WS-I WSDL tests) and the configuration
+	/// export and import. RefreshAll has nothing behind its licence check to test.
 	/// </summary>
 	[Collection("Service")]
 	public class SettingsTests
