@@ -1000,21 +1000,21 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Monitoring
 			// second band.
 			if (length < TimeSpan.TicksPerDay * 3)//3 day
 			{
-				samplingPeriod = 1;
+				samplingPeriod = Constant.WsdlReport.SamplingPeriod.SAMPLING_HOURS;
 			}
 			else
 				if (length < TimeSpan.TicksPerDay * 30)//30 day
 			{
-				samplingPeriod = 2;
+				samplingPeriod = Constant.WsdlReport.SamplingPeriod.SAMPLING_DAYS;
 			}
 			else
 				if (length < TimeSpan.TicksPerDay * 30 * 4)//120 day
 			{
-				samplingPeriod = 4;
+				samplingPeriod = Constant.WsdlReport.SamplingPeriod.SAMPLING_WEEKSINYEAR;
 			}
 			else
 			{
-				samplingPeriod = 8;
+				samplingPeriod = Constant.WsdlReport.SamplingPeriod.SAMPLING_MONTHSINYEAR;
 			}
 
 			return samplingPeriod;		

@@ -1275,7 +1275,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             site = (string) key.GetValue("Firewall Policy Site");
             listener = (string) key.GetValue("Firewall Policy Web Listener");
             secure = Boolean.Parse((string) key.GetValue("Firewall Policy Secure"));
-            secureOption = 0;
+            secureOption = Constant.PublishSecureOption.InSecure;
             // The secure option is stored only for secure entries; otherwise 0 is returned.
             if ( secure )
                 secureOption = (int) key.GetValue("Firewall Policy Secure Option");
@@ -1299,7 +1299,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             {
                 RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Forum Systems\\XWall Config\\UDDI");
                 // At most the first 10 URLs are saved, as values "url 0" to "url 9".
-                for ( int i = 0; i < history.Count && i < 10; i++ )
+                for ( int i = 0; i < history.Count && i < Constant.UDDI_MAX_HISTORY; i++ )
                 {
                     key.SetValue("url " + i.ToString(), history[i]);
                 }
@@ -1324,7 +1324,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 string[] keys = key.GetValueNames();
                 // The limit of 10 counts value names of any kind. Only names starting with "url "
                 // are returned.
-                for ( int i = 0; i < keys.Length && i < 10; i++ )
+                for ( int i = 0; i < keys.Length && i < Constant.UDDI_MAX_HISTORY; i++ )
                 {
                     if ( keys[i].StartsWith("url ") )
                         retVal.Add((string)key.GetValue(keys[i]));
@@ -1354,7 +1354,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 retVal.viewType = (int) key.GetValue("View", retVal.viewType);
                 retVal.timePeriod = (int) key.GetValue("Time Period", retVal.timePeriod);
                 // The ticks were written as long, which the registry keeps as a string.
-                if ( retVal.timePeriod == 1024 )
+                if ( retVal.timePeriod == Constant.TimePeriod.CUSTOM )
                 {
                     retVal.interval = new ReportInterval();
                     retVal.interval.start = new DateTime(Convert.ToInt64(key.GetValue("Start Time")));
@@ -1440,8 +1440,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 key.SetValue("Report Type", wsdlReport.reportType);
                 key.SetValue("View", wsdlReport.viewType);
                 key.SetValue("Time Period", wsdlReport.timePeriod);
-                // Start and end ticks are stored only when timePeriod is 1024.
-                if ( wsdlReport.timePeriod == 1024 )
+                // Start and end ticks are stored only for a custom period.
+                if ( wsdlReport.timePeriod == Constant.TimePeriod.CUSTOM )
                 {
                     key.SetValue("Start Time", wsdlReport.interval.start.Ticks);
                     key.SetValue("End Time", wsdlReport.interval.end.Ticks);
@@ -1492,7 +1492,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             if ( listener.Length > 0 )
                 key.SetValue("Firewall Policy Web Listener", listener);
             key.SetValue("Firewall Policy Secure", secure);
-            if ( secure && secureOption != -1 )
+            if ( secure && secureOption != Constant.PublishSecureOption.Default )
                 key.SetValue("Firewall Policy Secure Option", secureOption);
             key.Close();
         }
@@ -1524,7 +1524,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             if ( listener.Length > 0 )
                 key.SetValue("Firewall Policy Web Listener", listener);
             key.SetValue("Firewall Policy Secure", secure);
-            if ( secure && secureOption != -1 )
+            if ( secure && secureOption != Constant.PublishSecureOption.Default )
                 key.SetValue("Firewall Policy Secure Option", secureOption);
             // The port id is written only when it is positive.
             if ( wsdlPortId > 0)

@@ -1601,13 +1601,13 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                     int secureOption = Util.Utility.GetWsdlPolicySecureOption(ruleId);
                     switch (secureOption)
                     {
-                        case 1:
+                        case Util.Constant.PublishSecureOption.SecureClients:
                             secureClients.Checked = true;
                             break;
-                        case 2:
+                        case Util.Constant.PublishSecureOption.SecureWebServer:
                             secureWebServer.Checked = true;
                             break;
-                        case 3:
+                        case Util.Constant.PublishSecureOption.SecureBoth:
                             secureClientsAndWebServer.Checked = true;
                             break;
                     }
@@ -2440,7 +2440,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
 
                         // The values 1, 2 and 3 are the same codes secureOptionPage_Load reads
                         // back through GetWsdlPolicySecureOption. 0 means a non-secure publish.
-                        int settingsOption = 0;
+                        int settingsOption = Util.Constant.PublishSecureOption.InSecure;
 
                         // In accordance with the configurator
                         if (isSecurePublish)
@@ -2452,7 +2452,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                                 policyRule.WebPublishingProperties.HTTPRedirectPort = redirectSettings.port;
                                 policyRule.WebPublishingProperties.SSLRequireSecureChannel = FpcSSLRequireSecureChannelMode.FpcSSLRequireSecureChannelModeOff; //Mandatory sec offloading 
                                 policyRule.WebPublishingProperties.PublishedServerType = FpcPublishedServerType.FpcPublishedServerTypeWebServer;
-                                settingsOption = 1;
+                                settingsOption = Util.Constant.PublishSecureOption.SecureClients;
                             }
                             else if (this.secureWebServer.Checked == true)
                             {
@@ -2462,14 +2462,14 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                                 policyRule.WebPublishingProperties.SSLRedirectPort = redirectSettings.port;
                                 policyRule.WebPublishingProperties.SSLRequireSecureChannel = FpcSSLRequireSecureChannelMode.FpcSSLRequireSecureChannelModeOn;
                                 policyRule.WebPublishingProperties.PublishedServerType = FpcPublishedServerType.FpcPublishedServerTypeSecureWebServer;
-                                settingsOption = 2;
+                                settingsOption = Util.Constant.PublishSecureOption.SecureWebServer;
                             }
                             else if (this.secureClientsAndWebServer.Checked == true)
                             {
                                 policyRule.WebPublishingProperties.SSLRedirectPort = redirectSettings.port;
                                 policyRule.WebPublishingProperties.SSLRequireSecureChannel = FpcSSLRequireSecureChannelMode.FpcSSLRequireSecureChannelModeOn;
                                 policyRule.WebPublishingProperties.PublishedServerType = FpcPublishedServerType.FpcPublishedServerTypeSecureWebServer;
-                                settingsOption = 3;
+                                settingsOption = Util.Constant.PublishSecureOption.SecureBoth;
                             }
                         }
                         else
