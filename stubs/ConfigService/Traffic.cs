@@ -15,6 +15,9 @@ using System.Web.Services.Protocols;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
+using FrequencyType = DorlaZa.Server.Partner.Isa.Admin.Util.Constant.WsdlReport.FrequencyType;
+using ReportType = DorlaZa.Server.Partner.Isa.Admin.Util.Constant.WsdlReport.ReportType;
+using SamplingPeriod = DorlaZa.Server.Partner.Isa.Admin.Util.Constant.WsdlReport.SamplingPeriod;
 
 namespace ConfigService
 {
@@ -89,25 +92,25 @@ namespace ConfigService
             List<string> columns = hits.Select(series).Distinct().OrderBy(s => s).ToList();
             if (columns.Count == 0) columns.Add("All");
             StringBuilder csv = new StringBuilder();
-            csv.Append(report.frequencyType == 4 ? "Total" : report.frequencyType == 2 ? "Hour" : "Time").Append(',').Append(string.Join(",", columns)).Append('\n');
+            csv.Append(report.frequencyType == FrequencyType.FREQ_TOTAL ? "Total" : report.frequencyType == FrequencyType.FREQ_AVERAGE ? "Hour" : "Time").Append(',').Append(string.Join(",", columns)).Append('\n');
             if (hits.Count == 0) return csv.ToString();
 
             // Buckets: the sampling period when continuous, the 24 hours of a day when averaged, one when totals.
             List<DateTime> buckets = new List<DateTime>();
             Func<Hit, int> bucketOf;
             int days = Math.Max(1, (int)Math.Ceiling((report.end - report.start).TotalDays));
-            if (report.frequencyType == 4) { buckets.Add(report.start); bucketOf = h => 0; }
-            else if (report.frequencyType == 2)
+            if (report.frequencyType == FrequencyType.FREQ_TOTAL) { buckets.Add(report.start); bucketOf = h => 0; }
+            else if (report.frequencyType == FrequencyType.FREQ_AVERAGE)
             {
                 for (int hour = 0; hour < 24; hour++) buckets.Add(report.start.Date.AddHours(hour));
                 bucketOf = h => h.Time.Hour;
             }
             else
             {
-                Func<DateTime, DateTime> next = report.samplingPeriod == 8 ? (Func<DateTime, DateTime>)(t => t.AddMonths(1))
-                    : report.samplingPeriod == 4 ? t => t.AddDays(7) : report.samplingPeriod == 2 ? (Func<DateTime, DateTime>)(t => t.AddDays(1)) : t => t.AddHours(1);
-                DateTime first = report.samplingPeriod == 8 ? new DateTime(report.start.Year, report.start.Month, 1)
-                    : report.samplingPeriod == 1 ? report.start.Date.AddHours(report.start.Hour) : report.start.Date;
+                Func<DateTime, DateTime> next = report.samplingPeriod == SamplingPeriod.SAMPLING_MONTHSINYEAR ? (Func<DateTime, DateTime>)(t => t.AddMonths(1))
+                    : report.samplingPeriod == SamplingPeriod.SAMPLING_WEEKSINYEAR ? t => t.AddDays(7) : report.samplingPeriod == SamplingPeriod.SAMPLING_DAYS ? (Func<DateTime, DateTime>)(t => t.AddDays(1)) : t => t.AddHours(1);
+                DateTime first = report.samplingPeriod == SamplingPeriod.SAMPLING_MONTHSINYEAR ? new DateTime(report.start.Year, report.start.Month, 1)
+                    : report.samplingPeriod == SamplingPeriod.SAMPLING_HOURS ? report.start.Date.AddHours(report.start.Hour) : report.start.Date;
                 for (DateTime t = first; t <= report.end && buckets.Count < 1000; t = next(t)) buckets.Add(t);
                 bucketOf = h => buckets.FindLastIndex(t => t <= h.Time);
             }
@@ -118,7 +121,7 @@ namespace ConfigService
                 {
                     List<Hit> cell = row.hits.Where(h => series(h) == column).ToList();
                     long value = Value(report.reportType, cell);
-                    csv.Append(',').Append(report.frequencyType == 2 ? value / days : value);
+                    csv.Append(',').Append(report.frequencyType == FrequencyType.FREQ_AVERAGE ? value / days : value);
                 }
                 csv.Append('\n');
             }
@@ -131,10 +134,10 @@ namespace ConfigService
             if (cell.Count == 0) return 0;
             switch (reportType)
             {
-                case 2: return (long)cell.Average(h => h.RequestSize);
-                case 4: return (long)cell.Average(h => h.ResponseSize);
-                case 8: return (long)cell.Average(h => h.Delay);
-                case 32: return cell.Sum(h => (long)h.RequestSize + h.ResponseSize);
+                case ReportType.REQUEST_SIZE_REPORT_TYPE: return (long)cell.Average(h => h.RequestSize);
+                case ReportType.RESPONSE_SIZE_REPORT_TYPE: return (long)cell.Average(h => h.ResponseSize);
+                case ReportType.RESPONSE_PROCTIME_REPORT_TYPE: return (long)cell.Average(h => h.Delay);
+                case ReportType.THROUGHPUT_REPORT_TYPE: return cell.Sum(h => (long)h.RequestSize + h.ResponseSize);
                 default: return cell.Count;
             }
         }
