@@ -422,7 +422,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             public const int RESULT_WARNING = 5;
             public const int RESULT_MISSING_INPUT = 10;
             public const int RESULT_PASSED = 15;
-            public const int REUSLT_NOT_APPLICABLE = 20;
+            public const int RESULT_NOT_APPLICABLE = 20;
 
             /// <summary>
             /// Clear runs first because Hashtable.Add throws on a key that is already present. This
@@ -436,7 +436,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 wsiValidationResultStrings.Add(RESULT_WARNING, "Warning");
                 wsiValidationResultStrings.Add(RESULT_MISSING_INPUT, "Missing Input");
                 wsiValidationResultStrings.Add(RESULT_PASSED, "Passed");
-                wsiValidationResultStrings.Add(REUSLT_NOT_APPLICABLE, "N/A");
+                wsiValidationResultStrings.Add(RESULT_NOT_APPLICABLE, "N/A");
             }
         }
         #endregion
