@@ -10,6 +10,7 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
+using WsiValidationResult = DorlaZa.Server.Partner.Isa.Admin.Util.Constant.WsiValidationResult;
 
 namespace ConfigService
 {
@@ -316,7 +317,7 @@ namespace ConfigService
             List<IsaWsiValidationResult> results = new List<IsaWsiValidationResult>();
             foreach (IsaWsiAssertion a in assertions)
             {
-                IsaWsiValidationResult r = new IsaWsiValidationResult { assertionName = a.name, assertionDesc = a.description, result = 20 };
+                IsaWsiValidationResult r = new IsaWsiValidationResult { assertionName = a.name, assertionDesc = a.description, result = WsiValidationResult.RESULT_NOT_APPLICABLE };
                 r.detail = new IsaWsiResultDetail { description = a.description, filename = "", message = "" };
                 KeyValuePair<Func<XElement, bool>, Func<XElement, string>> check;
                 if (checks.TryGetValue(a.name, out check))
@@ -324,8 +325,8 @@ namespace ConfigService
                         foreach (XElement e in Parse(doc.Data).Descendants().Where(check.Key))
                         {
                             string fault = check.Value(e);
-                            if (r.result == 1 || (fault == null && r.result == 15)) continue;
-                            r.result = fault == null ? 15 : 1;
+                            if (r.result == WsiValidationResult.RESULT_FAILED || (fault == null && r.result == WsiValidationResult.RESULT_PASSED)) continue;
+                            r.result = fault == null ? WsiValidationResult.RESULT_PASSED : WsiValidationResult.RESULT_FAILED;
                             r.detail.filename = doc.Name;
                             r.detail.line = ((IXmlLineInfo)e).LineNumber;
                             r.detail.message = fault ?? "Passed";
