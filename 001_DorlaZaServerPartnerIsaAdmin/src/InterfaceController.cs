@@ -76,7 +76,6 @@ namespace DorlaZa.Server.Partner.Isa.Admin
 			}
 			catch(Exception ex)
 			{
-				string StackTrace = ex.StackTrace;
 				return ex.Message;
 			}
 		} 
@@ -146,7 +145,6 @@ namespace DorlaZa.Server.Partner.Isa.Admin
 			 }
 			catch(Exception ex)
 			{
-                string StackTrace = ex.StackTrace;
 				return ex.Message;
 			}
 
@@ -374,7 +372,6 @@ namespace DorlaZa.Server.Partner.Isa.Admin
             }
             catch (Exception ex)
             {
-                string StackTrace = ex.StackTrace;
                 return ex.Message;
             }
         }
