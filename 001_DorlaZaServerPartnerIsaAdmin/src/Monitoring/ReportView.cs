@@ -1687,8 +1687,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Monitoring
 
 		private void dateCustomTo_ValueChanged(object sender, System.EventArgs e)
 		{
-			long datetoTicks = (long)dateCustomTo.Value.Date.Ticks;
-			long datefromTicks = (long)dateCustomFrom.Value.Date.Ticks;
+			long datetoTicks = dateCustomTo.Value.Date.Ticks;
+			long datefromTicks = dateCustomFrom.Value.Date.Ticks;
 
 			// Only the date parts are compared, so From and To may be the same day. An earlier To
 			// is reset to From's date, which fires this handler again with values that now pass.

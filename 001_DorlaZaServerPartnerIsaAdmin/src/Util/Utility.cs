@@ -772,7 +772,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 			 {
 				 if(runThroughCounter == index)
 				 {
-					 gridStyle.GridColumnStyles.Add((DataGridColumnStyle)newColumn);
+					 gridStyle.GridColumnStyles.Add(newColumn);
 				 }   
 				 gridStyle.GridColumnStyles.Add((DataGridColumnStyle)column);
 				 runThroughCounter++;

@@ -99,8 +99,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Library
             }
             catch (System.Exception e1)
             {
-                Utility.Error( (IWin32Window) this, "System error. " + e1.Message );
-                Utility.Error((IWin32Window)this, "", e1);
+                Utility.Error( this, "System error. " + e1.Message );
+                Utility.Error(this, "", e1);
             }
         }
 
