@@ -973,8 +973,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     pid = (int) policyKey.GetValue("Wsdl Port Id", 0);
                     if ( id == policyId && pid == portId )
                     {
-                        string wln = (string) policyKey.GetValue("Firewall Policy Web Listener");
-                        return wln;
+                        return (string) policyKey.GetValue("Firewall Policy Web Listener");
                     }
                 }
                 throw new FileNotFoundException("The GUID of the firewall policy from Wsdl Policy was not found.", policyId.ToString());
@@ -1007,9 +1006,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     pid = (int) policyKey.GetValue("Wsdl Port Id", 0);
                     if ( id == policyId && pid == portId )
                     {
-                        string aclStatus = (string) policyKey.GetValue("Firewall Policy Allow");
-                        bool allow = Boolean.Parse(aclStatus);
-                        return allow;
+                        return Boolean.Parse((string) policyKey.GetValue("Firewall Policy Allow"));
                     }
                 }
                 throw new FileNotFoundException("The GUID of the firewall policy from Wsdl Policy was not found.", policyId.ToString());
@@ -1042,9 +1039,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     id = (int) policyKey.GetValue("Wsdl Policy ID");
                     if ( id == policyId )
                     {
-                        string secure = (string) policyKey.GetValue("Firewall Policy Secure");
-                        bool isSecure = Boolean.Parse(secure);
-                        return isSecure;
+                        return Boolean.Parse((string) policyKey.GetValue("Firewall Policy Secure"));
                     }
                 }
                 throw new FileNotFoundException("The GUID of the firewall policy from Wsdl Policy was not found.", policyId.ToString());
@@ -1075,8 +1070,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     id = (int) policyKey.GetValue("Wsdl Policy ID");
                     if ( id == policyId )
                     {
-                        int secureOption = (int) policyKey.GetValue("Firewall Policy Secure Option");
-                        return secureOption;
+                        return (int) policyKey.GetValue("Firewall Policy Secure Option");
                     }
                 }
                 throw new FileNotFoundException("The GUID of the firewall policy from Wsdl Policy was not found.", policyId.ToString());

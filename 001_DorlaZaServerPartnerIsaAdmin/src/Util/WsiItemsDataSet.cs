@@ -31,7 +31,6 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 		{
 			DataColumn[] dclA;
 			DataTable    tblT;
-            DataTableCollection tblTabel;
 			// Build Infos table.
 			dclA = new DataColumn[]
 			{
@@ -46,8 +45,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 			tblT = tblBuildTable("WSI", dclA, "");
 			// Attach table to the dataset...		
 			_dsInfo = new System.Data.DataSet("dsInfo");
-			tblTabel = _dsInfo.Tables;
-            tblTabel.AddRange(new DataTable[] {tblT});
+            _dsInfo.Tables.AddRange(new DataTable[] {tblT});
 			// Marks the new empty schema as unchanged, so later row additions are the only pending
 			// changes.
 			_dsInfo.AcceptChanges();

@@ -2384,11 +2384,10 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                         }
 
                         // Update the port on the WSDL policy side also
-                        IsaWsdlPortSettings portSettings1 = port.settings;
-                        portSettings1.port = portNumber;
+                        port.settings.port = portNumber;
                         // The return value is not checked here, so a failed port update does not
                         // stop rule creation.
-                        config.updateWsdlPort(port.ID, portSettings1);
+                        config.updateWsdlPort(port.ID, port.settings);
 
                         // cleanup and set the path mapping
                         string str1 = port.physicalUri;

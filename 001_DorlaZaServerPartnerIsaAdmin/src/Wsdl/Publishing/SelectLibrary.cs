@@ -382,8 +382,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
 			if(libRoot.children == null || libRoot.children.Length == 0)
 			{
 				// we have reached the end of recursion, just create this node and return;
-				TreeNode result = new TreeNode(libRoot.name);
-				return result;
+				return new TreeNode(libRoot.name);
 			}
 			else
 			{
@@ -396,8 +395,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
 					count++;
 				}
 
-				TreeNode result = new TreeNode(libRoot.name, children);
-				return result;
+				return new TreeNode(libRoot.name, children);
 			}
 		}
 
