@@ -369,12 +369,12 @@ namespace DorlaZa.Server.Partner.Isa.Admin.General
             {
                 // Reporting is configured before any firewall alert change, so a failure here
                 // leaves the alert and the stored settings unchanged.
-                IsaConfigError icfgError1 = config.configureReporting(settings.reporting);
-                if (icfgError1.errorCode != 0)
+                IsaConfigError reportingError = config.configureReporting(settings.reporting);
+                if (reportingError.errorCode != 0)
                 {
                     // The error code doubles as an index into the message table, so any nonzero
                     // code returned must have an entry there.
-                    Utility.Error(this, Constant.Message.ConfigErrorMessages[icfgError1.errorCode], icfgError1.reason);
+                    Utility.Error(this, Constant.Message.ConfigErrorMessages[reportingError.errorCode], reportingError.reason);
                     Cursor.Current = Cursors.Default;
                     return false;
                 }

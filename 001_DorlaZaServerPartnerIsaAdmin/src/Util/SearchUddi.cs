@@ -1026,14 +1026,14 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 // returns early without sending findBusiness.
                 GetBusinessDetail getBusinessDetail = 
                     new GetBusinessDetail(businessKey.Text);
-                BusinessDetail bingo = getBusinessDetail.Send(conn);
-                if (bingo.BusinessEntities.Count == 0) 
+                BusinessDetail businessDetail = getBusinessDetail.Send(conn);
+                if (businessDetail.BusinessEntities.Count == 0) 
                 {
                     Utility.Alert(this, 
                         "No results were found matching the given criteria.");
                     return;
                 }
-                foreach (BusinessEntity businessEntity in bingo.BusinessEntities) 
+                foreach (BusinessEntity businessEntity in businessDetail.BusinessEntities) 
                 {
                     // Entities with no names are skipped, so the tree can be empty even when the
                     // count check above passed.
@@ -1122,9 +1122,9 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             {
                 GetBusinessDetail getBusinessDetail = 
                     new GetBusinessDetail(bizKey);
-                BusinessDetail bingo = getBusinessDetail.Send(conn);
+                BusinessDetail businessDetail = getBusinessDetail.Send(conn);
 
-                foreach (BusinessEntity businessEntity in bingo.BusinessEntities) 
+                foreach (BusinessEntity businessEntity in businessDetail.BusinessEntities) 
                 {
                     if (businessEntity.BusinessServices.Count == 0) 
                     {
@@ -1181,11 +1181,11 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             {
                 GetServiceDetail getServiceDetail = 
                     new GetServiceDetail(serviceKey.Text);
-                ServiceDetail bingo = getServiceDetail.Send(conn);
+                ServiceDetail serviceDetail = getServiceDetail.Send(conn);
                 
                 // The ServiceKey and BusinessKey lookups fetch details directly and return early,
                 // so findService is only sent for the Name, tModelKey and CategoryBag criteria.
-                if (bingo.BusinessServices.Count == 0) 
+                if (serviceDetail.BusinessServices.Count == 0) 
                 {
                     treeNodes.Clear();
                     treeNodes.Add(new TreeNode("(No Service Found)", 3, 3));
@@ -1195,7 +1195,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 else 
                 {
                     foreach (BusinessService businessService 
-                                in bingo.BusinessServices) 
+                                in serviceDetail.BusinessServices) 
                     {
                         if (businessService.Names.Count != 0) 
                         {
@@ -1223,17 +1223,17 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             {
                 GetBusinessDetail getBusinessDetail = 
                     new GetBusinessDetail(businessKey.Text);
-                BusinessDetail bingo = getBusinessDetail.Send(conn);
+                BusinessDetail businessDetail = getBusinessDetail.Send(conn);
                 
 
-                if (bingo.BusinessEntities.Count == 0) 
+                if (businessDetail.BusinessEntities.Count == 0) 
                 {
                     treeNodes.Clear();
                     treeNodes.Add(new TreeNode("(No Service Found)", 3, 3));
                     treeNodes[0].ForeColor = Color.Gray;
                     return;
                 }
-                foreach (BusinessEntity businessEntity in bingo.BusinessEntities) 
+                foreach (BusinessEntity businessEntity in businessDetail.BusinessEntities) 
                 {
                     if (businessEntity.Names.Count != 0) 
                     {
@@ -1291,10 +1291,10 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 {
                     GetServiceDetail getServiceDetail = 
                         new GetServiceDetail(serviceInfo.ServiceKey);
-                    ServiceDetail bingo = getServiceDetail.Send(conn);
+                    ServiceDetail serviceDetail = getServiceDetail.Send(conn);
 
                     foreach (BusinessService businessService 
-                                in bingo.BusinessServices) 
+                                in serviceDetail.BusinessServices) 
                     {
                         if (businessService.Names.Count != 0) 
                         {
@@ -1328,10 +1328,10 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             {
                 GetServiceDetail getServiceDetail = 
                     new GetServiceDetail(svcKey);
-                ServiceDetail bingo = getServiceDetail.Send(conn);
+                ServiceDetail serviceDetail = getServiceDetail.Send(conn);
 
                 foreach (BusinessService businessService 
-                            in bingo.BusinessServices) 
+                            in serviceDetail.BusinessServices) 
                 {
                     if (businessService.BindingTemplates.Count == 0) 
                     {

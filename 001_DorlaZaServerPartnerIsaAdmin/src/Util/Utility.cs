@@ -731,8 +731,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             tableStyle.GridColumnStyles["OpName"].HeaderText = "Operation";
             tableStyle.GridColumnStyles["OpName"].ReadOnly = true;
             tableStyle.GridColumnStyles["OpName"].Width = 200;
-            DataGridTextBoxColumn cpmField =   (DataGridTextBoxColumn) tableStyle.GridColumnStyles["OpName"];
-            cpmField.TextBox.BackColor = System.Drawing.SystemColors.Window;
+            DataGridTextBoxColumn opNameColumn =   (DataGridTextBoxColumn) tableStyle.GridColumnStyles["OpName"];
+            opNameColumn.TextBox.BackColor = System.Drawing.SystemColors.Window;
 
             tableStyle.GridColumnStyles["OpAclId"].HeaderText = "Group";
             tableStyle.GridColumnStyles["OpAclId"].ReadOnly = false;
@@ -741,8 +741,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             tableStyle.GridColumnStyles["OpEnabled"].HeaderText = "Enabled";
             tableStyle.GridColumnStyles["OpEnabled"].ReadOnly = false;
             tableStyle.GridColumnStyles["OpEnabled"].Width = 50;
-            DataGridBoolColumn op =   (DataGridBoolColumn) tableStyle.GridColumnStyles["OpEnabled"];
-            op.AllowNull = false;
+            DataGridBoolColumn opEnabledColumn =   (DataGridBoolColumn) tableStyle.GridColumnStyles["OpEnabled"];
+            opEnabledColumn.AllowNull = false;
 
             bool allowAddingNewOptionToCombo = true;
             DataGridComboColumn groupColumn = new DataGridComboColumn(operationDataSet.GridDataSet.Tables["Group"], "AclName", "AclId", allowAddingNewOptionToCombo);
@@ -1590,10 +1590,10 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             {
                 System.Collections.ArrayList acls = new System.Collections.ArrayList();
                 // Only user sets that are not predefined are listed, by name.
-                foreach ( FPCUserSet frwPkg in Utility.FpcArray.RuleElements.UserSets )
+                foreach ( FPCUserSet userSet in Utility.FpcArray.RuleElements.UserSets )
                 {
-                    if (!frwPkg.Predefined)
-                        acls.Add(frwPkg.Name);
+                    if (!userSet.Predefined)
+                        acls.Add(userSet.Name);
                 }
                 return acls;
             }

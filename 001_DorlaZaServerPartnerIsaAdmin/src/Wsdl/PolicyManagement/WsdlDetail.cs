@@ -229,18 +229,18 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 	                    return;
 	            }
 
-                string dotNetHomeDir = Utility.GetTemporaryFolder();
+                string tempFolder = Utility.GetTemporaryFolder();
 				// An empty temp folder path is raised as FileNotFoundException, which the outer
 				// catch reports as "Error in opening document."
-				if (dotNetHomeDir.Length != 0)
-					dotNetHomeDir += Path.DirectorySeparatorChar;
+				if (tempFolder.Length != 0)
+					tempFolder += Path.DirectorySeparatorChar;
                 else
                     throw new System.IO.FileNotFoundException();
 
                 // The extension is replaced with .xml. For example, "orders.wsdl" becomes
                 // "orders.xml". Documents that share a base name therefore write the same file.
                 string name = Path.GetFileNameWithoutExtension((string) listBoxDocs.SelectedItem);
-                string tempFileName = dotNetHomeDir + name +".xml";
+                string tempFileName = tempFolder + name +".xml";
                 // FileMode.Create overwrites any existing file with this name.
                 FileStream fs = new FileStream(tempFileName, FileMode.Create, FileAccess.Write); // Create file.
                 BinaryWriter w = new BinaryWriter(fs);

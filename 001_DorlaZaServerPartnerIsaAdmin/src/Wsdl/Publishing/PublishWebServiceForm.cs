@@ -2390,52 +2390,52 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
                         config.updateWsdlPort(port.ID, port.settings);
 
                         // cleanup and set the path mapping
-                        string str1 = port.physicalUri;
-                        if (str1.Trim().Length == 0)
+                        string internalPath = port.physicalUri;
+                        if (internalPath.Trim().Length == 0)
                         {
-                            str1 = string.Empty;
+                            internalPath = string.Empty;
                         }
                         else
                         {
                             // CrackUrl returns -1 when it finds no path start, and the mapping
                             // then uses the root.
-                            int n = Util.Utility.CrackUrl(str1, out string ignoreStr, out int ignorePort, out bool ignoreSsl);
+                            int n = Util.Utility.CrackUrl(internalPath, out string ignoreStr, out int ignorePort, out bool ignoreSsl);
                             if (n == -1)
                             {
-                                str1 = string.Empty;
+                                internalPath = string.Empty;
                             }
                             else
                             {
-                                str1 = str1.Substring(n);
+                                internalPath = internalPath.Substring(n);
                             }
                         }
-                        string str2 = port.settings.virtualPath;
-                        int m = str1.LastIndexOf('/');
+                        string externalPath = port.settings.virtualPath;
+                        int m = internalPath.LastIndexOf('/');
                         if (m > 0)
                         {
-                            str1 = str1.Substring(0, m);
+                            internalPath = internalPath.Substring(0, m);
                         }
                         else
                         {
-                            str1 = string.Empty;
+                            internalPath = string.Empty;
                         }
-                        if (str2.Trim().Length != 0)
+                        if (externalPath.Trim().Length != 0)
                         {
-                            m = str2.LastIndexOf('/');
+                            m = externalPath.LastIndexOf('/');
                             if (m > 0)
                             {
-                                str2 = str2.Substring(0, m);
+                                externalPath = externalPath.Substring(0, m);
                             }
                             else
                             {
-                                str2 = string.Empty;
+                                externalPath = string.Empty;
                             }
                         }
                         else
                         {
-                            str2 = string.Empty;
+                            externalPath = string.Empty;
                         }
-                        policyRule.WebPublishingProperties.PathMappings.Add(str1 + @"/*", false, str2 + @"/*");
+                        policyRule.WebPublishingProperties.PathMappings.Add(internalPath + @"/*", false, externalPath + @"/*");
 
                         // The values 1, 2 and 3 are the same codes secureOptionPage_Load reads
                         // back through GetWsdlPolicySecureOption. 0 means a non-secure publish.
