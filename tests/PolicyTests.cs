@@ -281,7 +281,7 @@ namespace DorlaZa.Tests
 				form.setWsdlPolicyID(id);
 				form.setWsdlServiceIndex(0);
 				form.setWsdlServicePortIndex(0);
-				form.WebListners = new System.Collections.Hashtable { { port.ID, "HTTP Listener" } };
+				form.WebListeners = new System.Collections.Hashtable { { port.ID, "HTTP Listener" } };
 				form.Show();
 				GlacialList filters = Ui.Get<GlacialList>(form, "HttpRequestFilterList");
 

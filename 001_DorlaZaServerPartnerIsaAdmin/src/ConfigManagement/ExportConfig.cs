@@ -312,7 +312,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 
 				// StringDictionary keys are case-insensitive, so a listener used by several rules,
 				// even when spelled with different case, is exported only once.
-				StringDictionary webListnersDictionary = new StringDictionary();//for exporting unique webListnersDictionary
+				StringDictionary webListenersDictionary = new StringDictionary();//for exporting unique webListenersDictionary
 				int index = 1;
 				IFPCWebListeners listeners = Utility.FpcArray.RuleElements.WebListeners;
 				IFPCPolicyRules rules = Utility.FpcArray.ArrayPolicy.PolicyRules;
@@ -329,9 +329,9 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 						string filename = temp_folder + "isa." + index.ToString() + ".xml";
 						rule.ExportToFile(filename,0,"","");
 						index++;
-						string webistenerguid = ((IFPCRef)rule.WebPublishingProperties.WebListenerUsed).Name;
-						if (!webListnersDictionary.ContainsKey(webistenerguid)) {
-							webListnersDictionary.Add(webistenerguid,webistenerguid);
+						string webListenerGuid = ((IFPCRef)rule.WebPublishingProperties.WebListenerUsed).Name;
+						if (!webListenersDictionary.ContainsKey(webListenerGuid)) {
+							webListenersDictionary.Add(webListenerGuid,webListenerGuid);
 						}
 						fileCollection.Add(filename);
 					}
@@ -345,7 +345,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 				// The listener files start again at 1. Their wl. prefix keeps them apart from the
 				// rule files.
 				index = 1;
-				foreach(string guid in webListnersDictionary.Values) {
+				foreach(string guid in webListenersDictionary.Values) {
 						IFPCWebListener listener = (IFPCWebListener)listeners.Item(guid);
 						string filename = temp_folder + "wl." + index.ToString() + ".xml";
 						listener.ExportToFile(filename,0,"","");

@@ -50,7 +50,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 		private UtilityLibrary.Wizards.LineFrame lineFrame5;
 		private UtilityLibrary.Wizards.LineFrame lineFrame6;
 		public int webListenerPort;
-		private System.Collections.Hashtable webListners = null;
+		private System.Collections.Hashtable webListeners = null;
 		private System.Collections.Hashtable uriSettings = null;
 		private System.Windows.Forms.CheckBox EnableWSDLAccessCheckBox;
 		private bool bUpdate;
@@ -74,11 +74,11 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			fpcArray = Util.Utility.FpcArray;
 			config = Util.Utility.XWConfig;
 		}
-		public System.Collections.Hashtable WebListners
+		public System.Collections.Hashtable WebListeners
 		{
 			set
 			{
-				webListners = value;
+				webListeners = value;
 			}
 		}
 		
@@ -656,7 +656,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 				WebListenersComboBox.Items.Add(webListener.Name);
 				// Pre-selects the listener recorded for this port; otherwise index 0, which fails
 				// if no listeners exist.
-				if ( webListener.Name.Trim().Equals((string)webListners[wsdlServicePort.ID]))
+				if ( webListener.Name.Trim().Equals((string)webListeners[wsdlServicePort.ID]))
 				{
 					selectedIndex = i;
 				}
@@ -733,11 +733,11 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			}
 			// Remove-then-Add replaces the entry, because Hashtable.Add throws when the key
 			// already exists.
-			if(webListners.Contains(wsdlServicePort.ID))
+			if(webListeners.Contains(wsdlServicePort.ID))
 			{
-				webListners.Remove(wsdlServicePort.ID);
+				webListeners.Remove(wsdlServicePort.ID);
 			}
-			webListners.Add(wsdlServicePort.ID,WebListenersComboBox.Text);
+			webListeners.Add(wsdlServicePort.ID,WebListenersComboBox.Text);
 			setVirtualURIValue();
 
 			// Keeps the caller's cached PortSettings entry for this port in step with the saved
@@ -1069,9 +1069,9 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			}
 			else
 			{
-				// Without a firewall update the listener comes from the WebListners map keyed by
+				// Without a firewall update the listener comes from the WebListeners map keyed by
 				// port ID, so that map must be set before the form loads.
-				string portWebListenerPair = (string)webListners[wsdlServicePort.ID];
+				string portWebListenerPair = (string)webListeners[wsdlServicePort.ID];
 				FPCLib.FPCArray fpcArray = Util.Utility.FpcArray;
 				FPCLib.FPCWebListener webListenerObj = fpcArray.RuleElements.WebListeners.Item(portWebListenerPair);
 				if(webListenerObj.Properties.SSLPort >0)

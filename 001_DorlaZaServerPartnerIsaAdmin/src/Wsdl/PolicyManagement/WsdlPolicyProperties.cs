@@ -127,7 +127,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 		private bool bUpdate;
 		private System.Collections.Hashtable uriSettings = null;
 		private bool _canApply = false;
-		private System.Collections.Hashtable webListners = null;
+		private System.Collections.Hashtable webListeners = null;
 		#endregion
 		#region Constructor n Initialization
 
@@ -1456,8 +1456,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			string vURL = string.Empty;
 			int port = 0;
 			// In update mode the listener comes from the existing firewall publishing rule found
-			// through the policy GUID. Otherwise it comes from webListners, keyed by port ID,
-			// which must be set first through the WebListners property.
+			// through the policy GUID. Otherwise it comes from webListeners, keyed by port ID,
+			// which must be set first through the WebListeners property.
 			if(bUpdate)
 			{
 				string policyGuid = Utility.GetFirewallPolicyGuid(policyId, portId);
@@ -1465,33 +1465,33 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 				FPCLib.FPCArray parray = Utility.FpcArray;
 				FPCLib.FPCPolicyRule pRule = parray.ArrayPolicy.PolicyRules.Item(ruleName);
 				string wLname = pRule.WebPublishingProperties.WebListenerUsed.Name;
-				FPCLib.FPCWebListener webListner = parray.RuleElements.WebListeners.Item(wLname);
+				FPCLib.FPCWebListener webListener = parray.RuleElements.WebListeners.Item(wLname);
 				// A listener with any SSL port above 0 is shown as https on that port, even if it
 				// also has a TCP port.
-				if(webListner.Properties.SSLPort> 0)
+				if(webListener.Properties.SSLPort> 0)
 				{
-					port = webListner.Properties.SSLPort; 
+					port = webListener.Properties.SSLPort; 
 					vURL = "https://";
 				}
 				else
 				{
-					port = webListner.Properties.TCPPort; 
+					port = webListener.Properties.TCPPort; 
 					vURL = "http://";
 				}
 			}
 			else
 			{
-				string wLname = (String)webListners[portId];
+				string wLname = (String)webListeners[portId];
 				FPCLib.FPCArray parray1 = Utility.FpcArray;
-				FPCLib.FPCWebListener webListner = parray1.RuleElements.WebListeners.Item(wLname);
-				if(webListner.Properties.SSLPort> 0)
+				FPCLib.FPCWebListener webListener = parray1.RuleElements.WebListeners.Item(wLname);
+				if(webListener.Properties.SSLPort> 0)
 				{
-					port = webListner.Properties.SSLPort; 
+					port = webListener.Properties.SSLPort; 
 					vURL = "https://";
 				}
 				else
 				{
-					port = webListner.Properties.TCPPort; 
+					port = webListener.Properties.TCPPort; 
 					vURL = "http://";
 				}	
 			}
@@ -2262,14 +2262,14 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			// Outside update mode the caller's listener table is used. When none was supplied, a
 			// one-entry table is built for the selected port and kept in the field for later
 			// calls.
-			if(webListners == null)
+			if(webListeners == null)
 			{
 				string wLName = DorlaZa.Server.Partner.Isa.Admin.Util.Utility.
 											GetWebListenerName(wsdlPolicy.ID, wsdlPolicy.services[serviceIndex].ports[portIndex].ID);
-				webListners = new System.Collections.Hashtable();
-				webListners.Add(wsdlPolicy.services[serviceIndex].ports[portIndex].ID, wLName); 
+				webListeners = new System.Collections.Hashtable();
+				webListeners.Add(wsdlPolicy.services[serviceIndex].ports[portIndex].ID, wLName); 
 			}
-			editPortSettings.WebListners = webListners;
+			editPortSettings.WebListeners = webListeners;
 			editPortSettings.URISettings = uriSettings;
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 			// After the edit dialog closes, the policy is reloaded and the grid rebuilt. Row order
@@ -2889,11 +2889,11 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			}		
 		}
 
-		public Hashtable WebListners
+		public Hashtable WebListeners
 		{
 			set
 			{
-				webListners = value;
+				webListeners = value;
 			}
 		}
 

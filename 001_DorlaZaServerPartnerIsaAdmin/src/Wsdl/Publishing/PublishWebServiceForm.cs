@@ -2755,7 +2755,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
             // The properties dialog receives the live tables, not copies, so changes made there
             // reach ProcessFinishPage.
             policyProperties.URISettings = this.portFPCTable;
-            policyProperties.WebListners = this.portWLTable;
+            policyProperties.WebListeners = this.portWLTable;
             policyProperties.setWsdlPolicy(this.ruleId);
             policyProperties.ShowDialog(this);
             policyProperties.Dispose();
