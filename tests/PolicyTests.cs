@@ -540,7 +540,7 @@ namespace DorlaZa.Tests
 			{
 				form.Show();
 				Pick(Ui.Get<GlacialList>(form, "listWsiGlacial"), Array.FindIndex(assertions, a => a.name == "R1014"));
-				Ui.Click(form, "ctxMenWsiMSgs_AssertionDetail_Click");
+				Ui.Click(form, "ctxMenWsiMsgs_AssertionDetail_Click");
 				using (WsiAssertionDetail detail = new WsiAssertionDetail(fixture.Config.getWsiAssertionDetail("R1014")))
 				{
 					detail.Show();

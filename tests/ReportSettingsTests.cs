@@ -18,7 +18,7 @@ namespace DorlaZa.Tests
 
             ReportConfig saved = new ReportConfig();
             saved.reportType = (int)ReportInfo.ReportType.throughput;
-            saved.viewType = (int)ReportInfo.FrequenyType.totals;
+            saved.viewType = (int)ReportInfo.FrequencyType.totals;
             saved.timePeriod = (int)ReportInfo.TimePeriod.custom;
             saved.interval = new ReportInterval();
             saved.interval.start = new DateTime(2026, 1, 2, 3, 4, 5);

@@ -365,9 +365,9 @@ namespace DorlaZa.Server.Partner.Isa.Admin
                     }
                 }
 
-                Wsdl.Wsi.WsiTests wsiconfigurewsiproftests = new Wsdl.Wsi.WsiTests();
-                wsiconfigurewsiproftests.ShowDialog();
-                wsiconfigurewsiproftests.Dispose();
+                Wsdl.Wsi.WsiTests wsiTests = new Wsdl.Wsi.WsiTests();
+                wsiTests.ShowDialog();
+                wsiTests.Dispose();
                 return String.Empty;
             }
             catch (Exception ex)

@@ -18,7 +18,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.General
 			throughput = Constant.WsdlReport.ReportType.THROUGHPUT_REPORT_TYPE
 		}
 
-		public enum FrequenyType
+		public enum FrequencyType
 		{
 			continuous = Constant.WsdlReport.FrequencyType.FREQ_CONTINUOUS,
 			averageByHour = Constant.WsdlReport.FrequencyType.FREQ_AVERAGE,

@@ -269,11 +269,11 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Monitoring
 
 			}
 
-			comboItem = new Util.ComboBoxItem((int)General.ReportInfo.FrequenyType.continuous, "Continuous");
+			comboItem = new Util.ComboBoxItem((int)General.ReportInfo.FrequencyType.continuous, "Continuous");
 			comboView.Items.Add(comboItem);
-			comboItem = new Util.ComboBoxItem((int)General.ReportInfo.FrequenyType.averageByHour, "Average over Hours in Day");
+			comboItem = new Util.ComboBoxItem((int)General.ReportInfo.FrequencyType.averageByHour, "Average over Hours in Day");
 			comboView.Items.Add(comboItem);
-			comboItem = new Util.ComboBoxItem((int)General.ReportInfo.FrequenyType.totals, "Totals");
+			comboItem = new Util.ComboBoxItem((int)General.ReportInfo.FrequencyType.totals, "Totals");
 			comboView.Items.Add(comboItem);
 			comboView.SelectedIndex = 0;
 
@@ -1049,7 +1049,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Monitoring
 			}
 			// The sampling period is set only for the continuous view; other views leave the
 			// ReportConfig default.
-			if (reportConfig.viewType == (int)General.ReportInfo.FrequenyType.continuous)
+			if (reportConfig.viewType == (int)General.ReportInfo.FrequencyType.continuous)
 			{
 				reportConfig.samplingPeriod = (int)GetSamplingPeriod(reportConfig.interval);
 			}
@@ -1407,11 +1407,11 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Monitoring
 			string[] time = datetimeTemp[3].Split(new Char[]{':'}, datetimeTemp[3].Length);
 			TimeSpan ts = interval.end - interval.start;
 
-			if (reportConfig.viewType == (int)General.ReportInfo.FrequenyType.totals)
+			if (reportConfig.viewType == (int)General.ReportInfo.FrequencyType.totals)
 			{
 				return "Total";
 			}
-			else if (reportConfig.viewType == (int)General.ReportInfo.FrequenyType.averageByHour)
+			else if (reportConfig.viewType == (int)General.ReportInfo.FrequencyType.averageByHour)
 			{
 				return properLegend = time[0] + ":" + time[1];
 			}

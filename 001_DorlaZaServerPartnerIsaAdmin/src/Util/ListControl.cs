@@ -44,7 +44,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 		private System.Windows.Forms.MenuItem menuItemSep1;
 		private System.Windows.Forms.MenuItem menuItemSep2;
 		private System.Windows.Forms.MenuItem UpgradeWSDLMenuItem;
-		private System.Windows.Forms.MenuItem ExprotWSDLMenuItem;
+		private System.Windows.Forms.MenuItem ExportWSDLMenuItem;
 		private XWallConfig config;
 
 
@@ -107,7 +107,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 			this.menuItemSep2 = new System.Windows.Forms.MenuItem();
 			this.menuItemWSIValidation = new System.Windows.Forms.MenuItem();
 			this.UpgradeWSDLMenuItem = new System.Windows.Forms.MenuItem();
-            this.ExprotWSDLMenuItem = new System.Windows.Forms.MenuItem();
+            this.ExportWSDLMenuItem = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
 			// 
 			// listView
@@ -140,7 +140,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 			this.menuItemSep2,
 			this.menuItemWSIValidation,
 			this.UpgradeWSDLMenuItem,
-			this.ExprotWSDLMenuItem});
+			this.ExportWSDLMenuItem});
             // 
             // wsdlPolicyDELETE
             // 
@@ -182,11 +182,11 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             this.UpgradeWSDLMenuItem.Text = "Upgrade WSDL";
             this.UpgradeWSDLMenuItem.Click += new System.EventHandler(this.UpgradeWSDLMenuItem_Click);
             // 
-            // ExprotWSDLMenuItem
+            // ExportWSDLMenuItem
             // 
-            this.ExprotWSDLMenuItem.Index = 7;
-            this.ExprotWSDLMenuItem.Text = "Export WSDL";
-            this.ExprotWSDLMenuItem.Click += new System.EventHandler(this.ExprotWSDLMenuItem_Click);
+            this.ExportWSDLMenuItem.Index = 7;
+            this.ExportWSDLMenuItem.Text = "Export WSDL";
+            this.ExportWSDLMenuItem.Click += new System.EventHandler(this.ExportWSDLMenuItem_Click);
             // 
             // ListControl
 			// 
@@ -266,7 +266,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 					menuItemWSIValidation.Visible =false;
 					menuItemRepair.Visible =false;
 					UpgradeWSDLMenuItem.Visible=false;
-					ExprotWSDLMenuItem.Visible=false;
+					ExportWSDLMenuItem.Visible=false;
 
 				}
 				else if(listView.SelectedItems.Count == 1)
@@ -282,7 +282,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 						menuItemSep2.Visible = true;
 						menuItemWSIValidation.Visible =true;
 						UpgradeWSDLMenuItem.Visible=true;
-						ExprotWSDLMenuItem.Visible=true;
+						ExportWSDLMenuItem.Visible=true;
 
 					}
 					else if(oStatus == ListControl.PolicyStatus.Repairable)
@@ -293,7 +293,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 						menuItemSep2.Visible =false;
 						menuItemWSIValidation.Visible = false;
 						UpgradeWSDLMenuItem.Visible=false;
-						ExprotWSDLMenuItem.Visible=false;
+						ExportWSDLMenuItem.Visible=false;
 
 					}
 					else if(oStatus == ListControl.PolicyStatus.Unrepairable)
@@ -304,7 +304,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
 						menuItemSep2.Visible = false;
 						menuItemWSIValidation.Visible =false;
 						UpgradeWSDLMenuItem.Visible=false;
-						ExprotWSDLMenuItem.Visible=false;
+						ExportWSDLMenuItem.Visible=false;
 
 					}
 				}
@@ -714,7 +714,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
         
 		}
 
-		private void ExprotWSDLMenuItem_Click(object sender, System.EventArgs e)
+		private void ExportWSDLMenuItem_Click(object sender, System.EventArgs e)
 		{
 			OpenWsdlFileExportScreen();
         }

@@ -98,7 +98,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             public const string tModelKey       = "tModel Key";
             public const string IdentifierBag   = "Identifier Bag";
             public const string CategoryBag     = "Category Bag";
-            public const string DiscoveyURL     = "Discovery URL";
+            public const string DiscoveryURL     = "Discovery URL";
         };
 
         /// <summary>
@@ -698,7 +698,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             searchBy.Items.Add(SearchBy.tModelKey);
             searchBy.Items.Add(SearchBy.IdentifierBag);
             searchBy.Items.Add(SearchBy.CategoryBag);
-            searchBy.Items.Add(SearchBy.DiscoveyURL);
+            searchBy.Items.Add(SearchBy.DiscoveryURL);
 
             urlType.Items.Add(URLType.All);
             urlType.Items.Add(URLType.BusinessEntity);
@@ -845,7 +845,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                     return false;
                 }
             }
-            else if (SearchBy.DiscoveyURL.Equals(searchByItem))
+            else if (SearchBy.DiscoveryURL.Equals(searchByItem))
             {
                 if (SearchType.Business.Equals(searchTypeItem))
                 {
@@ -918,7 +918,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
                 value.Enabled = true;
                 tModelKey.Enabled = true;
             }
-            else if (SearchBy.DiscoveyURL.Equals(searchByItem))
+            else if (SearchBy.DiscoveryURL.Equals(searchByItem))
             {
                 if (SearchType.Business.Equals(searchTypeItem))
                 {
@@ -1074,7 +1074,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             {
                 findBusiness.CategoryBag.Add(tModelKey.Text, value.Text, name.Text);
             }
-            else if (SearchBy.DiscoveyURL.Equals(searchByItem))
+            else if (SearchBy.DiscoveryURL.Equals(searchByItem))
             {
                 // The URL type comes from the list, where the first entry is an empty string.
                 findBusiness.DiscoveryUrls.Add(

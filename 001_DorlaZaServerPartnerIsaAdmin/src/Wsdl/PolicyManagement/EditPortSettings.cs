@@ -625,7 +625,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			{				
 					string selectedErrorTemplate = portSettings.errorTemplateName;
 					errorTemplateList.Items.Clear();
-					int selecterErrorIndex = 0;
+					int selectedErrorIndex = 0;
 					string[] errorFiles = config.getErrorTemplateList();
 					for (int i=0;i<errorFiles.Length;i++)
 					{
@@ -634,12 +634,12 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 						// the first template is selected.
 						if (selectedErrorTemplate != null && (new System.Collections.CaseInsensitiveComparer()).Compare(selectedErrorTemplate, errorFiles[i]) == 0) 
 						{
-							selecterErrorIndex = i;
+							selectedErrorIndex = i;
 						}
 					}
 					if ( errorTemplateList.Items.Count > 0) 
 					{
-						errorTemplateList.SelectedIndex = selecterErrorIndex;
+						errorTemplateList.SelectedIndex = selectedErrorIndex;
 					}
 			}
 			catch(Exception e)

@@ -2642,7 +2642,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.PolicyManagement
 			this.saveAlertRulesTabChanges();
 		}
 
-		private void AlertTablCancelButton_Click(object sender, System.EventArgs e)
+		private void AlertTabCancelButton_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 		}

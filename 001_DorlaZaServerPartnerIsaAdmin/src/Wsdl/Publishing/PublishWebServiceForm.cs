@@ -69,7 +69,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
         /// </summary>
         private System.ComponentModel.IContainer components;
 
-        #region Declrations
+        #region Declarations
 
         private FPC                          fpc                                 = null;
         private FPCArray                     fpcArray                            = null;
@@ -108,7 +108,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
         private System.Collections.Hashtable oldPortFPCTable                     = new System.Collections.Hashtable();
         private System.Collections.Hashtable oldPortWLTable                      = new System.Collections.Hashtable();
 
-        #endregion Declrations
+        #endregion Declarations
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.CheckBox forwardBasicAuthCredentials;
         private GlacialComponents.Controls.GlacialList portListForWebListener;

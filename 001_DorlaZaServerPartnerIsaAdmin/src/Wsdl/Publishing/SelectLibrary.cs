@@ -388,10 +388,10 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Publishing
 			{
 				int count = 0;
 				TreeNode[] children = new TreeNode[libRoot.children.Length];
-				foreach(IsaWsdlLibraryTree childLibRood in libRoot.children)
+				foreach(IsaWsdlLibraryTree childLibRoot in libRoot.children)
 				{
-					children[count] = BuildSubTree(childLibRood);
-					children[count].Tag = childLibRood.ID;
+					children[count] = BuildSubTree(childLibRoot);
+					children[count].Tag = childLibRoot.ID;
 					count++;
 				}
 

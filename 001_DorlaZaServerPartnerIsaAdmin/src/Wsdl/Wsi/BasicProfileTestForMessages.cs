@@ -24,7 +24,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
 		private System.Windows.Forms.Button buttonWSITestCancel;
 		private System.Windows.Forms.Button buttonWSITestOK;
 		private System.Windows.Forms.ContextMenu ctxMenWsiMsgs;
-		private System.Windows.Forms.MenuItem ctxMenWsiMSgs_AssertionDetail;
+		private System.Windows.Forms.MenuItem ctxMenWsiMsgs_AssertionDetail;
 		private System.ComponentModel.Container components = null;
 		private IsaWsiAssertion[] messageAssertions=null;
 		private System.Collections.Hashtable assertionsData=new Hashtable();
@@ -72,7 +72,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
             this.buttonWSITestCancel = new System.Windows.Forms.Button();
             this.buttonWSITestOK = new System.Windows.Forms.Button();
             this.ctxMenWsiMsgs = new System.Windows.Forms.ContextMenu();
-            this.ctxMenWsiMSgs_AssertionDetail = new System.Windows.Forms.MenuItem();
+            this.ctxMenWsiMsgs_AssertionDetail = new System.Windows.Forms.MenuItem();
             this.listWsiGlacial = new GlacialComponents.Controls.GlacialList();
             this.SuspendLayout();
             // 
@@ -114,14 +114,14 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
             // ctxMenWsiMsgs
             // 
             this.ctxMenWsiMsgs.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.ctxMenWsiMSgs_AssertionDetail});
+            this.ctxMenWsiMsgs_AssertionDetail});
             this.ctxMenWsiMsgs.Popup += new System.EventHandler(this.ctxMenWsiMsgs_Popup);
             // 
-            // ctxMenWsiMSgs_AssertionDetail
+            // ctxMenWsiMsgs_AssertionDetail
             // 
-            this.ctxMenWsiMSgs_AssertionDetail.Index = 0;
-            this.ctxMenWsiMSgs_AssertionDetail.Text = "Assertion Detail";
-            this.ctxMenWsiMSgs_AssertionDetail.Click += new System.EventHandler(this.ctxMenWsiMSgs_AssertionDetail_Click);
+            this.ctxMenWsiMsgs_AssertionDetail.Index = 0;
+            this.ctxMenWsiMsgs_AssertionDetail.Text = "Assertion Detail";
+            this.ctxMenWsiMsgs_AssertionDetail.Click += new System.EventHandler(this.ctxMenWsiMsgs_AssertionDetail_Click);
             // 
             // listWsiGlacial
             // 
@@ -315,7 +315,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
 			this.Close();
 		}
 
-		private void ctxMenWsiMSgs_AssertionDetail_Click(object sender, System.EventArgs e)
+		private void ctxMenWsiMsgs_AssertionDetail_Click(object sender, System.EventArgs e)
 		{
 			if(this.listWsiGlacial.SelectedItems.Count<1)
 			{
@@ -350,7 +350,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
 		{
 			if(this.listWsiGlacial.SelectedItems.Count==1)
 			{
-				this.ctxMenWsiMSgs_AssertionDetail.Visible=true;
+				this.ctxMenWsiMsgs_AssertionDetail.Visible=true;
 			}
 			else
 			{
@@ -365,7 +365,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl.Wsi
 		{
 			if(this.listWsiGlacial.SelectedItems.Count>0)
 			{
-				this.ctxMenWsiMSgs_AssertionDetail_Click(this,null);
+				this.ctxMenWsiMsgs_AssertionDetail_Click(this,null);
 			}
 		}
 	}
