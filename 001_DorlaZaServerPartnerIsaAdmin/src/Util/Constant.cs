@@ -54,9 +54,9 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
         /// The separator is offered as both string and char, for string joins and for character
         /// splits.
         /// </summary>
-        public const string URL_FOLDER_SEPERATOR = "/";
-        public const char URL_FOLDER_SEPERATOR_CHAR = '/';
-        public const string URL_PORT_SEPERATOR = ":";
+        public const string URL_FOLDER_SEPARATOR = "/";
+        public const char URL_FOLDER_SEPARATOR_CHAR = '/';
+        public const string URL_PORT_SEPARATOR = ":";
 
         /// <summary>
         /// Display text for "no value", including the parentheses.
@@ -118,8 +118,8 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
         /// Separator characters for log file names, kept as char so they can be passed where a
         /// single character is expected.
         /// </summary>
-        public const char LOG_FILENAME_UNDERSCORE_SEPERATOR = '_';
-        public const char LOG_FILENAME_DOT_SEPERATOR = '.';
+        public const char LOG_FILENAME_UNDERSCORE_SEPARATOR = '_';
+        public const char LOG_FILENAME_DOT_SEPARATOR = '.';
 
         // Reg Field values
         public const string LISTENER_PORT = "Listener Port";
@@ -170,7 +170,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
         /// The colour is an HTML hex string, so it fits where markup or a colour parser expects
         /// text.
         /// </summary>
-        public const string WSDL_POLICTIES_LIST_ALTERNATE_COLOR = "#EAEAEA";
+        public const string WSDL_POLICIES_LIST_ALTERNATE_COLOR = "#EAEAEA";
 
         /// <summary>
         /// A private constructor means Constant cannot be created with new, and its members are
@@ -361,7 +361,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             public const string NO_SEARCH_RESULT_FOUND = "No results were found matching the given criteria.";
             public const string ERR_SEARCH_FAIL = "UDDI Search Failed";
             public const string ESSENTIAL_FIELDS_AND_CHECK_FORMAT_MESSAGE = "Please enter all the essential fields and\nmake sure that all the values are entered in correct format";
-            public const string WARNINIG_CAPTION = "Warning";
+            public const string WARNING_CAPTION = "Warning";
             public const string HTTP_REQUEST_FILTER_DELETE_CONFIRMATION_MESSAGE = "Are you sure you want to delete the selected Http Request Filter(s) ?";
             public const string HTTP_REQUEST_FILTER_DELETE_MESSAGE_CAPTION = "Delete Http Request Filter(s)";
             public const string HTTP_REQUEST_FILTER_DELETE_WARNING = "Please select at-least one Http Request Filter before pressing delete";
@@ -391,7 +391,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             /// <summary>
             /// The message states a minimum of 6 characters for the export password.
             /// </summary>
-            public const string EXPORT_CONFIG_PASSWRD_LENGTH_MSG = "Password should be of at-least 6 characters";
+            public const string EXPORT_CONFIG_PASSWORD_LENGTH_MSG = "Password should be of at-least 6 characters";
         }
         #endregion
 
@@ -668,7 +668,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
         public const string IDP_CRITERIA_MAX_ELEMENT_CHILDREN = "Maximum Element Children";
         public const string IDP_CRITERIA_MAX_ELEMENT_COUNT = "Maximum Element Count";
         public const string IDP_CRITERIA_MAX_DOC_COUNT = "Maximum Document Count";
-        public const string IDP_CRITERIA_MAX_BYTE_COUT = "Maximum Byte Count";
+        public const string IDP_CRITERIA_MAX_BYTE_COUNT = "Maximum Byte Count";
         public const string IDP_CRITERIA_NO_MATCH = "No Match";
         public const string IDP_CRITERIA_PROCESS_ERROR = "Process Error";
         public const string IDP_CRITERIA_EXTERNAL_REFERENCE = "External Reference";
@@ -741,7 +741,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             public const int HEADER_LABEL_WIDTH = 400;
             public const int MONITORING_LIST_HEIGHT = 400;
             public const int MONITORING_LIST_WIDTH = 520;
-            public const int LABEL_LIST_SEPARATER = 4;
+            public const int LABEL_LIST_SEPARATOR = 4;
             public const int MARGIN = 16;
 
             /// <summary>
@@ -750,7 +750,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Util
             /// Changing any of those four constants changes this height, so callers that size a
             /// container from it follow automatically.
             /// </summary>
-            public static int MonitoringListHeight { get { return HEADER_LABEL_HEIGHT + LABEL_LIST_SEPARATER + MONITORING_LIST_HEIGHT + MARGIN; } }
+            public static int MonitoringListHeight { get { return HEADER_LABEL_HEIGHT + LABEL_LIST_SEPARATOR + MONITORING_LIST_HEIGHT + MARGIN; } }
 
         }
 
