@@ -5,7 +5,6 @@ using System.Net;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using DorlaZa.Server.Partner.Isa.Admin;
-using DorlaZa.Server.Partner.Isa.Admin.General;
 using DorlaZa.Server.Partner.Isa.Admin.Monitoring;
 using DorlaZa.Server.Partner.Isa.Admin.Util;
 using DorlaZa.Server.Partner.Isa.Admin.XWallConfigService;
@@ -331,13 +330,7 @@ namespace DorlaZa.Tests
 				// The saved service is gone from the policy: the report opens on the policy's first service.
 				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ReportKey))
 					key.SetValue("Service Name", "Retired");
-				using (new Ui(form =>
-				{
-					if (!(form is ImportLicense))
-						return false;
-					form.DialogResult = DialogResult.OK;
-					return true;
-				}))
+				using (new Ui(Ui.AcceptLicense))
 					Assert.Equal("Calculator", Text(new ReportView(), "comboService"));
 			});
 		}

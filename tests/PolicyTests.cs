@@ -131,13 +131,7 @@ namespace DorlaZa.Tests
 		/// </summary>
 		internal static ListView Refresh(ListControl list)
 		{
-			using (new Ui(form =>
-			{
-				if (!(form is ImportLicense))
-					return false;
-				form.DialogResult = DialogResult.OK;
-				return true;
-			}))
+			using (new Ui(Ui.AcceptLicense))
 				list.RefreshList();
 			return Ui.Get<ListView>(list, "listView");
 		}

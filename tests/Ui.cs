@@ -54,6 +54,15 @@ namespace DorlaZa.Tests
 			}
 		}
 
+		/// <summary>An answer that takes the licence dialog with OK, as an accepted licence would.</summary>
+		public static bool AcceptLicense(Form form)
+		{
+			if (!(form is DorlaZa.Server.Partner.Isa.Admin.General.ImportLicense))
+				return false;
+			form.DialogResult = DialogResult.OK;
+			return true;
+		}
+
 		public string AllMessages
 		{
 			get { return String.Join("\n", (string[]) Messages.ToArray(typeof(string))); }
