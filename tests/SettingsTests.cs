@@ -362,8 +362,34 @@ namespace DorlaZa.Tests
 			}
 		}
 
+		/// <summary>
+		/// The exported archive with one more entry of no known kind, and with a damaged byte in the data of its last
+		/// entry.
+		/// </summary>
+		static string[] BadCopies(string file)
+		{
+			string extended = file + ".notes.zip", damaged = file + ".damaged.zip", notes = file + ".txt";
+			File.Copy(file, extended);
+			File.WriteAllText(notes, "notes");
+			using (ZipFile zip = new ZipFile(extended))
+			{
+				zip.BeginUpdate();
+				zip.Add(notes, "notes.txt");
+				zip.CommitUpdate();
+			}
+			byte[] bytes = File.ReadAllBytes(file);
+			using (ZipFile zip = new ZipFile(file))
+			{
+				ZipEntry last = zip.GetEntry("event.xml");
+				int data = (int) last.Offset + 30 + last.Name.Length + BitConverter.ToUInt16(bytes, (int) last.Offset + 28);
+				bytes[data + last.CompressedSize / 2] ^= 0xFF;
+			}
+			File.WriteAllBytes(damaged, bytes);
+			return new[] { extended, damaged };
+		}
+
 		[Fact]
-		public void ExportedConfigurationIsImportedBackAndAWrongPasswordIsRefused()
+		public void ExportedConfigurationIsImportedBackAndAWrongPasswordOrABadArchiveDeletesNothing()
 		{
 			int policyId;
 			FPCPolicyRule rule = PublishedPolicy(out policyId);
@@ -383,11 +409,25 @@ namespace DorlaZa.Tests
 			Assert.Equal(rule.PersistentName, Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule.Name).PersistentName);
 			Assert.Equal(rule.PersistentName, Utility.GetFirewallPolicyGuidArray(policyId).Single());
 
+			IsaWsdlEgg egg = new IsaWsdlEgg();
+			egg.ID = egg.ongoingImportID = egg.targetLibraryID = -1;
+			egg.name = ServiceFixture.Unique("NotExported");
+			egg.sourceName = "Calculator.wsdl";
+			egg.source = File.ReadAllBytes(ServiceFixture.Sample(egg.sourceName));
+			int notExported = fixture.Config.uploadWsdl(egg).ID;
 			using (Ui ui = new Ui())
 			{
 				Import(file, "wrong-password");
-				Assert.Equal("Invalid arguments to the service\nReason: bad password", ui.AllMessages);
+				foreach (string bad in BadCopies(file))
+					Import(bad, "secret");
+				Assert.Equal(new object[] { "Invalid arguments to the service\nReason: bad password", "Bad import data.\nReason: Bad import data." },
+					ui.Messages.ToArray().Take(2));
+				Assert.Equal(3, ui.Messages.Count);
 			}
+			Assert.Equal(egg.name, fixture.Config.getWsdlPolicy(notExported).name);
+			Assert.Equal(rule.PersistentName, Utility.GetFirewallPolicyGuidArray(policyId).Single());
+			Assert.Equal(rule.PersistentName, Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule.Name).PersistentName);
+			fixture.Config.deleteWsdlPolicy(notExported);
 		}
 
 		[Fact]

@@ -266,15 +266,24 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 			int totalAmount = 2;
 			int doneAmount = 0;
 
-			// First pass only counts entries so the progress total is known before extraction
-			// starts.
+			// First pass counts entries so the progress total is known before extraction starts.
+			// It also reads each entry through and checks its kind, so a corrupt entry or one of no
+			// known kind is refused before any policy is deleted.
 			ZipInputStream zipInputStream = null;
 			ZipEntry entry = null;
 			try
 			{
 				zipInputStream = new ZipInputStream(File.OpenRead(ImportFileNameTextBox.Text.Trim()));
+				byte[] checkData = new byte[2048];
 				while((entry = zipInputStream.GetNextEntry()) !=  null)
 				{
+					while (zipInputStream.Read(checkData, 0, checkData.Length) > 0)
+					{
+					}
+					if (!System.Text.RegularExpressions.Regex.IsMatch(entry.Name, "xwall|reg|isa|wl|event|alert"))
+					{
+						throw new Exception("Bad import data.");
+					}
 					totalAmount += 2;
 				}
 				zipInputStream.Close();
@@ -299,15 +308,6 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 			{
 				IsaWsdlPolicyItem[] policies = config.getWsdlPolicies();
 				totalAmount += policies.Length;
-				foreach (IsaWsdlPolicyItem policy in policies)
-				{
-					// Existing policies are deleted before the archive is read, so a later failure
-					// leaves the config without them.
-					Utility.DeleteWsdlPolicy(policy.ID);
-					// Percent uses the count before incrementing; e.g. 3 of 10 done gives 30.
-					progressBar.Value = (doneAmount * 100) / totalAmount;
-					doneAmount++;
-				}
 
 				FPCPolicyRules policyRules = Utility.FpcArray.ArrayPolicy.PolicyRules;
 				FPCWebListeners webListeners = Utility.FpcArray.RuleElements.WebListeners;
@@ -360,9 +360,29 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 					// handled by the first match.
 					if (entry.Name.IndexOf("xwall") != -1)
 					{
+						// The service first takes the file on its own, so a wrong password or a bad
+						// file is refused before any existing policy is deleted. The configuration
+						// saved beforehand is then put back, so that the existing policies are
+						// deleted with their firewall rules before the file is taken for good.
+						String currentConfigPath = fileSaveLocation + "current.fsx";
+						IsaConfigError error = config.exportConfig(currentConfigPath, ImportPasswordTextBox.Text.Trim());
+						if (error.errorCode == 0)
+							error = config.importConfig(extractFilePath, ImportPasswordTextBox.Text.Trim());
+						if (error.errorCode == 0)
+							error = config.importConfig(currentConfigPath, ImportPasswordTextBox.Text.Trim());
+						if (error.errorCode == 0)
+						{
+							foreach (IsaWsdlPolicyItem policy in policies)
+							{
+								Utility.DeleteWsdlPolicy(policy.ID);
+								// Percent uses the count before incrementing; e.g. 3 of 10 done gives 30.
+								progressBar.Value = (doneAmount * 100) / totalAmount;
+								doneAmount++;
+							}
+							error = config.importConfig(extractFilePath, ImportPasswordTextBox.Text.Trim());
+						}
 						// Errors from the service end the import without the generic exception
 						// message.
-						IsaConfigError error = config.importConfig(extractFilePath, ImportPasswordTextBox.Text.Trim());
 						if (error.errorCode != 0)
 						{
 							Utility.Error(this, Constant.Message.ConfigErrorMessages[error.errorCode], error.reason);
