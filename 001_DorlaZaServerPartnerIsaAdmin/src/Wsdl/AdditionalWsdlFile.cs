@@ -389,7 +389,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.Wsdl
 				// The library box is read-only and is filled only by librarySelect_Click, so an
 				// empty box means no library has been chosen yet. In this branch FileBytes stays
 				// as it was, and the caller reads LibraryEgg instead.
-				if( wsdlLibrary.Text.Length == 0 )
+				if( wsdlLibrary.Text.Length == 0 || wsdlLibraryEgg == null )
 				{
 					Util.Utility.Error( this, "Select a WSDL Library to associate with this policy." );
 					Cursor.Current = Cursors.Default;
