@@ -296,19 +296,26 @@ namespace DorlaZa.Tests
 				foreach (IsaWsdlPolicyItem item in fixture.Config.getWsdlPolicies())
 					Utility.DeleteWsdlPolicy(item.ID);
 			}
-			IsaWsdlEgg egg = new IsaWsdlEgg();
-			egg.ID = egg.ongoingImportID = egg.targetLibraryID = -1;
-			egg.name = ServiceFixture.Unique("Pol");
-			egg.sourceName = "Calculator.wsdl";
-			egg.source = File.ReadAllBytes(ServiceFixture.Sample(egg.sourceName));
-			policyId = fixture.Config.uploadWsdl(egg).ID;
+			string name = ServiceFixture.Unique("Pol");
+			policyId = Upload(name);
 			IsaWsdlPort port = fixture.Config.getWsdlPolicy(policyId).services[0].ports[0];
-			FPCPolicyRule rule = Utility.FpcArray.ArrayPolicy.PolicyRules.AddWebPublishingRule(egg.name + "-" + port.name);
+			FPCPolicyRule rule = Utility.FpcArray.ArrayPolicy.PolicyRules.AddWebPublishingRule(name + "-" + port.name);
 			rule.WebPublishingProperties.SetWebListener("HTTP Listener");
 			rule.Save(true, true);
-			Utility.SavePolicySettings(null, rule.PersistentName, egg.name, policyId, rule.Name, "", true, false, "localhost", 80, "localhost", "HTTP Listener", false, -1, port.ID, port.name);
+			Utility.SavePolicySettings(null, rule.PersistentName, name, policyId, rule.Name, "", true, false, "localhost", 80, "localhost", "HTTP Listener", false, -1, port.ID, port.name);
 			MakeAlertAndEvent();
 			return rule;
+		}
+
+		/// <summary>Uploads Calculator.wsdl as a WSDL policy of the given name and gives its ID.</summary>
+		int Upload(string name)
+		{
+			IsaWsdlEgg egg = new IsaWsdlEgg();
+			egg.ID = egg.ongoingImportID = egg.targetLibraryID = -1;
+			egg.name = name;
+			egg.sourceName = "Calculator.wsdl";
+			egg.source = File.ReadAllBytes(ServiceFixture.Sample(egg.sourceName));
+			return fixture.Config.uploadWsdl(egg).ID;
 		}
 
 		static void Export(string zip, string password, string confirmation, bool firewall = true)
@@ -409,12 +416,8 @@ namespace DorlaZa.Tests
 			Assert.Equal(rule.PersistentName, Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule.Name).PersistentName);
 			Assert.Equal(rule.PersistentName, Utility.GetFirewallPolicyGuidArray(policyId).Single());
 
-			IsaWsdlEgg egg = new IsaWsdlEgg();
-			egg.ID = egg.ongoingImportID = egg.targetLibraryID = -1;
-			egg.name = ServiceFixture.Unique("NotExported");
-			egg.sourceName = "Calculator.wsdl";
-			egg.source = File.ReadAllBytes(ServiceFixture.Sample(egg.sourceName));
-			int notExported = fixture.Config.uploadWsdl(egg).ID;
+			string notExportedName = ServiceFixture.Unique("NotExported");
+			int notExported = Upload(notExportedName);
 			using (Ui ui = new Ui())
 			{
 				Import(file, "wrong-password");
@@ -424,7 +427,7 @@ namespace DorlaZa.Tests
 					ui.Messages.ToArray().Take(2));
 				Assert.Equal(3, ui.Messages.Count);
 			}
-			Assert.Equal(egg.name, fixture.Config.getWsdlPolicy(notExported).name);
+			Assert.Equal(notExportedName, fixture.Config.getWsdlPolicy(notExported).name);
 			Assert.Equal(rule.PersistentName, Utility.GetFirewallPolicyGuidArray(policyId).Single());
 			Assert.Equal(rule.PersistentName, Utility.FpcArray.ArrayPolicy.PolicyRules.Item(rule.Name).PersistentName);
 			fixture.Config.deleteWsdlPolicy(notExported);

@@ -365,11 +365,12 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 						// saved beforehand is then put back, so that the existing policies are
 						// deleted with their firewall rules before the file is taken for good.
 						String currentConfigPath = fileSaveLocation + "current.fsx";
-						IsaConfigError error = config.exportConfig(currentConfigPath, ImportPasswordTextBox.Text.Trim());
+						String password = ImportPasswordTextBox.Text.Trim();
+						IsaConfigError error = config.exportConfig(currentConfigPath, password);
 						if (error.errorCode == 0)
-							error = config.importConfig(extractFilePath, ImportPasswordTextBox.Text.Trim());
+							error = config.importConfig(extractFilePath, password);
 						if (error.errorCode == 0)
-							error = config.importConfig(currentConfigPath, ImportPasswordTextBox.Text.Trim());
+							error = config.importConfig(currentConfigPath, password);
 						if (error.errorCode == 0)
 						{
 							foreach (IsaWsdlPolicyItem policy in policies)
@@ -379,7 +380,7 @@ namespace DorlaZa.Server.Partner.Isa.Admin.ConfigManagement
 								progressBar.Value = (doneAmount * 100) / totalAmount;
 								doneAmount++;
 							}
-							error = config.importConfig(extractFilePath, ImportPasswordTextBox.Text.Trim());
+							error = config.importConfig(extractFilePath, password);
 						}
 						// Errors from the service end the import without the generic exception
 						// message.
